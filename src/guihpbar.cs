@@ -1,0 +1,51 @@
+using UnityEngine;
+
+//This script is to display hp bars on Multiplayer clients.
+[System.Serializable]
+public class guihpbar : MonoBehaviour {
+	public float hp;
+	public float mp;
+	public int mhp;
+	public int mmp;
+	public string nom;
+	public int lvl;
+	// Use this for initialization
+	public virtual void Start () {
+		if(((Component)this).networkView.isMine || (!Network.isClient && !Network.isServer)){((Behaviour)this).enabled = false;}
+	}
+	
+	// Update is called once per frame
+	public virtual void Update () {
+		hp = (((PlayerCore)((Component)this).GetComponent(typeof(PlayerCore))).health);
+		mp = (((PlayerCore)((Component)this).GetComponent(typeof(PlayerCore))).mana);
+		mmp = ((PlayerCore)((Component)this).GetComponent(typeof(PlayerCore))).maxMana;
+		mhp = ((PlayerCore)((Component)this).GetComponent(typeof(PlayerCore))).maxHealth;
+		nom = ((PlayerCore)((Component)this).GetComponent(typeof(PlayerCore))).nom;
+		lvl = ((PlayerCore)((Component)this).GetComponent(typeof(PlayerCore))).lvlsh;
+		
+		
+		
+	}
+	
+	public virtual void OnDisconnectedFromServer(){
+	
+		if(!((Component)this).networkView.isMine && Network.isClient){
+		UnityEngine.Object.Destroy(((Component)this).gameObject);
+		BANK.barreobj.Message("Connection lost. Back to singleplayer",Color.yellow);}
+	}
+	public virtual void OnGUI(){
+	if(Network.isClient || Network.isServer){
+	if(!((Component)this).networkView.isMine && !(((Inventaire)((Component)BANK.plcore).GetComponent(typeof(Inventaire))).inInv) && !(((Inventaire)((Component)BANK.plcore).GetComponent(typeof(Inventaire))).inEqu) && !(((Inventaire)((Component)BANK.plcore).GetComponent(typeof(Inventaire))).inCraft) && !(((Inventaire)((Component)BANK.plcore).GetComponent(typeof(Inventaire))).inNPC) && ((Renderer)((Component)((Component)((Component)((Transform)((Component)this).transform.Find("Graph2")).Find("Graph")).Find("GraphicParts")).Find("Body")).renderer).isVisible){
+	
+	Vector3 qso = (BANK.camer.WorldToScreenPoint(((Component)this).transform.position));
+	qso.y = (Screen.height - qso.y);
+	GUI.color = (Color.red);
+	GUI.Box(new Rect(qso.x, qso.y, 150, 20), (((hp + " / ") + mhp) + " Health"));
+	GUI.color = (Color.blue);
+	GUI.Box(new Rect(qso.x, qso.y + 25, 150, 20), (((mp + " / ") + mmp) + " Mana"));
+	GUI.color = Color.white;
+	GUI.Label(new Rect(qso.x, qso.y + 40, 200, 30), nom + " ( LvL: " + lvl + " )");
+	}}
+	}
+	public virtual void Main(){}
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+using System;
+using Boo.Lang.Runtime;
+using UnityScript.Scripting;
+using UnityScript.Scripting.Pipeline;
+[Serializable]
+public class tutorialscript : MonoBehaviour
+{
+	public SP_MP_DescText thing;
+	public string text2;
+	public int advT;
+	public bool canwrite;
+	public float tt;
+	public int level;
+	public bool dumA;
+
+	public virtual void Start ()
+	{	
+		this.canwrite = true;
+		BANK.inT = true;
+		this.Sett("Welcome to the SoulFighter tutorial. Press W or Z to go forward.");
+	}
+
+	public virtual string StyledT (string text, int av)
+	{
+		// Returns the first av characters; av beyond the text length throws.
+		return text.Substring(0, av);
+	}
+
+	public virtual void Sett (string te)
+	{
+		this.text2 = te;
+		// Resetting advT restarts the reveal of the new text from zero characters.
+		this.advT = 0;
+	}
+
+	public void Main ()
+	{
+	}
+}
