@@ -12,6 +12,8 @@ public static partial class Scenes
 	{
 		Engine.RegisterScene("menu", Menu);
 		Engine.RegisterScene("face", Face);
+		Engine.RegisterScene("TestMap_1", World);
+		Engine.RegisterScene("tutoriel", Tutorial);
 	}
 
 	public static GameObject Make(string name, Transform parent, Vector3 localPosition)

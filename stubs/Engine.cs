@@ -23,7 +23,10 @@ namespace UnityEngine
 		/// <summary>Where the stand-in writes what the game logs (Debug.Log, OpenURL, exceptions).</summary>
 		public static Action<string> Log = Console.WriteLine;
 		public static bool QuitRequested;
-		public static IEnumerable<GameObject> Objects { get { return objects.Where(g => !g.destroyed).ToList(); } }
+		public static IEnumerable<GameObject> Objects { get { return objects.Where(g => !g.destroyed && !g.transform.root.gameObject.asset).ToList(); } }
+
+		/// <summary>Makes the object a prefab: kept out of the scene, a source for Instantiate.</summary>
+		public static GameObject Prefab(GameObject g) { g.asset = true; return g; }
 
 		public static void RegisterScene(string name, Action builder) { scenes[name] = builder; }
 
@@ -151,7 +154,11 @@ namespace UnityEngine
 		static bool SerializableClass(Type t)
 		{
 			return t.IsClass && !t.IsArray && t != typeof(string) && t.IsDefined(typeof(SerializableAttribute), false)
-				&& !typeof(Object).IsAssignableFrom(t) && t.Namespace != "System" && !t.Namespace.StartsWith("System.") && t.GetConstructor(Type.EmptyTypes) != null;
+				&& !typeof(Object).IsAssignableFrom(t) && (t.Namespace == null || !t.Namespace.StartsWith("System")) && !typeof(Delegate).IsAssignableFrom(t);
+		}
+		static object New(Type t)
+		{
+			return t.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(t) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
 		}
 		static IEnumerable<FieldInfo> ScriptFields(Type t)
 		{
@@ -171,7 +178,7 @@ namespace UnityEngine
 				else if (f.FieldType.IsArray && f.FieldType.GetArrayRank() == 1) f.SetValue(o, Array.CreateInstance(f.FieldType.GetElementType(), 0));
 				else if (SerializableClass(f.FieldType) && f.FieldType != o.GetType())
 				{
-					object inner = Activator.CreateInstance(f.FieldType);
+					object inner = New(f.FieldType);
 					SerializedDefaults(inner);
 					f.SetValue(o, inner);
 				}
@@ -198,7 +205,7 @@ namespace UnityEngine
 				}
 				if (SerializableClass(t))
 				{
-					object n = Activator.CreateInstance(t);
+					object n = New(t);
 					foreach (FieldInfo f in ScriptFields(t)) f.SetValue(n, remap(f.GetValue(v)));
 					return n;
 				}
@@ -242,8 +249,8 @@ namespace UnityEngine
 
 		static void DoLoad(string name)
 		{
-			foreach (GameObject g in Objects)
-				if (!g.transform.root.gameObject.keep) DestroyNow(g);
+			foreach (GameObject g in objects.ToList())
+				if (!g.destroyed && !g.transform.root.gameObject.keep) DestroyNow(g);
 			doomed.Clear();
 			coroutines.RemoveAll(c => c.owner == null);
 			Application.loadedLevelName = name;

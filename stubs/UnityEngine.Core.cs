@@ -11,7 +11,7 @@ namespace UnityEngine
 	public class Object
 	{
 		internal bool destroyed;
-		internal bool keep;
+		internal bool keep, asset;
 		string objName = "";
 		static int nextId = 1;
 		readonly int id = nextId++;

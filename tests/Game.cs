@@ -40,5 +40,18 @@ public class Game
 		return output.ToString();
 	}
 
+	/// <summary>A new game from the menu into the world, one second after the player appears.</summary>
+	public static Game World(string before = "")
+	{
+		Game g = new Game();
+		g.Run("wait 1\nclick No, dont ask again\n" + before + "\nclick SinglePlayer\nwait 1");
+		return g;
+	}
+
+	public static PlayerCore Player { get { return BANK.plcore; } }
+
+	/// <summary>Puts the player at x, z on the ground of the map.</summary>
+	public static void Teleport(float x, float z) { Player.transform.position = new Vector3(x, -16, z); }
+
 	public static T Find<T>(string name) where T : Component { return (T)GameObject.Find(name).GetComponent(typeof(T)); }
 }
