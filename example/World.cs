@@ -106,6 +106,9 @@ public static partial class Scenes
 		Add<propshp>(chest, null);
 		Add<propsload>(Make("props", null, Vector3.zero), p => { p.woodwall1 = wall; p.chest1 = chest; });
 		Add<unloadFar>(Make("unloadFar", null, Vector3.zero), null);
+		GameObject mods = Engine.Prefab(Make("Mods", null, Vector3.zero));
+		Add<Mods>(mods, null);
+		Add<modspawn>(Make("modspawn", null, Vector3.zero), s => s.modobj = mods);
 
 		GameObject player = PlayerPrefab(false, it, wall, chest);
 		Add<spawnpl>(Make("spawn", null, V(7, 12)), s => s.player = player);

@@ -189,7 +189,15 @@ public class PlayerCore : MonoBehaviour, UnityScript.Scripting.IEvaluationDomain
 		((Inventaire) GetComponent(typeof(Inventaire))).woodcutting = PlayerPrefs.GetInt("13A");
 		((Inventaire) GetComponent(typeof(Inventaire))).minning = PlayerPrefs.GetInt("14A");
 		
-		propsload.LoadAll();
+		if (!clone)
+		{
+			propsload.LoadAll();
+		}
+		else
+		{
+			// SummonClone sets clonelife right after Instantiate, before this Start runs.
+			ttclone = Time.fixedTime + clonelife;
+		}
 		if (!Network.isClient && !Network.isServer)
 		{
 			networkView.enabled = false;

@@ -100,7 +100,7 @@ public class Puppet : MonoBehaviour
 	        // Offline, damage is applied to the hit objects directly; online it goes through the
 	        // player core so it reaches the other peers.
 	        if ((!(Network.isClient)&&!(Network.isServer))) { 
-	            if (tag == "Enemy") { 
+	            if (tag == "Enemyy") { 
 	                (hit.transform.root.transform.GetComponent(typeof(AICore)) as AICore).hp-=dmg;
 	                (hit.transform.root.transform.GetComponent(typeof(AICore)) as AICore).SetTarget(BANK.plcore.gameObject);
 	                BANK.plcore.Textflash(false, dmg, hit.point);
@@ -114,7 +114,7 @@ public class Puppet : MonoBehaviour
 	                }
 	            }
 	        } else {
-	            if (tag == "Enemy") { 
+	            if (tag == "Enemyy") { 
 	                BANK.plcore.HurtAI(dmg, hit.transform.root.transform.gameObject.name);
 	                if (Network.isServer) { 
 	                    (hit.transform.root.transform.GetComponent(typeof(AICore)) as AICore).SetTarget(this.gameObject);

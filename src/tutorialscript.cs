@@ -21,6 +21,20 @@ public class tutorialscript : MonoBehaviour
 		this.Sett("Welcome to the SoulFighter tutorial. Press W or Z to go forward.");
 	}
 
+	public virtual void Update ()
+	{
+		// One more letter every 0.05 s of fixed time until the whole text shows.
+		if (this.canwrite && this.advT < this.text2.Length && Time.fixedTime > this.tt) {
+			this.advT++;
+			this.tt = Time.fixedTime + 0.05f;
+		}
+	}
+
+	public virtual void OnGUI ()
+	{
+		GUI.Box(new Rect(Screen.width / 2 - 300, Screen.height * 0.15f, 600, 40), this.StyledT(this.text2, this.advT));
+	}
+
 	public virtual string StyledT (string text, int av)
 	{
 		// Returns the first av characters; av beyond the text length throws.

@@ -147,8 +147,10 @@ namespace UnityEngine
 
 		public static void CloseConnection(NetworkPlayer p, bool sendDisconnectionNotification)
 		{
-			if (!isServer || !others.Remove(p)) return;
+			// The leaving player is still listed while OnPlayerDisconnected runs.
+			if (!isServer || !others.Contains(p)) return;
 			Engine.Broadcast("OnPlayerDisconnected", p);
+			others.Remove(p);
 		}
 
 		public static Object Instantiate(Object prefab, Vector3 position, Quaternion rotation, int group)
