@@ -42,7 +42,6 @@ namespace UnityEngine
 		}
 
 		internal static void Register(GameObject g) { objects.Add(g); }
-		internal static void Added(Component c) { }
 
 		internal static void Report(Exception e)
 		{

@@ -16,7 +16,6 @@ namespace UnityEngine
 		static int nextId = 1;
 		readonly int id = nextId++;
 		public virtual string name { get { return objName; } set { objName = value; } }
-		public int GetInstanceID() { return id; }
 
 		public static bool operator ==(Object a, Object b)
 		{
@@ -32,7 +31,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj) { Destroy(obj, 0); }
 		public static void Destroy(Object obj, float t) { if (!ReferenceEquals(obj, null)) Engine.QueueDestroy(obj, Time.time + t); }
-		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object obj)
 		{
 			GameObject go = obj is Component ? ((Component)obj).gameObject : obj as GameObject;
@@ -66,22 +64,12 @@ namespace UnityEngine
 			for (int i = 0; i < found.Count; i++) arr.SetValue(found[i], i);
 			return (Object[])arr;
 		}
-		public static Object FindObjectOfType(Type type) { Object[] all = FindObjectsOfType(type); return all.Length > 0 ? all[0] : null; }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)]
-	public class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-	public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
-	[AttributeUsage(AttributeTargets.Class)]
-	public class AddComponentMenu : Attribute { public AddComponentMenu(string m) { } }
-	[AttributeUsage(AttributeTargets.Class)]
-	public class ExecuteInEditMode : Attribute { }
 
 	public enum Space { World = 0, Self = 1 }
-	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
 
 	public sealed class GameObject : Object
 	{
@@ -106,8 +94,6 @@ namespace UnityEngine
 		public bool active { get { return activeInHierarchy; } set { activeSelf = value; } }
 		public bool activeInHierarchy { get { return !destroyed && activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public void SetActive(bool value) { activeSelf = value; }
-		public void SetActiveRecursively(bool value) { activeSelf = value; foreach (Transform c in transform) c.gameObject.SetActiveRecursively(value); }
-		public bool CompareTag(string t) { return tag == t; }
 
 		public Component AddComponent(Type type)
 		{
@@ -115,7 +101,6 @@ namespace UnityEngine
 			c.go = this;
 			Engine.SerializedDefaults(c);
 			components.Add(c);
-			Engine.Added(c);
 			return c;
 		}
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
@@ -144,9 +129,6 @@ namespace UnityEngine
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
 		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
 
-		public void SendMessage(string method) { Engine.Send(this, method, null, false); }
-		public void SendMessage(string method, object value) { Engine.Send(this, method, value, true); }
-		public void SendMessage(string method, object value, SendMessageOptions o) { Engine.Send(this, method, value, true); }
 
 		public static GameObject Find(string name)
 		{
@@ -159,8 +141,6 @@ namespace UnityEngine
 			}
 			return Engine.Objects.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
 		}
-		public static GameObject FindWithTag(string tag) { return Engine.Objects.FirstOrDefault(g => g.activeInHierarchy && g.tag == tag); }
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.Objects.Where(g => g.activeInHierarchy && g.tag == tag).ToArray(); }
 	}
 
@@ -176,11 +156,7 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : class { return go.GetComponent<T>(); }
 		public Component GetComponent(string type) { return go.GetComponent(type); }
 		public Component[] GetComponents(Type type) { return go.GetComponents(type); }
-		public Component GetComponentInChildren(Type type) { return go.GetComponentInChildren(type); }
 		public Transform Find(string path) { return transform.Find(path); }
-		public bool CompareTag(string t) { return go.tag == t; }
-		public void SendMessage(string method) { go.SendMessage(method); }
-		public void SendMessage(string method, object value) { go.SendMessage(method, value); }
 
 		public Renderer renderer { get { return go.renderer; } }
 		public Collider collider { get { return go.collider; } }
@@ -227,8 +203,6 @@ namespace UnityEngine
 		public bool useGUILayout = true;
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
-		public void Invoke(string method, float time) { Engine.StartCoroutine(this, Engine.Delayed(this, method, time)); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 
@@ -261,10 +235,7 @@ namespace UnityEngine
 			if (p != null) p.children.Add(this);
 		}
 		public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
-		public void DetachChildren() { foreach (Transform c in children.ToList()) c.parent = null; }
 		public new Transform Find(string path)
 		{
 			Transform t = this;
@@ -275,7 +246,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild(string name) { return Find(name); }
 		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
 
 		public Vector3 position
@@ -289,7 +259,6 @@ namespace UnityEngine
 			set { localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
@@ -308,7 +277,6 @@ namespace UnityEngine
 		}
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 		public Vector3 TransformDirection(float x, float y, float z) { return rotation * new Vector3(x, y, z); }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public void Translate(Vector3 v) { Translate(v, Space.Self); }
 		public void Translate(Vector3 v, Space space) { position += space == Space.Self ? rotation * v : v; }
@@ -342,9 +310,5 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Engine.Log(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Log(message); }
-		public static void LogError(object message) { Log(message); }
-		public static void DrawLine(Vector3 a, Vector3 b) { }
-		public static void DrawRay(Vector3 a, Vector3 d) { }
 	}
 }

@@ -7,24 +7,8 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public class GUIStyle
-	{
-		public int fontSize;
-		public GUIStyle() { }
-		public GUIStyle(GUIStyle other) { }
-	}
-
 	public class GUISkin : Object
 	{
-		public GUIStyle box = new GUIStyle(), button = new GUIStyle(), label = new GUIStyle(), textField = new GUIStyle(), toggle = new GUIStyle();
-	}
-
-	public class GUIContent
-	{
-		public string text = "";
-		public Texture image;
-		public GUIContent(string text) { this.text = text; }
-		public GUIContent(Texture image) { this.image = image; }
 	}
 
 	public class Event
@@ -127,16 +111,10 @@ namespace UnityEngine
 
 		public static void Box(Rect r, string text) { Record("Box", r, text); }
 		public static void Box(Rect r, Texture t) { Record("Box", r, Name(t)); }
-		public static void Box(Rect r, GUIContent c) { Record("Box", r, c.image != null ? Name(c.image) : c.text); }
-		public static void Box(Rect r, string text, GUIStyle s) { Box(r, text); }
 		public static void Label(Rect r, string text) { Record("Label", r, text); }
 		public static void Label(Rect r, Texture t) { Record("Label", r, Name(t)); }
-		public static void Label(Rect r, string text, GUIStyle s) { Label(r, text); }
-		public static void DrawTexture(Rect r, Texture t) { Record("Texture", r, Name(t)); }
 		public static bool Button(Rect r, string text) { return Clicked(Record("Button", r, text)); }
 		public static bool Button(Rect r, Texture t) { return Clicked(Record("Button", r, Name(t))); }
-		public static bool Button(Rect r, GUIContent c) { return Clicked(Record("Button", r, c.image != null ? Name(c.image) : c.text)); }
-		public static bool Button(Rect r, string text, GUIStyle s) { return Button(r, text); }
 		public static bool Toggle(Rect r, bool value, string text) { return Clicked(Record("Toggle", r, text)) ? !value : value; }
 		public static string TextField(Rect r, string text) { return TextField(r, text, int.MaxValue); }
 		public static string TextField(Rect r, string text, int maxLength)
@@ -150,9 +128,7 @@ namespace UnityEngine
 
 	public class GUIElement : Behaviour
 	{
-		public Rect GetScreenRect() { return ScreenRect(); }
 		internal virtual Rect ScreenRect() { Vector3 p = transform.position; return new Rect(p.x * Screen.width, (1 - p.y) * Screen.height, 0, 0); }
-		public bool HitTest(Vector3 screenPosition) { return ScreenRect().Contains(new Vector2(screenPosition.x, Screen.height - screenPosition.y)); }
 	}
 
 	public class GUIText : GUIElement

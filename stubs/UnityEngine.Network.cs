@@ -30,7 +30,6 @@ namespace UnityEngine
 	{
 		internal int index;
 		public NetworkPlayer(int index) { this.index = index; }
-		public string ipAddress { get { return "127.0.0.1"; } }
 		public static bool operator ==(NetworkPlayer a, NetworkPlayer b) { return a.index == b.index; }
 		public static bool operator !=(NetworkPlayer a, NetworkPlayer b) { return a.index != b.index; }
 		public override bool Equals(object o) { return o is NetworkPlayer && ((NetworkPlayer)o).index == index; }
@@ -42,7 +41,6 @@ namespace UnityEngine
 	{
 		internal NetworkPlayer ownerPlayer;
 		internal bool networkInstantiated;
-		public Component observed;
 		public NetworkPlayer owner { get { return ownerPlayer; } }
 		public bool isMine { get { return !Network.isServer && !Network.isClient || ownerPlayer == Network.player; } }
 

@@ -111,20 +111,12 @@ namespace UnityEngine
 		public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
 		public Vector3 min { get { return center - size / 2; } }
 		public Vector3 max { get { return center + size / 2; } }
-		public Vector3 extents { get { return size / 2; } }
 	}
-
-	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
 
 	public class Rigidbody : Component
 	{
-		public bool useGravity = true, isKinematic, freezeRotation;
-		public float mass = 1, drag, angularDrag;
-		public Vector3 velocity, angularVelocity;
-		public void AddForce(Vector3 f) { velocity += f / mass * Time.deltaTime; }
-		public void AddForce(Vector3 f, ForceMode m) { velocity += m == ForceMode.Impulse || m == ForceMode.VelocityChange ? f : f * Time.deltaTime; }
-		public void MovePosition(Vector3 p) { transform.position = p; }
-		internal override void CopyFrom(Component other, Func<object, object> map) { Rigidbody o = (Rigidbody)other; useGravity = o.useGravity; isKinematic = o.isKinematic; mass = o.mass; }
+		public bool useGravity = true, isKinematic;
+		internal override void CopyFrom(Component other, Func<object, object> map) { Rigidbody o = (Rigidbody)other; useGravity = o.useGravity; isKinematic = o.isKinematic; }
 	}
 
 	public struct ContactPoint
@@ -136,7 +128,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public ContactPoint[] contacts;
-		public Vector3 relativeVelocity;
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
 		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }

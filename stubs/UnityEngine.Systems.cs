@@ -17,7 +17,6 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float fixedTime { get { return time; } }
 		public static float deltaTime { get; private set; }
-		public static float fixedDeltaTime { get { return Engine.Step; } }
 		public static int frameCount { get; private set; }
 		internal static void Advance(float dt) { time += dt; deltaTime = dt; frameCount++; }
 		internal static void Reset() { time = 0; deltaTime = 0; frameCount = 0; }
@@ -50,7 +49,7 @@ namespace UnityEngine
 		internal static void BeginFrame()
 		{
 			down.Clear(); nowHeld.Clear();
-			foreach (KeyCode k in pressed) { if (!held.ContainsKey(k) || !nowHeld.Contains(k)) down.Add(k); nowHeld.Add(k); }
+			foreach (KeyCode k in pressed) { down.Add(k); nowHeld.Add(k); }
 			pressed.Clear();
 			foreach (KeyValuePair<KeyCode, float> h in held.ToList())
 				if (h.Value >= Time.time - 1e-4f) nowHeld.Add(h.Key); else held.Remove(h.Key);
@@ -58,15 +57,11 @@ namespace UnityEngine
 
 		public static bool GetKey(KeyCode k) { return nowHeld.Contains(k); }
 		public static bool GetKeyDown(KeyCode k) { return down.Contains(k); }
-		public static bool GetKeyUp(KeyCode k) { return false; }
 		public static bool GetKey(string name) { KeyCode k; return Enum.TryParse(name, true, out k) && GetKey(k); }
 		public static bool GetMouseButton(int b) { return GetKey(KeyCode.Mouse0 + b); }
 		public static bool GetMouseButtonDown(int b) { return GetKeyDown(KeyCode.Mouse0 + b); }
-		public static bool GetMouseButtonUp(int b) { return false; }
 		public static bool anyKey { get { return nowHeld.Count > 0; } }
-		public static bool anyKeyDown { get { return down.Count > 0; } }
 		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0; }
-		public static float GetAxisRaw(string name) { return GetAxis(name); }
 	}
 
 	public static class Screen
@@ -74,7 +69,6 @@ namespace UnityEngine
 		public static int width { get { return 1024; } }
 		public static int height { get { return 768; } }
 		public static bool lockCursor;
-		public static bool showCursor = true;
 	}
 
 	/// <summary>Typed values kept in the file PLAYERPREFS_PATH names (default playerprefs.txt).</summary>
@@ -142,7 +136,6 @@ namespace UnityEngine
 	{
 		public static string loadedLevelName { get; internal set; }
 		public static readonly List<string> openedURLs = new List<string>();
-		public static bool isEditor { get { return false; } }
 		public static void LoadLevel(string name) { Engine.LoadLevel(name); }
 		public static void OpenURL(string url) { openedURLs.Add(url); Engine.Log("OpenURL: " + url); }
 		public static void Quit() { PlayerPrefs.Flush(); Engine.QuitRequested = true; }
@@ -160,8 +153,6 @@ namespace UnityEngine
 		public static Material skybox;
 		public static bool fog;
 		public static float fogDensity;
-		public static Color fogColor;
-		public static Color ambientLight;
 	}
 
 	public class Texture : Object
@@ -237,12 +228,11 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1, pitch = 1, maxDistance = 500, minDistance = 1;
-		public bool loop, playOnAwake, mute;
+		public bool loop;
 		float playedAt = float.NegativeInfinity;
 		public bool isPlaying { get { return clip != null && (loop ? playedAt > float.NegativeInfinity : Time.time < playedAt + clip.length); } }
 		public void Play() { playedAt = Time.time; }
 		public void Stop() { playedAt = float.NegativeInfinity; }
-		public void PlayOneShot(AudioClip c) { }
 		internal override void CopyFrom(Component other, Func<object, object> map)
 		{
 			base.CopyFrom(other, map);
@@ -289,7 +279,6 @@ namespace UnityEngine
 		public bool Play() { return current != null && Play(current); }
 		public void CrossFade(string name) { CrossFade(name, 0.3f); }
 		public void CrossFade(string name, float fade) { if (!IsPlaying(name)) Play(name); }
-		public void Blend(string name) { }
 		public void Stop() { current = null; }
 		public void Stop(string name) { if (current == name) current = null; }
 		public bool IsPlaying(string name)
@@ -350,8 +339,6 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public Material material = new Material();
-		public Material sharedMaterial { get { return material; } set { material = value; } }
-		public Material[] materials { get { return new[] { material }; } set { if (value.Length > 0) material = value[0]; } }
 		public bool isVisible { get; private set; }
 
 		/// <summary>Visible when enabled, active and in front of the active camera; sends OnBecameVisible/Invisible on change.</summary>
@@ -384,12 +371,11 @@ namespace UnityEngine
 
 	public struct Particle
 	{
-		public Vector3 position, velocity;
-		public float energy, startEnergy, size;
+		public Vector3 position;
+		public float energy;
 		public Color color;
 	}
 
-	public class Skybox : Behaviour { public Material material; }
 
 	public class Light : Behaviour
 	{
@@ -404,19 +390,8 @@ namespace UnityEngine
 
 	public class ParticleEmitter : Component
 	{
-		public bool emit = true, enabled = true;
-		public float minEmission, maxEmission, minSize, maxSize, minEnergy, maxEnergy;
-		public Vector3 worldVelocity, localVelocity;
 		public Particle[] particles = new Particle[0];
 		public int particleCount { get { return particles.Length; } }
-		public void Emit() { }
-		public void Emit(int count) { }
-		public void ClearParticles() { }
-		internal override void CopyFrom(Component other, Func<object, object> map)
-		{
-			ParticleEmitter o = (ParticleEmitter)other;
-			emit = o.emit; enabled = o.enabled; minEmission = o.minEmission; maxEmission = o.maxEmission;
-		}
 	}
 
 	/// <summary>Moves straight toward its destination at its speed; there is no navigation mesh.</summary>
@@ -430,9 +405,6 @@ namespace UnityEngine
 		public bool SetDestination(Vector3 d) { target = d; hasPath = true; stopped = false; return true; }
 		public void Stop() { stopped = true; }
 		public void Stop(bool stopUpdates) { stopped = true; }
-		public void Resume() { stopped = false; }
-		public void ResetPath() { hasPath = false; }
-		public float remainingDistance { get { return hasPath ? Vector3.Distance(transform.position, target) : 0; } }
 		public Vector3 velocity { get; private set; }
 
 		internal static void MoveAll()
@@ -466,7 +438,5 @@ namespace UnityEngine
 		public static readonly List<string> drawn = new List<string>();
 		public static void DrawWireCube(Vector3 c, Vector3 size) { drawn.Add("WireCube " + c + " " + size); }
 		public static void DrawWireSphere(Vector3 c, float r) { drawn.Add("WireSphere " + c + " " + r); }
-		public static void DrawLine(Vector3 a, Vector3 b) { drawn.Add("Line " + a + " " + b); }
-		public static void DrawIcon(Vector3 c, string name) { drawn.Add("Icon " + c + " " + name); }
 	}
 }

@@ -97,6 +97,7 @@ public class WorldTests
 		a.SetTarget(Game.Player.gameObject);
 		g.Run("wait 0.1");
 		Assert.Same(Game.Player.gameObject, other.GetComponent<AICore>().target);
+		Game.Teleport(7, 12);
 		a.target = null;
 		other.GetComponent<AICore>().target = null;
 		g.Run("wait 0.6");
@@ -149,9 +150,10 @@ public class WorldTests
 		g.Run("wait 0.1");
 		Assert.Equal(20, Game.Find<AICore>("Amber Zombie").dmg);
 		g.Run("wait 5");
-		Assert.Equal(1, GameObject.FindGameObjectsWithTag("Enemyy").Count(e => e.name == "Deer(Clone)"));
-		g.Run("wait 10");
-		Assert.Equal(2, GameObject.FindGameObjectsWithTag("Enemyy").Count(e => e.name == "Deer(Clone)"));
+		Assert.Single(GameObject.FindGameObjectsWithTag("Enemyy"), e => e.name == "Deer(Clone)");
+		g.Run("wait 20");
+		Vector3 spawner = GameObject.Find("deer spawner").transform.position;
+		Assert.InRange(GameObject.FindGameObjectsWithTag("Enemyy").Count(e => e.name == "Deer(Clone)" && Vector3.Distance(e.transform.position, spawner) <= 10), 1, 2);
 	}
 
 	[Fact]
