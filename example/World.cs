@@ -175,6 +175,11 @@ public static partial class Scenes
 		GameObject roof = Make("roof", Make("house", null, V(-40, -40)).transform, new Vector3(0, 3, 0));
 		Add<MeshRenderer>(roof, null);
 		Add<MeshRenderer>(Make("chimney", roof.transform, new Vector3(1, 1, 0)), null);
+		GameObject sparks = Make("sparks", null, V(12, 8));
+		Add<ParticleEmitter>(sparks, null);
+		GameObject burst = Engine.Prefab(Make("spark burst", null, Vector3.zero));
+		Add<SimpleDes>(burst, d => d.time = 1);
+		Add<findcollideparticles>(sparks, f => f.explosionObject = burst.transform);
 		Add<rotater>(Make("windmill", null, V(50, 0)), null);
 		Add<simpleoverotate>(Make("cloud", null, new Vector3(0, 40, 0)), s => { s.tr = new Vector3(1, 0, 0); s.ro = new Vector3(0, 10, 0); s.speed = 1; });
 		Add<quickfix>(Make("rock", null, new Vector3(5, -16, 5)), null);

@@ -165,6 +165,7 @@ public class WorldTests
 		Game.Player.TakeDamage(500, Network.player, false);
 		string s = g.Run("wait 0.1\nscreen");
 		Assert.Contains("You have been killed!", s);
+		Assert.True(Game.Find<GUITexture>("bloods").color.a > 0.5f);
 		Assert.NotNull(GameObject.Find("cross(Clone)"));
 		Assert.Equal(0, Game.Player.exp);
 		Assert.Equal("Dead", Game.Find<indive>("b1").nom);
@@ -318,7 +319,11 @@ public class WorldTests
 		Quaternion mill = GameObject.Find("windmill").transform.rotation;
 		Game.Player.Textflash(false, 12, Game.Player.transform.position);
 		GameObject pts = GameObject.Find("points(Clone)");
+		ParticleEmitter sparks = GameObject.Find("sparks").particleEmitter;
+		sparks.particles = new[] { new Particle { energy = 5 }, new Particle { energy = 20 } };
 		g.Run("wait 0.5");
+		Assert.Equal(5f, sparks.particles.Single().energy);
+		Assert.NotNull(GameObject.Find("spark burst(Clone)"));
 		Assert.Equal("12", pts.guiText.text);
 		Assert.True(GameObject.Find("cloud").transform.position.x > cloud.x);
 		Assert.NotEqual(mill, GameObject.Find("windmill").transform.rotation);
