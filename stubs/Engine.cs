@@ -78,7 +78,7 @@ namespace UnityEngine
 			return true;
 		}
 
-		internal static void Send(GameObject g, string name, object arg, bool withArg)
+		internal static void Send(GameObject g, string name, object arg)
 		{
 			if (g == null || !g.activeInHierarchy) return;
 			foreach (Component c in g.components.ToList())
@@ -88,7 +88,7 @@ namespace UnityEngine
 		/// <summary>Sends a message to every active object, as Unity does for network events.</summary>
 		public static void Broadcast(string name, object arg)
 		{
-			foreach (GameObject g in Objects) Send(g, name, arg, true);
+			foreach (GameObject g in Objects) Send(g, name, arg);
 		}
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
@@ -246,7 +246,8 @@ namespace UnityEngine
 
 		public static void LoadLevel(string name) { pendingLevel = name; }
 
-		static void DoLoad(string name)
+		/// <summary>Loads a level at once, as the first scene of a build is.</summary>
+		public static void Load(string name)
 		{
 			foreach (GameObject g in objects.ToList())
 				if (!g.destroyed && !g.transform.root.gameObject.keep) DestroyNow(g);
@@ -256,9 +257,6 @@ namespace UnityEngine
 			Action builder;
 			if (scenes.TryGetValue(name, out builder)) builder();
 		}
-
-		/// <summary>Loads a level at once, as the first scene of a build is.</summary>
-		public static void Load(string name) { DoLoad(name); }
 
 		static IEnumerable<MonoBehaviour> Live()
 		{
@@ -297,7 +295,7 @@ namespace UnityEngine
 				if (d.Value <= Time.time) { doomed.Remove(d); DestroyNow(d.Key); }
 			Network.Deliver();
 			PlayerPrefs.Flush();
-			if (pendingLevel != null) { string l = pendingLevel; pendingLevel = null; DoLoad(l); }
+			if (pendingLevel != null) { string l = pendingLevel; pendingLevel = null; Load(l); }
 		}
 
 		public static void Run(float seconds)

@@ -62,7 +62,7 @@ namespace UnityEngine
 			GUIElement e = Elements().FirstOrDefault(x => x.name == text);
 			if (e == null) return false;
 			MoveMouse(e.ScreenRect().center);
-			Engine.Send(e.gameObject, "OnMouseDown", null, false);
+			Engine.Send(e.gameObject, "OnMouseDown", null);
 			return true;
 		}
 
@@ -90,9 +90,9 @@ namespace UnityEngine
 			Vector2 m = Event.current.mousePosition;
 			GUIElement over = Elements().LastOrDefault(e => e.ScreenRect().Contains(m));
 			if (over == hovered) return;
-			if (hovered != null) Engine.Send(hovered.gameObject, "OnMouseExit", null, false);
+			if (hovered != null) Engine.Send(hovered.gameObject, "OnMouseExit", null);
 			hovered = over;
-			if (over != null) Engine.Send(over.gameObject, "OnMouseEnter", null, false);
+			if (over != null) Engine.Send(over.gameObject, "OnMouseEnter", null);
 		}
 
 		static DrawnControl Record(string kind, Rect r, string text)

@@ -208,9 +208,9 @@ namespace UnityEngine
 
 		static void Tell(Collider self, Collider other, string message, object arg)
 		{
-			Engine.Send(self.gameObject, message, arg, true);
+			Engine.Send(self.gameObject, message, arg);
 			Rigidbody r = self.attachedRigidbody;
-			if (r != null && r.gameObject != self.gameObject) Engine.Send(r.gameObject, message, arg, true);
+			if (r != null && r.gameObject != self.gameObject) Engine.Send(r.gameObject, message, arg);
 		}
 	}
 }

@@ -352,7 +352,7 @@ namespace UnityEngine
 				bool v = cam != null && r.enabled && g.activeInHierarchy && cam.Sees(g.transform.position);
 				if (v == r.isVisible) continue;
 				r.isVisible = v;
-				Engine.Send(g, v ? "OnBecameVisible" : "OnBecameInvisible", null, false);
+				Engine.Send(g, v ? "OnBecameVisible" : "OnBecameInvisible", null);
 			}
 		}
 		internal override void CopyFrom(Component other, Func<object, object> map)
