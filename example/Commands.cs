@@ -25,7 +25,7 @@ public class Commands
 			case "quit": return false;
 			case "wait": Engine.Run(Seconds(w[1])); break;
 			case "press": Input.Press(Key(w[1])); Engine.Run(2 * Engine.Step); break;
-			case "hold": Input.Hold(Key(w[1]), Seconds(w[2])); Engine.Run(Seconds(w[2])); break;
+			case "hold": foreach (string k in w[1].Split('+')) Input.Hold(Key(k), Seconds(w[2])); Engine.Run(Seconds(w[2])); break;
 			case "mouse": Input.Mouse(int.Parse(w[1])); Engine.Run(2 * Engine.Step); break;
 			case "click": if (GUI.Click(rest)) Engine.Run(2 * Engine.Step); else output.WriteLine("nothing to click: " + rest); break;
 			case "hover": if (GUI.Hover(rest)) Engine.Run(2 * Engine.Step); else output.WriteLine("nothing to hover: " + rest); break;
@@ -42,7 +42,13 @@ public class Commands
 	void Screen()
 	{
 		output.WriteLine("level: " + Application.loadedLevelName);
-		foreach (DrawnControl c in GUI.LastFrame) output.WriteLine(c.kind + ": " + c.text);
+		// A caption drawn more than once is numbered (#1 the first), as click and hover take it; a
+		// control drawn in a colour other than white shows that colour.
+		foreach (DrawnControl c in GUI.LastFrame)
+		{
+			int n = GUI.LastFrame.Count(d => d.text == c.text), i = GUI.LastFrame.Where(d => d.text == c.text).ToList().IndexOf(c) + 1;
+			output.WriteLine(c.kind + ": " + c.text + (n > 1 && c.text != "" ? " #" + i : "") + (c.color != Color.white ? " " + c.color : ""));
+		}
 		foreach (GameObject g in Engine.Objects.Where(g => g.activeInHierarchy))
 		{
 			GUIText t = g.GetComponent<GUIText>();
@@ -54,7 +60,7 @@ public class Commands
 	{
 		GameObject g = GameObject.Find(name) ?? Engine.Objects.FirstOrDefault(o => o.name == name);
 		if (g == null) { output.WriteLine("no object " + name); return; }
-		output.WriteLine(g.name + " at " + g.transform.position + (g.activeInHierarchy ? "" : " (inactive)"));
+		output.WriteLine(g.name + " at " + g.transform.position + " rotation " + g.transform.eulerAngles + (g.activeInHierarchy ? "" : " (inactive)"));
 		foreach (Component c in g.GetComponents(typeof(Component)))
 		{
 			if (c is Transform) continue;
@@ -64,6 +70,8 @@ public class Commands
 				object v = f.GetValue(c);
 				output.WriteLine("  " + c.GetType().Name + "." + f.Name + " = " + (v is Array ? "[" + ((Array)v).Length + "]" : v));
 			}
+			foreach (PropertyInfo p in c.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+				if (p.GetIndexParameters().Length == 0) output.WriteLine("  " + c.GetType().Name + "." + p.Name + " = " + p.GetValue(c));
 		}
 	}
 }

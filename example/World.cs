@@ -35,21 +35,10 @@ public static partial class Scenes
 
 	static void World()
 	{
-		Add<Light>(Make("Directional light", null, new Vector3(0, 50, 0)), null);
 		// HUD
 		Add<guiGlobal>(Hud("health bar", 0.01f, 0.02f, new Rect(0, 0, 1265, 12)).gameObject, b => b.type = barre.Health);
 		Add<guiGlobal>(Hud("mana bar", 0.01f, 0.04f, new Rect(0, 0, 1185, 12)).gameObject, b => b.type = barre.Mana);
-		Add<guiGlobal>(Hud("bleed overlay", 0.5f, 0.5f, new Rect(-512, -384, 1024, 768)).gameObject, b => b.type = barre.Bleed);
-		GameObject stretch = Make("health stretch", null, new Vector3(0.2f, 0.1f, 0));
-		stretch.transform.localScale = new Vector3(2, 1, 1);
-		Add<simplestretch>(stretch, null);
-		GameObject manaRow = Make("mana icons", null, new Vector3(0.3f, 0.1f, 0));
-		for (int i = 1; i <= 10; i++)
-		{
-			GameObject icon = Make("" + i, manaRow.transform, new Vector3(i * 0.02f, 0, 0));
-			Add<SpriteRenderer>(icon, null);
-			Add<manaicons>(icon, null);
-		}
+		Add<guiGlobal>(Hud("bleed overlay", 0.5f, 0.5f, new Rect(-512, -384, 1024, 768)).gameObject, b => { b.type = barre.Bleed; b.max = 1; });
 		Add<nomsp>(Text("name and clock", 0.02f, 0.98f).gameObject, null);
 		Text("bar1", 0.02f, 0.2f); Text("bar2", 0.02f, 0.17f); Text("bar3", 0.02f, 0.14f);
 		Add<barrestat>(Text("bar4", 0.02f, 0.11f).gameObject, b => b.id = 4);
@@ -79,6 +68,7 @@ public static partial class Scenes
 
 		// Managers
 		GameObject sun = Make("Sun", null, new Vector3(0, 100, 0));
+		Add<Light>(sun, null);
 		Add<NetworkView>(sun, null);
 		Add<daymanager>(sun, d => { d.day = Mat("day"); d.twilight = Mat("twilight"); d.night = Mat("night"); d.dawn = Mat("dawn"); });
 		GameObject sounds = Make("Soundmaster", null, Vector3.zero);
@@ -88,7 +78,8 @@ public static partial class Scenes
 		Add<SimpleDes>(plain, d => d.time = 3);
 		Add<Soundmaster>(sounds, s => { s.plain = plain; s.soundlist = new[] { Clip("axe", 0.5f), Clip("fist", 0.5f), Clip("sword", 0.5f), Clip("death", 1), Clip("fireball", 1), Clip("explosion", 1) }; });
 		GameObject univ = Make("univSound", null, Vector3.zero);
-		Add<AudioSource>(univ, null);
+		// The universal sound loops (chopping) until Inventaire.stopSon ends it.
+		Add<AudioSource>(univ, a => a.loop = true);
 		Add<playS>(univ, null);
 		GameObject ambient = Make("ambient", null, Vector3.zero);
 		Add<AudioSource>(ambient, null);
@@ -98,7 +89,7 @@ public static partial class Scenes
 		Add<grandmarche>(market, null);
 		GameObject it = ItemPrefab("Herb");
 		GameObject wall = Engine.Prefab(Make("WoodWall", null, Vector3.zero));
-		Box<BoxCollider>(wall, new Vector3(3, 3, 0.4f), false);
+		Box<BoxCollider>(wall, new Vector3(3, 3, 0.4f), false).center = new Vector3(0, 0.5f, 0);
 		Add<MeshRenderer>(wall, null);
 		Add<NetworkView>(wall, null);
 		Add<propshp>(wall, null);
@@ -109,6 +100,9 @@ public static partial class Scenes
 		GameObject mods = Engine.Prefab(Make("Mods", null, Vector3.zero));
 		Add<Mods>(mods, null);
 		Add<modspawn>(Make("modspawn", null, Vector3.zero), s => s.modobj = mods);
+
+		GameObject ground = Make("Terrain", null, new Vector3(0, -19, 0));
+		Box<BoxCollider>(ground, new Vector3(1000, 2, 1000), false);
 
 		GameObject player = PlayerPrefab(false, it, wall, chest);
 		Add<spawnpl>(Make("spawn", null, V(7, 12)), s => s.player = player);
@@ -132,13 +126,13 @@ public static partial class Scenes
 		Add<NPCcore>(tree, n => n.nome = "Tree");
 		Add<treerespawn>(tree, null);
 		NPCcore watch = Npc("Watchman", 6, V(38, 12), "I keep the gate by day and the tavern by night.", "");
-		Add<changeplacehour>(watch.gameObject, c => { c.dayHour = 6; c.nightHour = 21; c.dayPlace = Make("watch day", null, V(38, 12)).transform; c.nightPlace = Make("watch night", null, V(38, 30)).transform; c.locket = true; });
+		Add<changeplacehour>(watch.gameObject, c => { c.dayHour = 6; c.nightHour = 21; c.dayPlace = Make("watch day", null, V(38, 12)).transform; c.nightPlace = Make("watch night", null, V(38, 30)).transform; });
 		GameObject walker = Npc("Walker", 9, V(44, 12), "Nice day for a walk.", "").gameObject;
 		Add<NavMeshAgent>(walker, a => a.speed = 2);
 		walker.GetComponent<NPCcore>().dest2 = V(44, 24);
 		GameObject door = Make("door", null, V(7, -20));
 		Box<BoxCollider>(door, new Vector3(4, 4, 1), false);
-		Add<blockontime>(door, b => { b.blockAtNight = true; b.dayHour = 6; b.nightHour = 21; });
+		Add<blockontime>(door, b => { b.blockAtNight = true; b.dayHour = 6; b.nightHour = 21; b.locket = true; });
 		GameObject torch = Make("torch", null, V(12, 8));
 		Add<Light>(torch, null);
 		Add<torcheflickr>(torch, null);
@@ -176,7 +170,7 @@ public static partial class Scenes
 		Add<MeshRenderer>(roof, null);
 		Add<MeshRenderer>(Make("chimney", roof.transform, new Vector3(1, 1, 0)), null);
 		GameObject sparks = Make("sparks", null, V(12, 8));
-		Add<ParticleEmitter>(sparks, null);
+		Add<ParticleEmitter>(sparks, e => { e.minEnergy = 5; e.maxEnergy = 20; e.minEmission = 5; e.maxEmission = 10; });
 		GameObject burst = Engine.Prefab(Make("spark burst", null, Vector3.zero));
 		Add<SimpleDes>(burst, d => d.time = 1);
 		Add<findcollideparticles>(sparks, f => f.explosionObject = burst.transform);
@@ -189,6 +183,10 @@ public static partial class Scenes
 	static void Tutorial()
 	{
 		World();
+		// The tutorial's ground ends 20 units ahead of the spawn point, above the fall zone.
+		GameObject ground = GameObject.Find("Terrain");
+		ground.transform.position = new Vector3(7, -19, 12);
+		ground.GetComponent<BoxCollider>().size = new Vector3(20, 2, 40);
 		Add<tutorialscript>(Make("tutorial", null, Vector3.zero), null);
 		GameObject fall = Make("fall", null, new Vector3(7, -60, 12));
 		Box<BoxCollider>(fall, new Vector3(400, 2, 400), true);
@@ -229,7 +227,7 @@ public static partial class Scenes
 	{
 		GameObject g = Make(name, null, at);
 		g.tag = "NPC";
-		Box<BoxCollider>(g, new Vector3(1, 1, 1), false);
+		Box<BoxCollider>(g, new Vector3(1, 1.2f, 1), false).center = new Vector3(0, -0.4f, 0);
 		Add<MeshRenderer>(g, null);
 		Add<NetworkView>(g, null);
 		Add<NPCcore>(g, n => { n.nome = "Chest"; n.desc = "A chest keeps four things."; });
@@ -287,9 +285,12 @@ public static partial class Scenes
 		{
 			cam.tag = "MainCamera";
 			Add<HeadBob>(cam, null);
-			Add<updown>(cam, u => { u.enabled2 = true; u.min = 1; u.max = 1; u.sensi = 2; });
 			Add<viseur>(Make("sight", cam.transform, new Vector3(0, 0, 2)), null).gameObject.AddComponent<MeshRenderer>();
-			Add<CameraTurn>(camera, t => { t.oooo = p.transform; t.gr = graph; t.fpsp = Make("fpsp", graph.transform, new Vector3(0, 0.5f, 0.3f)).transform; t.fpst = Make("fpst", graph.transform, new Vector3(0, 0.5f, 5)).transform; });
+			// In first person cam stands at eye height (fpsp + HeadBob's midpoint 1) and looks level
+			// at fpst, which updown raises and lowers.
+			GameObject fpst = Make("fpst", graph.transform, new Vector3(0, -0.4f, 5));
+			Add<updown>(fpst, u => { u.enabled2 = true; u.min = 3; u.max = 3; u.sensi = 2; });
+			Add<CameraTurn>(camera, t => { t.oooo = p.transform; t.gr = graph; t.fpsp = Make("fpsp", graph.transform, new Vector3(0, -0.4f, 0.3f)).transform; t.fpst = fpst.transform; });
 			Add<Move>(graph, null);
 			Add<NetworkView>(graph, null);
 			GameObject head = Make("Head", parts.transform, new Vector3(0, 0.8f, 0));
@@ -321,9 +322,22 @@ public static partial class Scenes
 		inv.nosound = Clip("none", 0); inv.fistsound = Clip("fist", 0.5f); inv.swordsound = Clip("sword", 0.5f); inv.axesound = Clip("axe", 0.5f);
 		inv.choppingsound = Clip("chop", 0.5f); inv.minningsound = Clip("mine", 0.5f);
 		Add<QuestScript>(p, null);
-		Add<puppetlatch>(p, null);
-		PlayerCore core = Add<PlayerCore>(p, pc => { pc.clone = clone; pc.breat = breath; });
+		// The clone's first frame keeps it where SummonClone puts it (deadtt is past only at a respawn).
+		PlayerCore core = Add<PlayerCore>(p, pc => { pc.clone = clone; pc.breat = breath; pc.deadtt = clone ? float.PositiveInfinity : 0; });
+		Add<guihpbar>(p, null);
 		if (clone) return p;
+
+		Add<puppetlatch>(p, null);
+		GameObject stretch = Make("health stretch", p.transform, new Vector3(0.2f, 0.1f, 0));
+		stretch.transform.localScale = new Vector3(2, 1, 1);
+		Add<simplestretch>(stretch, null);
+		GameObject manaRow = Make("mana icons", p.transform, new Vector3(0.3f, 0.1f, 0));
+		for (int i = 1; i <= 10; i++)
+		{
+			GameObject icon = Make("" + i, manaRow.transform, new Vector3(i * 0.02f, 0, 0));
+			Add<SpriteRenderer>(icon, null);
+			Add<manaicons>(icon, null);
+		}
 
 		core.croix = Engine.Prefab(Make("cross", null, Vector3.zero));
 		Add<SimpleDes>(core.croix, d => d.time = 10);

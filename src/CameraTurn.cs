@@ -41,8 +41,10 @@ public class CameraTurn : MonoBehaviour {
 		if(Input.GetKeyDown(KeyCode.X)){
 			// Leaving first person undoes the entry branch: targs goes back down 1.143 and
 			// LeftC/RightC move 4 forward. The two branches must stay mirror images, or every
-			// toggle shifts the rig a little further.
+			// toggle shifts the rig a little further. The camera goes back behind the player, at
+			// its orbit radius, facing the way the first-person view faced.
 			if(BANK.fps){
+				transform.position = oooo.position - gr.transform.forward * dist;
 				var sx = transform.root.Find("Camera").Find("targs").position.y - 1.143f;
 				var ss = transform.root.Find("Camera").Find("targs").position;
 				ss.y = sx;

@@ -170,6 +170,7 @@ public class Effects : MonoBehaviour {
 			((indive)b1.GetComponent(typeof(indive))).nom = ((indive)b2.GetComponent(typeof(indive))).nom;
 			((indive)b1.GetComponent(typeof(indive))).dur = ((indive)b2.GetComponent(typeof(indive))).dur;
 			((indive)b1.GetComponent(typeof(indive))).desc = ((indive)b2.GetComponent(typeof(indive))).desc;
+			((indive)b1.GetComponent(typeof(indive))).tt = ((indive)b2.GetComponent(typeof(indive))).tt;
 			// The source slot is emptied after copying, so the icon isn't shown twice and the slot
 			// counts as free again.
 			b2.texture = null;
@@ -183,6 +184,7 @@ public class Effects : MonoBehaviour {
 			((indive)b2.GetComponent(typeof(indive))).nom = ((indive)b3.GetComponent(typeof(indive))).nom;
 			((indive)b2.GetComponent(typeof(indive))).dur = ((indive)b3.GetComponent(typeof(indive))).dur;
 			((indive)b2.GetComponent(typeof(indive))).desc = ((indive)b3.GetComponent(typeof(indive))).desc;
+			((indive)b2.GetComponent(typeof(indive))).tt = ((indive)b3.GetComponent(typeof(indive))).tt;
 			b3.texture = null;
 			((indive)b3.GetComponent(typeof(indive))).nom = "";
 			((indive)b3.GetComponent(typeof(indive))).dur = 0;
@@ -194,6 +196,7 @@ public class Effects : MonoBehaviour {
 			((indive)b3.GetComponent(typeof(indive))).nom = ((indive)b4.GetComponent(typeof(indive))).nom;
 			((indive)b3.GetComponent(typeof(indive))).dur = ((indive)b4.GetComponent(typeof(indive))).dur;
 			((indive)b3.GetComponent(typeof(indive))).desc = ((indive)b4.GetComponent(typeof(indive))).desc;
+			((indive)b3.GetComponent(typeof(indive))).tt = ((indive)b4.GetComponent(typeof(indive))).tt;
 			b4.texture = null;
 			((indive)b4.GetComponent(typeof(indive))).nom = "";
 			((indive)b4.GetComponent(typeof(indive))).dur = 0;
@@ -205,6 +208,7 @@ public class Effects : MonoBehaviour {
 			((indive)b4.GetComponent(typeof(indive))).nom = ((indive)b5.GetComponent(typeof(indive))).nom;
 			((indive)b4.GetComponent(typeof(indive))).dur = ((indive)b5.GetComponent(typeof(indive))).dur;
 			((indive)b4.GetComponent(typeof(indive))).desc = ((indive)b5.GetComponent(typeof(indive))).desc;
+			((indive)b4.GetComponent(typeof(indive))).tt = ((indive)b5.GetComponent(typeof(indive))).tt;
 			b5.texture = null;
 			((indive)b5.GetComponent(typeof(indive))).nom = "";
 			((indive)b5.GetComponent(typeof(indive))).dur = 0;

@@ -4,7 +4,7 @@ using UnityScript.Scripting;
 
 /// <summary>
 /// The other part of Inventaire: the start that reads the saved slots, the keys and the left click
-/// of the held item, and the inventory and NPC screens.
+/// of the held item, the hotbar, and the inventory and NPC screens.
 /// </summary>
 public partial class Inventaire
 {
@@ -80,6 +80,7 @@ public partial class Inventaire
 			{
 				intree = false;
 				BANK.shtt.am = 1;
+				if (!BANK.isConnected()) { stopSon(); } else { networkView.RPC("stopSon", RPCMode.All); }
 				if (NPCobj != null && NPCobj.GetComponent(typeof(treerespawn)) != null && AddItem("Log"))
 				{
 					woodcutting++;
@@ -204,11 +205,31 @@ public partial class Inventaire
 		if (which == "33") { if (BANK.isConnected()) networkView.RPC("equipMPb", RPCMode.All, armor); else Equipb(armor); }
 	}
 
+	/// <summary>
+	/// The icon guiiconitem holds for an item ("&lt;item&gt;icon"), or its unknownicon.
+	/// </summary>
+	public virtual Texture2D Icon(string item)
+	{
+		System.Reflection.FieldInfo f = typeof(guiiconitem).GetField(item + "icon");
+		Texture2D t = f == null ? null : (Texture2D)f.GetValue(BANK.iconobj);
+		return t != null ? t : BANK.iconobj.unknownicon;
+	}
+
 	public virtual void OnGUI()
 	{
 		if (BANK.inv != this) return;
 		if (custsk) GUI.skin = custsk;
 		MenuContext context = new MenuContext(this);
+		if (!inInv && !inNPC && !inMas && !inCraft && !inEqu)
+		{
+			// The hotbar: slots 1–4 with their icons, the held one marked in yellow.
+			for (context.iv = 1; context.iv <= 4; context.iv++)
+			{
+				GUI.color = context.iv == currp ? Color.yellow : Color.white;
+				GUI.Box(new Rect(Screen.width / 2 - 110 + (context.iv - 1) * 55, Screen.height - 60, 50, 50), Icon((string)Evaluator.Eval(context, "slot" + context.iv)));
+			}
+			GUI.color = Color.white;
+		}
 		if (inInv)
 		{
 			GUI.Box(new Rect(Screen.width / 2 - 260, Screen.height / 2 - 250, 520, 500), "Inventory");
@@ -220,7 +241,7 @@ public partial class Inventaire
 				context.decal = context.iv <= 4 ? 0 : context.iv <= 24 ? 1 + (context.iv - 5) / 5 : 5;
 				context.o = context.iv <= 4 ? context.iv - 1 : context.iv <= 24 ? (context.iv - 5) % 5 : context.iv - 31;
 				GUI.color = context.iv == currp ? Color.yellow : Color.white;
-				if (GUI.Button(new Rect(Screen.width / 2 - 250 + context.o * 100, Screen.height / 2 - 220 + context.decal * 60, 95, 50), context.ite))
+				if (GUI.Button(new Rect(Screen.width / 2 - 250 + context.o * 100, Screen.height / 2 - 220 + context.decal * 60, 95, 50), Icon(context.ite)))
 				{
 					slotA = context.ite;
 					slotAA = context.iv;
@@ -376,6 +397,7 @@ public partial class Inventaire
 				{
 					intree = true;
 					intreett = Time.fixedTime + treeDelay;
+					if (!BANK.isConnected()) { sonn("Chop", NPCobj.transform.position); } else { networkView.RPC("sonn", RPCMode.All, "Chop", NPCobj.transform.position); }
 					inNPC = false;
 					Screen.lockCursor = true;
 				}

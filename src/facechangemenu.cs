@@ -8,7 +8,8 @@ public class facechangemenu : MonoBehaviour {
 	// Use this for initialization
 	public virtual void Start () {
 
-		url = BANK.faceurl;
+		// No face stored yet leaves the link empty, so the preview shows the default face.
+		url = BANK.faceurl ?? string.Empty;
 
 	}
 	

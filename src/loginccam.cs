@@ -30,6 +30,8 @@ public class loginccam : MonoBehaviour {
 	/// </summary>
 	public virtual IEnumerator Start()
 	{
+		// Back in the menu the tutorial is over.
+		BANK.inT=false;
 		usemod=true;
 		//If player isn't connected :
 		pls=1;
@@ -465,13 +467,12 @@ public class loginccam : MonoBehaviour {
 					Network.InitializeServer(int.Parse(maxplayers),int.Parse(port));
 					}
 					((SP_MP_DescText)GameObject.Find("bot_desc").GetComponent(typeof(SP_MP_DescText))).SetText("Waiting for players : "+pls+" / "+maxplayers,10000,4);
+					// The lag warning replaces the waiting message when the started server allows
+					// more than 5 players.
+					if (intVal>5) ((SP_MP_DescText)GameObject.Find("bot_desc").GetComponent(typeof(SP_MP_DescText))).SetText("Waiting for players : "+pls+" / "+maxplayers+" (many players, expect lag...)",10000,4);
 				}
 				else
 					((SP_MP_DescText)GameObject.Find("bot_desc").GetComponent(typeof(SP_MP_DescText))).SetText("Please, set the max player and the port option properly",8,4);
-				
-				// The lag warning replaces the waiting message when more than 5 players are
-				// allowed.
-				if (intVal>5) ((SP_MP_DescText)GameObject.Find("bot_desc").GetComponent(typeof(SP_MP_DescText))).SetText("Waiting for players : "+pls+" / "+maxplayers+" (many players, expect lag...)",10000,4);
 		}
 		}
 		else

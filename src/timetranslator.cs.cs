@@ -17,6 +17,7 @@ public class timetranslator : MonoBehaviour {
 	hours = (int)Mathf.Floor(sec/3600);
 	min= (int)Mathf.Floor((sec-(hours*3600)) / 60);
 	secs= sec-((hours*3600+min*60));
+	if (!includeh) min += hours*60;
 
 
 	// Pads to two digits; hours of 100 or more just print wider.

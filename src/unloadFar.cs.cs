@@ -31,10 +31,12 @@ public class unloadFar : MonoBehaviour {
 		foreach(Transform t2 in t.transform){
 		
 		if (t2.renderer != null){
+		t2.renderer.enabled = false;
 		
 		foreach (Transform t3 in t2){
 		
 		if (t3.renderer != null){
+		t3.renderer.enabled = false;
 		
 		foreach (Transform t4 in t3){
 		
@@ -62,12 +64,10 @@ public class unloadFar : MonoBehaviour {
 		
 		}
 		
-		t3.renderer.enabled = false;
 		}
 		
 		}
 		
-		t2.renderer.enabled = false;
 		
 		}
 		
@@ -78,10 +78,12 @@ public class unloadFar : MonoBehaviour {
 		foreach (Transform t2 in t.transform){
 		
 		if (t2.renderer != null){
+		t2.renderer.enabled = true;
 		
 		foreach (Transform t3 in t2){
 		
 		if (t3.renderer != null){
+		t3.renderer.enabled = true;
 		
 		foreach (Transform t4 in t3){
 		
@@ -109,12 +111,10 @@ public class unloadFar : MonoBehaviour {
 		
 		}
 		
-		t3.renderer.enabled = true;
 		}
 		
 		}
 		
-		t2.renderer.enabled = true;
 		
 		}
 		

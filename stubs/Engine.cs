@@ -284,6 +284,7 @@ namespace UnityEngine
 			}
 			coroutines.RemoveAll(c => c.done);
 			NavMeshAgent.MoveAll();
+			ParticleEmitter.EmitAll();
 			foreach (MonoBehaviour b in Live().ToList()) if (b.started) Call(b, "LateUpdate", null);
 			Renderer.UpdateVisibility();
 			Gizmos.drawn.Clear();

@@ -209,7 +209,9 @@ namespace UnityEngine
 	public class Transform : Component, IEnumerable
 	{
 		public Vector3 localPosition;
-		public Quaternion localRotation = Quaternion.identity;
+		Quaternion localRot = Quaternion.identity;
+		/// <summary>Normalised when set, as Unity does with a rotation it is given.</summary>
+		public Quaternion localRotation { get { return localRot; } set { localRot = value.Normalized(); } }
 		public Vector3 localScale = Vector3.one;
 		internal Transform parentT;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -256,7 +258,7 @@ namespace UnityEngine
 		public Quaternion rotation
 		{
 			get { return parentT == null ? localRotation : parentT.rotation * localRotation; }
-			set { localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
+			set { localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value.Normalized(); }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale); } }

@@ -53,11 +53,22 @@ namespace UnityEngine
 			Input.mousePosition = new Vector3(p.x, Screen.height - p.y, 0);
 		}
 
+		/// <summary>The control drawn last frame with that caption or texture name, the last one drawn,
+		/// or the Nth of them (1 the first) for "TEXT #N".</summary>
+		static DrawnControl Drawn(string text, Func<DrawnControl, bool> kind)
+		{
+			int n = 0, hash = text.LastIndexOf(" #");
+			if (hash > 0 && int.TryParse(text.Substring(hash + 2), out n)) text = text.Substring(0, hash);
+			List<DrawnControl> all = (LastFrame ?? new List<DrawnControl>()).Where(d => d.text == text).ToList();
+			return n > 0 ? (n <= all.Count && kind(all[n - 1]) ? all[n - 1] : null) : all.LastOrDefault(kind);
+		}
+
 		/// <summary>Presses on the next frame the button or toggle drawn last frame with that caption
-		/// or texture name, else sends OnMouseDown to the GUITexture object of that name.</summary>
+		/// or texture name ("TEXT #N" for the Nth), else sends OnMouseDown to the GUITexture object of
+		/// that name.</summary>
 		public static bool Click(string text)
 		{
-			DrawnControl c = (LastFrame ?? new List<DrawnControl>()).LastOrDefault(d => (d.kind == "Button" || d.kind == "Toggle") && d.text == text);
+			DrawnControl c = Drawn(text, d => d.kind == "Button" || d.kind == "Toggle");
 			if (c != null) { click = c; MoveMouse(c.rect.center); return true; }
 			GUIElement e = Elements().FirstOrDefault(x => x.name == text);
 			if (e == null) return false;
@@ -69,7 +80,7 @@ namespace UnityEngine
 		/// <summary>Moves the mouse over the control or GUI element of that caption or name.</summary>
 		public static bool Hover(string text)
 		{
-			DrawnControl c = (LastFrame ?? new List<DrawnControl>()).LastOrDefault(d => d.text == text);
+			DrawnControl c = Drawn(text, d => true);
 			if (c != null) { MoveMouse(c.rect.center); return true; }
 			GUIElement e = Elements().FirstOrDefault(x => x.name == text);
 			if (e == null) return false;

@@ -1,6 +1,7 @@
 // Stand-in for Unity's physics: collider shapes (sphere, box, capsule as a box, mesh as its
-// box), OverlapSphere, Raycast, and trigger and collision messages from overlaps each frame.
-// There is no gravity or body simulation: a physics engine is not rebuilt.
+// box), OverlapSphere, Raycast, trigger and collision messages from overlaps each frame, and
+// gravity that drops a body onto the collider below it. Nothing more of a body simulation: a
+// physics engine is not rebuilt.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -116,6 +117,7 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public bool useGravity = true, isKinematic;
+		internal float fallSpeed;
 		internal override void CopyFrom(Component other, Func<object, object> map) { Rigidbody o = (Rigidbody)other; useGravity = o.useGravity; isKinematic = o.isKinematic; }
 	}
 
@@ -183,6 +185,7 @@ namespace UnityEngine
 		internal static void Simulate()
 		{
 			List<Collider> all = All();
+			Fall(all);
 			HashSet<Tuple<Collider, Collider>> now = new HashSet<Tuple<Collider, Collider>>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
@@ -204,6 +207,29 @@ namespace UnityEngine
 				if ((gone.Item1.isTrigger || gone.Item2.isTrigger) && !gone.Item1.destroyed && !gone.Item2.destroyed)
 				{ Tell(gone.Item1, gone.Item2, "OnTriggerExit", gone.Item2); Tell(gone.Item2, gone.Item1, "OnTriggerExit", gone.Item1); }
 			touching = now;
+		}
+
+		/// <summary>A non-kinematic body with gravity falls until its collider rests on the top of a
+		/// non-trigger collider below it.</summary>
+		static void Fall(List<Collider> all)
+		{
+			foreach (Collider body in all.Where(c => !c.isTrigger && c.GetComponent<Rigidbody>() != null))
+			{
+				Rigidbody r = body.GetComponent<Rigidbody>();
+				if (!r.useGravity || r.isKinematic) { r.fallSpeed = 0; continue; }
+				Bounds b = body.bounds;
+				float ground = float.NegativeInfinity;
+				foreach (Collider c in all)
+				{
+					Bounds o = c.bounds;
+					if (!c.isTrigger && c.transform.root != body.transform.root && o.max.y <= b.min.y + 0.1f && o.max.y > ground
+						&& o.min.x < b.max.x && b.min.x < o.max.x && o.min.z < b.max.z && b.min.z < o.max.z) ground = o.max.y;
+				}
+				r.fallSpeed += 9.81f * Time.deltaTime;
+				float drop = r.fallSpeed * Time.deltaTime;
+				if (b.min.y - drop <= ground) { drop = b.min.y - ground; r.fallSpeed = 0; }
+				r.transform.position += Vector3.down * drop;
+			}
 		}
 
 		static void Tell(Collider self, Collider other, string message, object arg)

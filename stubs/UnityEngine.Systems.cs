@@ -25,6 +25,7 @@ namespace UnityEngine
 	public enum KeyCode
 	{
 		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
+		UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
 		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
 		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
 		RightShift = 303, LeftShift = 304, RightControl = 305, LeftControl = 306,
@@ -61,7 +62,17 @@ namespace UnityEngine
 		public static bool GetMouseButton(int b) { return GetKey(KeyCode.Mouse0 + b); }
 		public static bool GetMouseButtonDown(int b) { return GetKeyDown(KeyCode.Mouse0 + b); }
 		public static bool anyKey { get { return nowHeld.Count > 0; } }
-		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0; }
+		/// <summary>An axis set by the start, plus, as Unity's default input manager gives them, a/d and
+		/// the left/right arrows for "Horizontal", w/s and the up/down arrows for "Vertical".</summary>
+		public static float GetAxis(string name)
+		{
+			float v;
+			axes.TryGetValue(name, out v);
+			if (name == "Horizontal") v += Keys(KeyCode.D, KeyCode.RightArrow) - Keys(KeyCode.A, KeyCode.LeftArrow);
+			if (name == "Vertical") v += Keys(KeyCode.W, KeyCode.UpArrow) - Keys(KeyCode.S, KeyCode.DownArrow);
+			return v;
+		}
+		static float Keys(KeyCode a, KeyCode b) { return GetKey(a) || GetKey(b) ? 1 : 0; }
 	}
 
 	public static class Screen
@@ -388,10 +399,33 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>Makes particles at its object at its emission rate, each with an energy within its
+	/// min and max that counts down; spent particles are removed.</summary>
 	public class ParticleEmitter : Component
 	{
 		public Particle[] particles = new Particle[0];
+		public bool emit = true;
+		public float minEnergy = 3, maxEnergy = 3, minEmission = 50, maxEmission = 50;
+		float due;
 		public int particleCount { get { return particles.Length; } }
+
+		internal static void EmitAll()
+		{
+			foreach (GameObject g in Engine.Objects)
+			{
+				ParticleEmitter e = g.GetComponent<ParticleEmitter>();
+				if (e == null || !g.activeInHierarchy) continue;
+				List<Particle> live = e.particles.Select(p => { p.energy -= Time.deltaTime; return p; }).Where(p => p.energy > 0).ToList();
+				for (e.due += e.emit ? Random.Range(e.minEmission, e.maxEmission) * Time.deltaTime : 0; e.due >= 1; e.due--)
+					live.Add(new Particle { position = g.transform.position, energy = Random.Range(e.minEnergy, e.maxEnergy), color = Color.white });
+				e.particles = live.ToArray();
+			}
+		}
+		internal override void CopyFrom(Component other, Func<object, object> map)
+		{
+			ParticleEmitter o = (ParticleEmitter)other;
+			emit = o.emit; minEnergy = o.minEnergy; maxEnergy = o.maxEnergy; minEmission = o.minEmission; maxEmission = o.maxEmission;
+		}
 	}
 
 	/// <summary>Moves straight toward its destination at its speed; there is no navigation mesh.</summary>

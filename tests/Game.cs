@@ -54,7 +54,7 @@ public class Game
 	public static PlayerCore Player { get { return BANK.plcore; } }
 
 	/// <summary>Puts the player at x, z on the ground of the map.</summary>
-	public static void Teleport(float x, float z) { Player.transform.position = new Vector3(x, -16, z); }
+	public static void Teleport(float x, float z) { Player.transform.position = new Vector3(x, -17, z); }
 
 	/// <summary>Puts the player before an NPC and holds F until its screen opens.</summary>
 	public void Talk(string npc)

@@ -15,19 +15,24 @@ public class InventoryTests
 		Assert.Equal("Swiftness_Boots", BANK.inv.slot5);
 		Assert.Null(GameObject.Find("it(Clone)"));
 		BANK.inv.slot6 = "Axe";
+		BANK.inv.slot7 = "Spell_Clone";
 		string s = g.Run("press I\nscreen");
 		Assert.Contains("Box: Inventory", s);
-		g.Run("click Swiftness_Boots\nclick Equip");
+		Assert.Contains("Button: unknownicon", s);
+		g.Run("click Swiftness_Bootsicon\nclick Equip");
 		Assert.Equal("Swiftness_Boots", BANK.inv.slot33);
 		Assert.True(BANK.inv.Swiftness_Boots1obj.active && BANK.inv.Swiftness_Boots2obj.active);
-		g.Run("click Axe\nclick Put in hand");
+		g.Run("click Axeicon\nclick Put in hand");
 		Assert.Equal("Axe", BANK.inv.slot1);
 		Assert.True(BANK.inv.Axeobj.active);
-		g.Run("click Swiftness_Boots\nclick Take off");
+		g.Run("click Swiftness_Bootsicon\nclick Take off");
 		Assert.Equal("Swiftness_Boots", BANK.inv.slot5);
 		Assert.False(BANK.inv.Swiftness_Boots1obj.active);
-		g.Run("click Swiftness_Boots\nclick Drop\npress I\npress Alpha2");
+		Assert.Contains("Box: Axeicon " + Color.yellow, g.Run("click Swiftness_Bootsicon\nclick Drop\npress I\nscreen"));
 		Assert.Equal("Swiftness_Boots", GameObject.Find("it(Clone)").GetComponent<itemfloor>().item);
+		s = g.Run("press Alpha2\nscreen");
+		Assert.Contains("Box: Emptyicon #1 " + Color.yellow, s);
+		Assert.Contains("Box: Axeicon\n", s);
 		Assert.False(BANK.inv.Axeobj.active);
 		Assert.True(BANK.inv.Emptyobj.active);
 		g.Run("press Alpha1");
@@ -77,17 +82,18 @@ public class InventoryTests
 	public void MasteriesAreBoughtAlongTheTree()
 	{
 		Game g = Game.World();
-		BANK.mp = 1;
+		BANK.mp = 3;
 		string s = g.Run("press M\nscreen");
 		Assert.Contains("Button: sprint", s);
-		Assert.Contains("Masteries Points: 1", s);
-		g.Run("click foot");
-		Assert.Equal(1, BANK.mp);
+		Assert.Contains("Button: foot #2", s);
+		Assert.Contains("Masteries Points: 3", s);
+		g.Run("click foot #1");
+		Assert.Equal(3, BANK.mp);
 		Assert.Contains("Sprint mastery aquired!", g.Run("click sprint\nscreen"));
+		Assert.Contains("Label: Swift I : Increase movement speed by 0.2", g.Run("hover foot #1\nscreen"));
+		g.Run("click foot #1\nclick scynthe #1");
 		Assert.Equal(0, BANK.mp);
-		Assert.True(PlayerPrefs.HasKey("sprint"));
-		g.Run("press M\nhold LeftShift 0.1");
-		Assert.Equal(1.3f, BANK.moves.speedmult);
+		Assert.True(PlayerPrefs.HasKey("swiftI") && PlayerPrefs.HasKey("bladewarrior"));
 	}
 
 	[Fact]
@@ -209,7 +215,10 @@ public class InventoryTests
 		g.Run("click Cut\nwait 1.5");
 		Assert.True(BANK.inv.intree);
 		Assert.InRange(BANK.shtt.am, 0.4f, 0.7f);
+		Assert.Equal("chop", BANK.univSound.clip.name);
+		Assert.True(BANK.univSound.isPlaying);
 		g.Run("wait 1.6");
+		Assert.False(BANK.univSound.isPlaying);
 		Assert.Equal("Log", BANK.inv.slot5);
 		Assert.Equal(1, BANK.inv.woodcutting);
 		Assert.Equal("Untagged", GameObject.Find("Tree").tag);
@@ -233,13 +242,11 @@ public class InventoryTests
 		int props = Object.FindObjectsOfType(typeof(propshp)).Length;
 		g.Hold("Spell_Clone");
 		g.Run("wait 1\nmouse 0\nwait 1");
-		Assert.NotNull(GameObject.Find("Clone(Clone)"));
+		Assert.Equal(Game.Player.transform.position + new Vector3(0, 0, 3), GameObject.Find("Clone(Clone)").transform.position);
 		Assert.Equal(props, Object.FindObjectsOfType(typeof(propshp)).Length);
-		g.Run("wait 15");
-		Assert.Null(GameObject.Find("Clone(Clone)"));
 		deer.hp = 60;
 		g.Hold("Puppet");
-		g.Run("mouse 0\nwait 0.1\nmouse 1");
+		Assert.DoesNotContain("Exception", g.Run("mouse 0\nwait 0.1\nmouse 1"));
 		Puppet puppet = Game.Find<Puppet>("Puppet(Clone)");
 		Assert.True(puppet.used);
 		Assert.False(BANK.moves.enabled);
@@ -247,6 +254,8 @@ public class InventoryTests
 		puppet.transform.rotation = Quaternion.identity;
 		g.Run("mouse 0\nwait 0.1");
 		Assert.Equal(53, deer.hp);
+		g.Run("wait 15");
+		Assert.Null(GameObject.Find("Clone(Clone)"));
 	}
 
 	[Fact]
@@ -260,8 +269,9 @@ public class InventoryTests
 		Assert.Contains("Box: Welcome to the", s);
 		g.Run("wait 5");
 		Assert.Equal(Quest.None, BANK.questobj.currentQuest);
-		Game.Player.transform.position = new Vector3(7, -60, 12);
-		g.Run("wait 0.1");
+		g.Run("hold W 10");
+		Assert.True(Game.Player.transform.position.y < -18);
+		g.Run("wait 3.5");
 		Assert.Equal(new Vector3(7, -17, 12), Game.Player.transform.position);
 	}
 }

@@ -113,8 +113,9 @@ public class MenuTests
 	[Fact]
 	public void HostingLimitsAndCancel()
 	{
-		Game g = Menu("type 4 8\nclick Host");
-		Assert.Contains("Waiting for players : 1 / 8 (many players, expect lag...)", g.Run("screen"));
+		Game g = Menu("type 4 8\ntype 3 abc\nclick Host");
+		Assert.Contains("Please, set the max player and the port option properly", g.Run("screen"));
+		Assert.Contains("Waiting for players : 1 / 8 (many players, expect lag...)", g.Run("type 3 25565\nclick Host\nscreen"));
 		Assert.Contains("Server shutdowned", g.Run("click Cancel\nscreen"));
 		Assert.False(Network.isServer);
 		g.Run("type 4 1\nclick Host");
@@ -145,7 +146,8 @@ public class MenuTests
 	[Fact]
 	public void TheFaceMenuKeepsTheUrlAndPreviewsIt()
 	{
-		Game g = Menu("click Change Face");
+		Game g = Menu("click Change Face\nwait 1.2");
+		Assert.Equal("defaultface", Game.Find<GUITexture>("preview").texture.name);
 		g.Run("type 1 file:///none.png");
 		Assert.Equal("file:///none.png", PlayerPrefs.GetString("face"));
 		g.Run("hover face2");

@@ -16,12 +16,12 @@ public class SaveModsNetworkTests
 		string s = g.Run("wait 0.1\nmouse 2\nscreen");
 		Assert.Contains("Your game was saved", s);
 		Assert.Contains("Game Saved", s);
-		Assert.Equal(-15f, PlayerPrefs.GetFloat("posy"));
+		Assert.Equal(-16f, PlayerPrefs.GetFloat("posy"));
 		float daytime = PlayerPrefs.GetFloat("daytime");
 		g.Run("hold Escape 3.2\nwait 0.1");
 		Assert.Equal("menu", Application.loadedLevelName);
 		g = Game.World("", g.Prefs);
-		Assert.Equal(20f, Game.Player.transform.position.x);
+		Assert.Equal(new Vector3(20, -17, 30), Game.Player.transform.position);
 		Assert.Equal("Axe", BANK.inv.slot5);
 		Assert.Equal(2, BANK.questobj.deerKilled);
 		Assert.NotNull(GameObject.Find("WoodWall(Clone)"));
@@ -48,6 +48,9 @@ public class SaveModsNetworkTests
 		Game.Teleport(40, 30);
 		Assert.Contains("Cannot save while in tutorial!", g.Run("mouse 2\nscreen"));
 		Assert.Equal(7f, PlayerPrefs.GetFloat("posx"));
+		g.Run("hold Escape 3.2\nwait 1\nclick SinglePlayer\nwait 2.5");
+		Assert.Equal(Quest.StartingAct, BANK.questobj.currentQuest);
+		Assert.Contains("Game Saved", g.Run("mouse 2\nscreen"));
 	}
 
 	[Fact]
@@ -90,6 +93,9 @@ public class SaveModsNetworkTests
 		Assert.Null(GameObject.Find("Deer"));
 		Assert.Equal(15, GameObject.FindGameObjectsWithTag("Enemyy").First().name.Length);
 		Assert.Same(Game.Player.GetComponent<Inventaire>(), BANK.inv);
+		Game.Player.health = 50;
+		g.Run("wait 0.02");
+		Assert.Equal(1f, GameObject.Find("health stretch").transform.localScale.x, 2);
 		g.Run("wait 2\nnet join");
 		Assert.Single(Network.connections);
 		Assert.Contains("A player has disconnected", g.Run("screen"));

@@ -11,7 +11,7 @@ public class WorldTests
 		string s = g.Run("screen");
 		Assert.Contains("GUIText bar4: Singleplayer game started!", s);
 		Assert.Contains("GUIText name and clock: Alice - 12:0", s);
-		Assert.Equal(new Vector3(7, -16, 12), Game.Player.transform.position);
+		Assert.Equal(new Vector3(7, -17, 12), Game.Player.transform.position);
 		Assert.Equal(100, Game.Player.health);
 		Assert.Equal(100, Game.Player.maxHealth);
 		Assert.Same(Game.Player.GetComponent<Inventaire>(), BANK.inv);
@@ -46,9 +46,13 @@ public class WorldTests
 		float y = Game.Player.transform.position.y;
 		g.Run("press Space");
 		Assert.True(Game.Player.transform.position.y > y);
+		g.Run("wait 1.5");
+		Assert.Equal(y, Game.Player.transform.position.y);
 		g.Run("press X");
 		Assert.True(BANK.fps);
 		Assert.False(GameObject.Find("Body").renderer.enabled);
+		g.Run("hold W 0.3");
+		Assert.NotEqual(1f, GameObject.Find("cam").transform.localPosition.y);
 		g.Run("press X");
 		Assert.False(BANK.fps);
 		BANK.inv.inInv = true;
@@ -61,11 +65,15 @@ public class WorldTests
 	public void SprintNeedsItsMastery()
 	{
 		Game g = Game.World();
-		g.Run("hold LeftShift 0.1");
+		float z = Game.Player.transform.position.z;
+		g.Run("hold LeftShift+W 1");
+		float walked = Game.Player.transform.position.z - z;
 		Assert.Equal(1f, BANK.moves.speedmult);
 		PlayerPrefs.SetInt("sprint", 420);
-		g.Run("hold LeftShift 0.1");
+		z = Game.Player.transform.position.z;
+		g.Run("hold LeftShift+W 1");
 		Assert.Equal(1.3f, BANK.moves.speedmult);
+		Assert.InRange(Game.Player.transform.position.z - z, 1.25f * walked, 1.35f * walked);
 	}
 
 	[Fact]
@@ -162,16 +170,19 @@ public class WorldTests
 		Game g = Game.World();
 		Game.Player.exp = 10;
 		Game.Teleport(30, 40);
+		Game.Player.Bleed(6);
 		Game.Player.TakeDamage(500, Network.player, false);
-		string s = g.Run("wait 0.1\nscreen");
+		string s = g.Run("wait 1\nmouse 2\nscreen");
+		Assert.Equal(-17f, PlayerPrefs.GetFloat("posy"));
+		Assert.NotNull(Game.Find<GUITexture>("b1").texture);
 		Assert.Contains("You have been killed!", s);
 		Assert.True(Game.Find<GUITexture>("bloods").color.a > 0.5f);
 		Assert.NotNull(GameObject.Find("cross(Clone)"));
 		Assert.Equal(0, Game.Player.exp);
 		Assert.Equal("Dead", Game.Find<indive>("b1").nom);
 		Assert.Equal(CameraClearFlags.Color, BANK.camer.clearFlags);
-		g.Run("wait 8.5");
-		Assert.Equal(new Vector3(7, -16, 12), Game.Player.transform.position);
+		g.Run("wait 9");
+		Assert.Equal(new Vector3(7, -17, 12), Game.Player.transform.position);
 		Assert.Equal(CameraClearFlags.Skybox, BANK.camer.clearFlags);
 	}
 
@@ -187,12 +198,14 @@ public class WorldTests
 		Assert.Equal(90, p.health);
 		Assert.Equal(1.5f, p.maxSpeed);
 		Assert.Equal("Bleeding", Game.Find<indive>("b1").nom);
+		Assert.Equal(1f, Game.Find<GUITexture>("bleed overlay").color.a);
 		g.Run("wait 3");
 		Assert.Null(Game.Find<GUITexture>("b1").texture);
 		p.Stun(1);
 		Assert.False(BANK.inv.enabled);
 		g.Run("wait 1.1");
 		Assert.True(BANK.inv.enabled);
+		Assert.Equal(0f, Game.Find<GUITexture>("bleed overlay").color.a);
 		p.Fasten(30, 1);
 		Assert.Equal(1.95f, p.maxSpeed, 3);
 		p.Learning(1, 0.5f);
@@ -247,6 +260,7 @@ public class WorldTests
 	public void PlacesChangeWithTheHour()
 	{
 		Game g = Game.World();
+		Assert.False(GameObject.Find("door").collider.enabled);
 		BANK.dayobj.time = 22;
 		g.Run("wait 0.1");
 		Assert.Equal(30f, GameObject.Find("Watchman").transform.position.z);
@@ -258,6 +272,10 @@ public class WorldTests
 		g.Run("wait 0.1");
 		Assert.Equal("dawn", RenderSettings.skybox.name);
 		Assert.Equal(12f, GameObject.Find("Watchman").transform.position.z);
+		PlayerPrefs.SetFloat("daytime", 23);
+		PlayerPrefs.Save();
+		Game.World("", g.Prefs);
+		Assert.Equal(30f, GameObject.Find("Watchman").transform.position.z);
 	}
 
 	[Fact]
@@ -320,9 +338,8 @@ public class WorldTests
 		Game.Player.Textflash(false, 12, Game.Player.transform.position);
 		GameObject pts = GameObject.Find("points(Clone)");
 		ParticleEmitter sparks = GameObject.Find("sparks").particleEmitter;
-		sparks.particles = new[] { new Particle { energy = 5 }, new Particle { energy = 20 } };
 		g.Run("wait 0.5");
-		Assert.Equal(5f, sparks.particles.Single().energy);
+		Assert.All(sparks.particles, p => Assert.InRange(p.energy, 0.01f, 10));
 		Assert.NotNull(GameObject.Find("spark burst(Clone)"));
 		Assert.Equal("12", pts.guiText.text);
 		Assert.True(GameObject.Find("cloud").transform.position.x > cloud.x);
@@ -332,11 +349,13 @@ public class WorldTests
 		Game.Teleport(300, 300);
 		g.Run("wait 6");
 		Assert.False(GameObject.Find("roof").renderer.enabled);
+		Assert.False(GameObject.Find("chimney").renderer.enabled);
 		Game.Teleport(-40, -30);
 		g.Run("wait 4");
 		Assert.True(GameObject.Find("roof").renderer.enabled);
 		Assert.Null(GameObject.Find("points(Clone)"));
 		Assert.Equal("01:02:05", new timetranslator().SecToTime(3725, true));
+		Assert.Equal("62:05", new timetranslator().SecToTime(3725, false));
 	}
 
 	[Fact]
