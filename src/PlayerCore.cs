@@ -528,7 +528,7 @@ public class PlayerCore : MonoBehaviour, UnityScript.Scripting.IEvaluationDomain
 		{
 			kk = 0;
 		}
-		if (Input.GetMouseButtonDown(2) && !BANK.inv.inInv && !BANK.inv.inNPC && !BANK.inv.inCraft && !BANK.inv.inEqu && deadtt == float.PositiveInfinity)
+		if (Input.GetMouseButtonDown(2) && !BANK.inv.inInv && !BANK.inv.inNPC && !BANK.inv.inCraft && !BANK.inv.inEqu && deadtt == float.PositiveInfinity && !clone)
 		{
 			BANK.bot_desc.SetText("Your game was saved", 4, 4);
 			if (!BANK.inT)

@@ -243,6 +243,8 @@ public class InventoryTests
 		g.Hold("Spell_Clone");
 		g.Run("wait 1\nmouse 0\nwait 1");
 		Assert.Equal(Game.Player.transform.position + new Vector3(0, 0, 3), GameObject.Find("Clone(Clone)").transform.position);
+		g.Run("mouse 2");
+		Assert.Equal(52f, PlayerPrefs.GetFloat("posz"));
 		Assert.Equal(props, Object.FindObjectsOfType(typeof(propshp)).Length);
 		deer.hp = 60;
 		g.Hold("Puppet");
