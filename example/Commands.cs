@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -46,8 +47,8 @@ public class Commands
 		// control drawn in a colour other than white shows that colour.
 		foreach (DrawnControl c in GUI.LastFrame)
 		{
-			int n = GUI.LastFrame.Count(d => d.text == c.text), i = GUI.LastFrame.Where(d => d.text == c.text).ToList().IndexOf(c) + 1;
-			output.WriteLine(c.kind + ": " + c.text + (n > 1 && c.text != "" ? " #" + i : "") + (c.color != Color.white ? " " + c.color : ""));
+			List<DrawnControl> same = GUI.LastFrame.Where(d => d.text == c.text).ToList();
+			output.WriteLine(c.kind + ": " + c.text + (same.Count > 1 && c.text != "" ? " #" + (same.IndexOf(c) + 1) : "") + (c.color != Color.white ? " " + c.color : ""));
 		}
 		foreach (GameObject g in Engine.Objects.Where(g => g.activeInHierarchy))
 		{

@@ -213,16 +213,18 @@ namespace UnityEngine
 		/// non-trigger collider below it.</summary>
 		static void Fall(List<Collider> all)
 		{
-			foreach (Collider body in all.Where(c => !c.isTrigger && c.GetComponent<Rigidbody>() != null))
+			foreach (Collider body in all)
 			{
 				Rigidbody r = body.GetComponent<Rigidbody>();
+				if (r == null || body.isTrigger) continue;
 				if (!r.useGravity || r.isKinematic) { r.fallSpeed = 0; continue; }
 				Bounds b = body.bounds;
 				float ground = float.NegativeInfinity;
 				foreach (Collider c in all)
 				{
+					if (c.isTrigger || c.transform.root == body.transform.root) continue;
 					Bounds o = c.bounds;
-					if (!c.isTrigger && c.transform.root != body.transform.root && o.max.y <= b.min.y + 0.1f && o.max.y > ground
+					if (o.max.y <= b.min.y + 0.1f && o.max.y > ground
 						&& o.min.x < b.max.x && b.min.x < o.max.x && o.min.z < b.max.z && b.min.z < o.max.z) ground = o.max.y;
 				}
 				r.fallSpeed += 9.81f * Time.deltaTime;
