@@ -187,6 +187,8 @@ public static partial class Scenes
 		GameObject ground = GameObject.Find("Terrain");
 		ground.transform.position = new Vector3(7, -19, 12);
 		ground.GetComponent<BoxCollider>().size = new Vector3(20, 2, 40);
+		// No Herbs spawn off that ground: one falling into the fall zone would put the player back.
+		UnityEngine.Object.Destroy(GameObject.Find("herb spawner"));
 		Add<tutorialscript>(Make("tutorial", null, Vector3.zero), null);
 		GameObject fall = Make("fall", null, new Vector3(7, -60, 12));
 		Box<BoxCollider>(fall, new Vector3(400, 2, 400), true);
@@ -197,8 +199,9 @@ public static partial class Scenes
 	{
 		GameObject it = Engine.Prefab(Make("it", null, Vector3.zero));
 		it.tag = "Item";
-		Box<SphereCollider>(it, Vector3.one, false);
-		Add<Rigidbody>(it, r => r.useGravity = false);
+		// A dropped item falls and lies on the ground, below the height a hit is aimed at.
+		Box<SphereCollider>(it, Vector3.one, false).radius = 0.3f;
+		Add<Rigidbody>(it, null);
 		Add<NetworkView>(it, null);
 		Add<itemfloor>(it, f => f.item = item);
 		return it;
@@ -278,6 +281,8 @@ public static partial class Scenes
 		GameObject graph2 = Make("Graph2", p.transform, Vector3.zero);
 		GameObject graph = Make("Graph", graph2.transform, Vector3.zero);
 		Make("colldetect", graph.transform, new Vector3(0, 0, 0.3f));
+		// A hit that reaches this collider behind the body, before the body itself, is a backstab.
+		Box<BoxCollider>(Make("back", graph.transform, new Vector3(0, 0, -0.5f)), new Vector3(0.8f, 1.2f, 0.2f), false);
 		GameObject parts = Make("GraphicParts", graph.transform, Vector3.zero);
 		Add<invisifps>(Make("Body", parts.transform, Vector3.zero), null).gameObject.AddComponent<MeshRenderer>();
 		GameObject hand = Make("hand", parts.transform, new Vector3(0.4f, 0, 0.3f));

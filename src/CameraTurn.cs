@@ -42,9 +42,11 @@ public class CameraTurn : MonoBehaviour {
 			// Leaving first person undoes the entry branch: targs goes back down 1.143 and
 			// LeftC/RightC move 4 forward. The two branches must stay mirror images, or every
 			// toggle shifts the rig a little further. The camera goes back behind the player, at
-			// its orbit radius, facing the way the first-person view faced.
+			// its orbit radius, facing the way the first-person view faced, and level as the entry
+			// found it before targs moves.
 			if(BANK.fps){
 				transform.position = oooo.position - gr.transform.forward * dist;
+				transform.LookAt(oooo);
 				var sx = transform.root.Find("Camera").Find("targs").position.y - 1.143f;
 				var ss = transform.root.Find("Camera").Find("targs").position;
 				ss.y = sx;

@@ -79,6 +79,25 @@ public class InventoryTests
 	}
 
 	[Fact]
+	public void ABackstabCountsOnlyOnThePlayersBack()
+	{
+		Game g = new Game();
+		g.Run("wait 1\nclick No, dont ask again\ntype 4 2\nclick Host\nnet join\nwait 1");
+		PlayerPrefs.SetInt("backstab", 420);
+		g.Hold("Spell_Clone");
+		g.Run("mouse 0\nwait 0.1");
+		g.Hold("Empty");
+		Vector3 clone = GameObject.Find("Clone(Clone)").transform.position;
+		Game.Teleport(clone.x, clone.z - 1.5f);
+		g.Run("wait 1\nmouse 0");
+		Assert.Equal(93, Game.Player.health);
+		Game.Teleport(clone.x, clone.z + 1.5f);
+		BANK.inv.grapp.rotation = Quaternion.Euler(0, 180, 0);
+		g.Run("wait 0.6\nmouse 0");
+		Assert.Equal(1f, BANK.inv.backstabmult);
+	}
+
+	[Fact]
 	public void MasteriesAreBoughtAlongTheTree()
 	{
 		Game g = Game.World();

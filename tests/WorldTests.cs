@@ -53,8 +53,12 @@ public class WorldTests
 		Assert.False(GameObject.Find("Body").renderer.enabled);
 		g.Run("hold W 0.3");
 		Assert.NotEqual(1f, GameObject.Find("cam").transform.localPosition.y);
-		g.Run("press X");
+		g.Run("axis Mouse Y 1\nwait 0.5\naxis Mouse Y 0\npress X");
 		Assert.False(BANK.fps);
+		float walked = Game.Player.transform.position.z;
+		g.Run("hold W 1");
+		Assert.InRange(Game.Player.transform.position.z - walked, 2.1f, 2.4f);
+		Assert.Equal(0, GameObject.Find("Graph").transform.eulerAngles.x, 1);
 		BANK.inv.inInv = true;
 		float z = Game.Player.transform.position.z;
 		g.Run("hold W 1");
@@ -140,9 +144,17 @@ public class WorldTests
 		Assert.True(deer.dead);
 		Assert.Equal(2, GameObject.FindGameObjectsWithTag("Item").Count(i => i.name == "it(Clone)"));
 		Assert.Equal(deer.exp + thief.exp, Game.Player.exp);
+		Vector3 died = deer.transform.position;
 		g.Run("wait 20");
 		Assert.False(deer.dead);
 		Assert.Equal(deer.mhp, deer.hp);
+		// The loot lies on the ground, so a hit on the revived Deer behind it passes over it.
+		GameObject loot = GameObject.FindGameObjectsWithTag("Item").OrderBy(i => Vector3.Distance(i.transform.position, died)).First();
+		g.Run("click Increase Constitution (HP)\nclick Increase Constitution (HP)");
+		Game.Teleport(loot.transform.position.x, loot.transform.position.z - 1.2f);
+		deer.transform.position = Game.Player.transform.position + new Vector3(0, 0, 2);
+		g.Run("mouse 0");
+		Assert.Equal(deer.mhp - 5, deer.hp);
 		Assert.Null(GameObject.Find("Thief"));
 	}
 
