@@ -38,7 +38,7 @@ public static partial class Scenes
 		// HUD
 		Add<guiGlobal>(Hud("health bar", 0.01f, 0.02f, new Rect(0, 0, 1265, 12)).gameObject, b => b.type = barre.Health);
 		Add<guiGlobal>(Hud("mana bar", 0.01f, 0.04f, new Rect(0, 0, 1185, 12)).gameObject, b => b.type = barre.Mana);
-		Add<guiGlobal>(Hud("bleed overlay", 0.5f, 0.5f, new Rect(-512, -384, 1024, 768)).gameObject, b => { b.type = barre.Bleed; b.max = 1; });
+		Add<guiGlobal>(Hud("bleed overlay", 0.5f, 0.5f, new Rect(-512, -384, 1024, 768)).gameObject, b => b.type = barre.Bleed);
 		Add<nomsp>(Text("name and clock", 0.02f, 0.98f).gameObject, null);
 		Text("bar1", 0.02f, 0.2f); Text("bar2", 0.02f, 0.17f); Text("bar3", 0.02f, 0.14f);
 		Add<barrestat>(Text("bar4", 0.02f, 0.11f).gameObject, b => b.id = 4);
@@ -132,7 +132,7 @@ public static partial class Scenes
 		walker.GetComponent<NPCcore>().dest2 = V(44, 24);
 		GameObject door = Make("door", null, V(7, -20));
 		Box<BoxCollider>(door, new Vector3(4, 4, 1), false);
-		Add<blockontime>(door, b => { b.blockAtNight = true; b.dayHour = 6; b.nightHour = 21; b.locket = true; });
+		Add<blockontime>(door, b => { b.blockAtNight = true; b.dayHour = 6; b.nightHour = 21; });
 		GameObject torch = Make("torch", null, V(12, 8));
 		Add<Light>(torch, null);
 		Add<torcheflickr>(torch, null);

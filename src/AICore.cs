@@ -143,7 +143,7 @@ public class AICore : MonoBehaviour
             string pool = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789";
             for (int i = 0; i < 15; i++)
             {
-                id = RuntimeServices.op_Addition(id, pool[(int)Mathf.Floor(UnityEngine.Random.Range(0, 1f) * Extensions.get_length(pool))]);
+                id = RuntimeServices.op_Addition(id, pool[UnityEngine.Random.Range(0, Extensions.get_length(pool))]);
             }
 
             ((UnityEngine.Object)((Component)this).gameObject).name = id;
@@ -151,8 +151,8 @@ public class AICore : MonoBehaviour
         }
 
         // Patrol begins at the second waypoint because the first is the spawn point. With exactly
-        // one waypoint, curwp 1 is out of range, and waypoints[curwp] throws.
-        curwp = 1;
+        // one waypoint, the creature keeps to that one.
+        curwp = ((Array)waypoints).Length > 1 ? 1 : 0;
     }
 
     public virtual void res()
@@ -276,13 +276,13 @@ public class AICore : MonoBehaviour
                         playa = true;
                         ag.SetDestination(((Component)this).transform.position);
                         // The server's own player gets experience directly; a remote killer gets
-                        // it through the defeated RPC sent to that player's owner. A null target
-                        // here throws.
+                        // it through the defeated RPC sent to that player's owner. A kill with no
+                        // target gives no experience.
                         if (target == ((Component)BANK.plcore).gameObject)
                         {
                             BANK.plcore.GetExp(exp);
                         }
-                        else
+                        else if (target != null)
                         {
                             ((Component)this).networkView.RPC("defeated", target.networkView.owner, exp);
                         }
@@ -295,6 +295,12 @@ public class AICore : MonoBehaviour
                         ((AutoD)((Component)this).GetComponent(typeof(AutoD))).ad(timetores);
                         dead = true;
                     }
+                }
+
+                // A target that lost the Player tag is dropped before the chase below reads it.
+                if (target != null && target.tag != "Player")
+                {
+                    target = null;
                 }
 
                 if (target == null)
@@ -365,13 +371,6 @@ public class AICore : MonoBehaviour
                 }
                 else
                 {
-                    // A target that lost the Player tag is cleared, yet the lines below still read
-                    // target.transform in this same frame.
-                    if (target.tag != "Player")
-                    {
-                        target = null;
-                    }
-
                     ag.speed = runspeed;
                     // Within attack range, it swings once every 1/atkSpeed seconds. An atkSpeed of
                     // 1.5 gives a hit about every 0.67 s, and an atkSpeed of 0 gives an infinite
@@ -458,7 +457,8 @@ public class AICore : MonoBehaviour
                         }
                     }
 
-                    if (AISpell == AISpells.PlantSnare)
+                    // A target dropped at loseRange above gets no snare.
+                    if (AISpell == AISpells.PlantSnare && target != null)
                     {
                         // The snare is cast only below half of mhp, at most once every 13 s. The
                         // effect lands 1 s after the cast animation starts, through doingspell and
@@ -511,6 +511,11 @@ public class AICore : MonoBehaviour
                         ((AutoD)((Component)this).GetComponent(typeof(AutoD))).ad(timetores);
                         dead = true;
                     }
+                }
+
+                if (target != null && target.tag != "Player")
+                {
+                    target = null;
                 }
 
                 if (target == null)
@@ -573,11 +578,6 @@ public class AICore : MonoBehaviour
                 }
                 else
                 {
-                    if (target.tag != "Player")
-                    {
-                        target = null;
-                    }
-
                     ag.speed = runspeed;
                     if (!(Vector3.Distance(((Component)this).transform.position, target.transform.position) > atkRange))
                     {
@@ -945,10 +945,15 @@ public class AICore : MonoBehaviour
                                     // WorldToScreenPoint measures y from the bottom, while GUI
                                     // measures it from the top, hence the flip.
                                     screenPos.y = Screen.height - screenPos.y;
-                                    UnityEngine.GUI.color = Color.red;
-                                    UnityEngine.GUI.Box(new Rect(screenPos.x, screenPos.y, 150, 20), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(hp, " / "), mhp), " Health"));
-                                    UnityEngine.GUI.color = Color.white;
-                                    UnityEngine.GUI.Label(new Rect(screenPos.x, screenPos.y + 20, 200, 30), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(nom, " ( LvL: "), lvl), " )"));
+                                    // A point behind the camera has a negative depth and no place
+                                    // on screen.
+                                    if (screenPos.z > 0)
+                                    {
+                                        UnityEngine.GUI.color = Color.red;
+                                        UnityEngine.GUI.Box(new Rect(screenPos.x, screenPos.y, 150, 20), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(hp, " / "), mhp), " Health"));
+                                        UnityEngine.GUI.color = Color.white;
+                                        UnityEngine.GUI.Label(new Rect(screenPos.x, screenPos.y + 20, 200, 30), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(nom, " ( LvL: "), lvl), " )"));
+                                    }
                                 }
                             }
                         }

@@ -14,12 +14,14 @@ public class enemyspawner : MonoBehaviour {
 	
 	public virtual void  Start (){
 		tt = Time.fixedTime + interval;
-		if (spawnonload)
+		// Only the server, or an offline game, spawns, as in Update.
+		if (spawnonload && (!Network.isServer && !Network.isClient || Network.isServer))
 		{
 			nb = 0;
 			objs = GameObject.FindGameObjectsWithTag("Enemyy");
 			foreach (GameObject ua in objs){if (((AICore) ua.GetComponent(typeof(AICore))).nom == enemyname){if (!(Vector3.Distance(transform.position, ua.transform.position) > range)){nb++;}}}
-			for (int a = 0; a <= enemiesa; a++)
+			// Tops the population up to enemiesa, counting those already in range.
+			for (int a = nb; a < enemiesa; a++)
 			{
 				Vector3 b = new Vector3(transform.position.x + Random.Range(-range * 0.7f, range * 0.7f), transform.position.y, transform.position.z + Random.Range(-range, range));
 				if (!Network.isServer && !Network.isClient){Instantiate(enemy, b, Quaternion.identity);}

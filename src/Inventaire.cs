@@ -768,7 +768,8 @@ global::UnityEngine.Collider[] nearPlayer;
         for (i2_2 = ((int)global::System.Linq.Enumerable.Count(arr2)); ((int)i) < ((int)i2_2); i += 1) {
             if (((Component)nearEnemy[i]).transform.root.gameObject.tag == "Enemyy") {en2 = ((Component)nearEnemy[i]).transform.root.gameObject;}
         }
-        ((AICore)((GameObject)(en2)).GetComponent(typeof(AICore))).SetTarget(pl2);
+        // An enemy that moved away from the position sent is not found and keeps its target.
+        if (en2 != null) ((AICore)((GameObject)(en2)).GetComponent(typeof(AICore))).SetTarget(pl2);
     }
 
     [global::UnityEngine.RPC]

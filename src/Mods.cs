@@ -22,7 +22,8 @@ public class Mods : MonoBehaviour, IEvaluationDomainProvider
 		if (!BANK.isConnected() && BANK.loadmod)
 		{
 			context.info = new DirectoryInfo("C:/sfmods/start/");
-			context.fileInfo = context.info.GetFiles();
+			// A missing folder holds no mods.
+			context.fileInfo = context.info.Exists ? context.info.GetFiles() : new FileInfo[0];
 			int index = 0;
 			FileInfo[] files = context.fileInfo;
 			int count = files.Length;
@@ -35,7 +36,7 @@ public class Mods : MonoBehaviour, IEvaluationDomainProvider
 				index++;
 			}
 			context.info3 = new DirectoryInfo("C:/sfmods/update/");
-			context.fileInfo3 = context.info3.GetFiles();
+			context.fileInfo3 = context.info3.Exists ? context.info3.GetFiles() : new FileInfo[0];
 			int updateIndex = 0;
 			FileInfo[] updateFiles = context.fileInfo3;
 			int updateCount = updateFiles.Length;
@@ -63,7 +64,7 @@ public class Mods : MonoBehaviour, IEvaluationDomainProvider
 		var context = new UpmoContext(this);
 
 		context.info2 = new DirectoryInfo("C:/sfmods/update/");
-		context.fileInfo2 = context.info2.GetFiles();
+		context.fileInfo2 = context.info2.Exists ? context.info2.GetFiles() : new FileInfo[0];
 		int index = 0;
 		FileInfo[] files = context.fileInfo2;
 		int count = files.Length;

@@ -44,10 +44,13 @@ public class NPCcore : MonoBehaviour {
 							// WorldToScreenPoint counts y from the bottom, but GUI counts it from
 							// the top.
 							pos.y = Screen.height - pos.y;
-							// The box width is a guess of 7 pixels per character plus padding.
-							GUI.Box(new Rect(pos.x - 5, pos.y + 5, nome.Length * 7 + 10, 25), string.Empty);
-							GUI.color = Color.white;
-							GUI.Label(new Rect(pos.x, pos.y + 5, 1000, 20), nome);
+							// A point behind the camera has a negative depth and no place on screen.
+							if(pos.z > 0){
+								// The box width is a guess of 7 pixels per character plus padding.
+								GUI.Box(new Rect(pos.x - 5, pos.y + 5, nome.Length * 7 + 10, 25), string.Empty);
+								GUI.color = Color.white;
+								GUI.Label(new Rect(pos.x, pos.y + 5, 1000, 20), nome);
+							}
 							
 							
 						}

@@ -81,7 +81,8 @@ public class PlayerCore : MonoBehaviour, UnityScript.Scripting.IEvaluationDomain
 				BANK.plcore = this;
 			}
 		}
-		if (typeof(BANK) == null || networkView.isMine)
+		// A clone keeps its own quest script out of BANK, as it does its PlayerCore.
+		if ((typeof(BANK) == null || networkView.isMine) && !clone)
 		{
 			BANK.questobj = (QuestScript) GetComponent(typeof(QuestScript));
 		}

@@ -25,7 +25,8 @@ public class QuestScript : MonoBehaviour {
 			}
 			
 			public void Update () {
-				if(!BANK.isConnected() || networkView.isMine){
+				// A clone's quest script is not the player's.
+				if((!BANK.isConnected() || networkView.isMine) && !GetComponent<PlayerCore>().clone){
 					BANK.quest = currentQuest;
 					BANK.questobj = this;
 					// About 2 s after start the first quest is given once to a level 1 player who

@@ -46,7 +46,8 @@ public class SimpleDamageProjectile : MonoBehaviour {
 	}
 	
 	public virtual void  OnTriggerEnter (Collider coll){
-		if (coll.transform.root.gameObject != BANK.plcore.gameObject && coll.transform.root.gameObject.tag != "Zone")
+		// Trigger messages reach disabled scripts too, so a copy owned by another peer does nothing.
+		if (enabled && coll.transform.root.gameObject != BANK.plcore.gameObject && coll.transform.root.gameObject.tag != "Zone")
 		{
 			print("touched" + coll.transform.root.gameObject.name + " and bank " + BANK.plcore.gameObject.name);
 			if (coll.transform.root.gameObject.tag == "Player" && hasHit==false)
@@ -90,7 +91,9 @@ public class SimpleDamageProjectile : MonoBehaviour {
 					
 					else
 					{
-						networkView.RPC("hitAI", RPCMode.Server, coll.transform.root.gameObject.name, damage);
+						// Sent to all, as HurtAI does, so this peer's copy loses the hp too and a kill
+						// is credited to its quest below.
+						networkView.RPC("hitAI", RPCMode.All, coll.transform.root.gameObject.name, damage);
 						networkView.RPC("killme", RPCMode.Server, BANK.plcore.transform.position, coll.transform.root.position);
 						hasHit = true;
 					}
@@ -187,6 +190,7 @@ public class SimpleDamageProjectile : MonoBehaviour {
 		GameObject g2 = null;
 		foreach (Collider ua in c1){if (ua.transform.root.gameObject.tag == "Player"){g1 = ua.transform.root.gameObject;}}
 		foreach (Collider ub in c2){if (ub.transform.root.gameObject.tag == "Enemyy"){g2 = ub.transform.root.gameObject;}}
-		((AICore) g2.GetComponent(typeof(AICore))).SetTarget(g1);
+		// An enemy that moved away from the position sent is not found and keeps its target.
+		if (g2 != null) ((AICore) g2.GetComponent(typeof(AICore))).SetTarget(g1);
 	}
 }

@@ -19,6 +19,8 @@ public class blockontime : MonoBehaviour {
 			heure = nightHour;
 		}
 		
+		// locket tells which state the collider is in, so the first Update sets the hour's state.
+		locket = collider.enabled == blockAtNight;
 	}
 	
 	public virtual void  Update (){

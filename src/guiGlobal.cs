@@ -24,7 +24,8 @@ public class guiGlobal : MonoBehaviour {
 		maxpix = 1185;
 	}
 		//Sets up the bar
-	if(max != 0){
+	// The bleeding overlay has no maximum to divide by.
+	if(max != 0 || type == barre.Bleed){
 	if(type == barre.Health){
 	curr = BANK.plcore.health;
 	float accu = maxpix * (curr / max);

@@ -16,7 +16,7 @@ public class itemfloor : MonoBehaviour {
 		if(Network.isServer){
 		string title = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789";
 		for(int a = 0; a < 15; a++){
-		text = text + title[(int)Mathf.Floor(Random.Range(0, 1.0f) * title.Length)];}
+		text = text + title[Random.Range(0, title.Length)];}
 		((Object)((Component)this).gameObject).name = text;
 		((Component)this).gameObject.name = text;
 		}

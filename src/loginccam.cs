@@ -43,17 +43,17 @@ public class loginccam : MonoBehaviour {
 		password="Password"; //Default password
 		//------------
 		
-		//Load name from cache :
-		nom=PlayerPrefs.GetString("Name");
+		//Load name from cache (the default name stays when none is stored) :
+		nom=PlayerPrefs.GetString("Name",nom);
 		
-		// The digit ID is made only once and is kept until the stored keys are wiped.
+		// The digit ID is made only once and is kept across new games.
 		if (!PlayerPrefs.HasKey("uin"))
 		{
 			//Create a random 6 digit name (unique ID)
 			string t = ""; 
 			var possible = "0123456789";
 			for (int i=0;i<6;i++)
-			t+=possible[(int)Mathf.Floor(Random.Range(0.0f,1.0f)*possible.Length)];
+			t+=possible[Random.Range(0,possible.Length)];
 			PlayerPrefs.SetString("uin",t);
 		}
 		
@@ -96,9 +96,8 @@ public class loginccam : MonoBehaviour {
 		{
 			((SP_MP_DescText)GameObject.Find("bot_desc").GetComponent(typeof(SP_MP_DescText))).SetText("Your game is up to date ("+www.text+")",9,4);
 			
-			// NewGame runs here, before the tutorial prompt. Its DeleteAll also removes "uin",
-			// which nothing recreates until the next Start. "Name", "quality" and "modtoggle"
-			// survive only because Update writes them again every frame.
+			// NewGame runs here, before the tutorial prompt. It keeps "uin" and "face"; "Name",
+			// "quality" and "modtoggle" survive because Update writes them again every frame.
 			if (!PlayerPrefs.HasKey("hasdonetuto")){cantuto=true;NewGame();} else{canplay=true;}
 		}
 	}
@@ -138,9 +137,14 @@ public class loginccam : MonoBehaviour {
 	}
 	public virtual void NewGame()
 	{
-		// This wipes every stored key, not just the save slots. After it, the "hasdonetuto" flag
-		// is gone too.
+		// This wipes every stored key, not just the save slots, then puts back the ID, the face
+		// and the tutorial answer, which belong to the player and not to the save.
+		string uin=PlayerPrefs.GetString("uin"), face=PlayerPrefs.GetString("face");
+		bool tuto=PlayerPrefs.HasKey("hasdonetuto");
 		PlayerPrefs.DeleteAll();
+		PlayerPrefs.SetString("uin",uin);
+		PlayerPrefs.SetString("face",face);
+		if (tuto) PlayerPrefs.SetInt("hasdonetuto",420);
 		
 		// The slots 41–44 and 51–54 start as "Empty" like the other item slots.
 		PlayerPrefs.SetString("41","Empty");
@@ -369,9 +373,11 @@ public class loginccam : MonoBehaviour {
 		
 		
 		GUI.color=Color.white;
-		//World patch notes
+		//World patch notes, once both downloads are done (www is made after patch is done)
+		if (www!=null && www.isDone){
 		GUI.Box(new Rect(Screen.width*0.7f,Screen.height/1.7f-200,200,Mathf.Clamp(Mathf.Round(patch.text.Length/28)*20+35,0,350)),"New in patch "+www.text);
 		GUI.Label(new Rect(Screen.width*0.7f+3,Screen.height/1.7f-170,200,330),patch.text);
+		}
 		
 		usemod=GUI.Toggle(new Rect(10,Screen.height-30,100,20),usemod,"Use Mods?");
 		
@@ -435,7 +441,10 @@ public class loginccam : MonoBehaviour {
 				if (!PlayerPrefs.HasKey("posx")){NewGame();}
 				// This uses the same placeholder rule as hosting: the password is sent only when
 				// it has been changed from the default.
-				if (password==string.Empty||password=="Password")
+				int intPort=0;
+				if (!int.TryParse(port, out intPort))
+				((SP_MP_DescText)GameObject.Find("bot_desc").GetComponent(typeof(SP_MP_DescText))).SetText("Please, set the port option properly",8,4);
+				else if (password==string.Empty||password=="Password")
 				Network.Connect(ip,int.Parse(port));
 				else Network.Connect(ip,int.Parse(port),password);
 			}

@@ -31,7 +31,8 @@ public class previ : MonoBehaviour
             // Wait until download is done
             yield return WWWmp;
 
-            // assign texture
+            // assign texture, freeing the one the last download made (the default stays)
+            if (guiTexture.texture != ori) Destroy(guiTexture.texture);
             guiTexture.texture = WWWmp.texture;
             }
 		else

@@ -28,11 +28,10 @@ public class propshp : MonoBehaviour
 		{
 			string rnda = string.Empty;
    			string rans = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789";
-    		// Builds a 15-character id from 62 symbols. The Floor of Range(0,1)*62 gives an index
-    		// from 0 to 62, and 62 is out of range if Range returns exactly 1.
+    		// Builds a 15-character id from 62 symbols; the int Range leaves out its maximum, 62.
     		for (int i = 0; i < 15; i++)
    			{
-     	 		rnda += rans[(int)Mathf.Floor(Random.Range (0.0f, 1.0f) * rans.Length)];
+     	 		rnda += rans[Random.Range (0, rans.Length)];
    			}
    			gameObject.name = rnda;
 			// Other peers rename their copy to the same id, so the object can be found by the same

@@ -43,12 +43,12 @@ tempColor.a = alpha;
 guiText.material.color = tempColor;}else{                  
 Destroy(gameObject);}} else if (!selected){
 
-// Adds one second of delay for each other label not yet queued, so labels made together show one
-// after another.
+// Adds one second of delay for each other label already queued or showing, so each label waits
+// its turn.
 var myobj = GameObject.FindGameObjectsWithTag("dgui");
 for (int i = 0; i < myobj.Length; ++i)
 {
-    if (!((ptsfloat)myobj[i].GetComponent(typeof(ptsfloat))).selected && myobj[i] != gameObject) timetostart +=1;
+    if (((ptsfloat)myobj[i].GetComponent(typeof(ptsfloat))).selected && myobj[i] != gameObject) timetostart +=1;
 
 }
 

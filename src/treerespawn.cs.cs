@@ -71,7 +71,8 @@ public class treerespawn : MonoBehaviour {
 	graph.enabled = isA;
 	coll.enabled = isA;
 	
-	if (isA == act) gameObject.tag = "NPC"; else gameObject.tag = "Untagged";
+	// Every peer, the server among them, counts the 40 seconds from this use.
+	if (isA == act) gameObject.tag = "NPC"; else { gameObject.tag = "Untagged"; tt = Time.fixedTime; }
 	
 	
 	}

@@ -262,6 +262,7 @@ public class InventoryTests
 		g.Hold("Spell_Clone");
 		g.Run("wait 1\nmouse 0\nwait 1");
 		Assert.Equal(Game.Player.transform.position + new Vector3(0, 0, 3), GameObject.Find("Clone(Clone)").transform.position);
+		Assert.Same(Game.Player.GetComponent<QuestScript>(), BANK.questobj);
 		g.Run("mouse 2");
 		Assert.Equal(52f, PlayerPrefs.GetFloat("posz"));
 		Assert.Equal(props, Object.FindObjectsOfType(typeof(propshp)).Length);

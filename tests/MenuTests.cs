@@ -15,7 +15,8 @@ public class MenuTests
 	public void StartChecksTheVersionAndMakesTheId()
 	{
 		Game g = new Game();
-		g.Run("wait 0.02");
+		// The patch notes wait for both downloads.
+		Assert.DoesNotContain("loginccam", g.Run("wait 0.02"));
 		Assert.Matches("^[0-9]{6}$", PlayerPrefs.GetString("uin"));
 		string s = g.Run("wait 1\nscreen");
 		Assert.Contains("GUIText bot_desc: Your game is up to date (1.0)", s);
@@ -63,8 +64,13 @@ public class MenuTests
 		Assert.Equal("False", PlayerPrefs.GetString("q4"));
 		PlayerPrefs.SetInt("lvl", 9);
 		PlayerPrefs.SetString("5", "Axe");
+		PlayerPrefs.SetString("face", "file:///face.png");
+		string uin = PlayerPrefs.GetString("uin");
 		g.Run("click Reset Save");
 		Assert.Equal(1, PlayerPrefs.GetInt("lvl"));
+		Assert.Equal(uin, PlayerPrefs.GetString("uin"));
+		Assert.Equal("file:///face.png", PlayerPrefs.GetString("face"));
+		Assert.True(PlayerPrefs.HasKey("hasdonetuto"));
 		Assert.Equal("Empty", PlayerPrefs.GetString("5"));
 		Assert.Contains("lvl\tint\t1", File.ReadAllText(g.Prefs));
 	}
@@ -126,7 +132,9 @@ public class MenuTests
 	[Fact]
 	public void ConnectWaitsFailsOrLosesTheServer()
 	{
-		Game g = Menu("click Connect");
+		Game g = Menu("type 3 abc\nclick Connect");
+		Assert.Contains("Please, set the port option properly", g.Run("screen"));
+		g.Run("type 3 25565\nclick Connect");
 		Assert.Contains("Couldn't connect: ConnectionFailed", g.Run("screen"));
 		g.Run("type 2 127.0.0.1\nclick Connect");
 		Assert.True(Network.isClient);
@@ -155,7 +163,10 @@ public class MenuTests
 		g.Run("hover Instructions\nclick face3\nwait 1.2");
 		Assert.Equal(Color.grey, Game.Find<GUITexture>("face2").color);
 		Assert.EndsWith("faces/face3.png", PlayerPrefs.GetString("face"));
-		Assert.Equal("face3", Game.Find<GUITexture>("preview").texture.name);
+		Texture face3 = Game.Find<GUITexture>("preview").texture;
+		Assert.Equal("face3", face3.name);
+		g.Run("wait 1.2");
+		Assert.True(face3 == null);
 		g.Run("type 1 \nwait 1.2\nclick Host your image");
 		Assert.Equal("defaultface", Game.Find<GUITexture>("preview").texture.name);
 		Assert.Contains("http://www.freeimagehosting.net/upload.php", Application.openedURLs);

@@ -60,11 +60,14 @@ public class SaveModsNetworkTests
 		Directory.SetCurrentDirectory(Directory.CreateTempSubdirectory().FullName);
 		try
 		{
+			// A missing folder holds no mods.
+			Game g = Game.World();
+			Assert.DoesNotContain("Exception", g.Run("wait 3.5"));
 			Directory.CreateDirectory("C:/sfmods/start");
 			Directory.CreateDirectory("C:/sfmods/update");
 			File.WriteAllText("C:/sfmods/start/health.txt", "BANK.plcore.maxHealth = 500");
 			File.WriteAllText("C:/sfmods/update/mana.txt", "BANK.plcore.mana = 7");
-			Game g = Game.World();
+			g = Game.World();
 			string s = g.Run("wait 3.5\nscreen");
 			Assert.Contains("2 mods loaded. Remember that mods disable the progress saving function...", s);
 			Assert.Equal(500, Game.Player.maxHealth);
@@ -96,6 +99,18 @@ public class SaveModsNetworkTests
 		Game.Player.health = 50;
 		g.Run("wait 0.02");
 		Assert.Equal(1f, GameObject.Find("health stretch").transform.localScale.x, 2);
+		// The server's puppet hits the Thief, which drops the untagged puppet as a target.
+		AICore thief = GameObject.FindGameObjectsWithTag("Enemyy").Select(e => e.GetComponent<AICore>()).First(a => a.nom == "Thief");
+		Game.Teleport(thief.transform.position.x, thief.transform.position.z - 6);
+		g.Hold("Puppet");
+		g.Run("mouse 0\nwait 0.1\nmouse 1");
+		Transform puppet = GameObject.Find("Puppet(Clone)").transform;
+		puppet.position = thief.transform.position - new Vector3(0, 0, 2);
+		puppet.rotation = Quaternion.identity;
+		s = g.Run("mouse 0\nwait 0.1");
+		Assert.True(thief.hp < thief.mhp);
+		Assert.DoesNotContain("AICore", s);
+		g.Run("mouse 1");
 		g.Run("wait 2\nnet join");
 		Assert.Single(Network.connections);
 		Assert.Contains("A player has disconnected", g.Run("screen"));

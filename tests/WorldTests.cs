@@ -103,6 +103,8 @@ public class WorldTests
 		Game g = Game.World();
 		AICore a = Game.Find<AICore>("Thief");
 		GameObject other = (GameObject)Object.Instantiate(a.gameObject, a.transform.position + new Vector3(8, 0, 0), Quaternion.identity);
+		// A creature with a single waypoint keeps to it.
+		other.GetComponent<AICore>().waypoints = new[] { other.transform.position };
 		Game.Teleport(-60, 75);
 		g.Run("wait 0.1");
 		a.hp = 10;
@@ -114,6 +116,9 @@ public class WorldTests
 		other.GetComponent<AICore>().target = null;
 		g.Run("wait 0.6");
 		Assert.True(a.hp > 10);
+		Game.Teleport(other.transform.position.x + 5, other.transform.position.z);
+		g.Run("wait 0.1");
+		Assert.Same(Game.Player.gameObject, other.GetComponent<AICore>().target);
 	}
 
 	[Fact]
@@ -230,6 +235,13 @@ public class WorldTests
 		g.Run("wait 1.1");
 		Assert.Equal(1f, p.expmult);
 		Assert.Equal(0, p.gameObject.layer);
+		// An icon moved down to a freed slot keeps its own start time.
+		p.Slow(50, 1);
+		g.Run("wait 0.5");
+		p.Fasten(30, 2);
+		g.Run("wait 1.7");
+		Assert.Equal("Accelerated", Game.Find<indive>("b1").nom);
+		Assert.NotNull(Game.Find<GUITexture>("b1").texture);
 	}
 
 	[Fact]
