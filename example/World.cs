@@ -177,7 +177,7 @@ public static partial class Scenes
 		Add<rotater>(Make("windmill", null, V(50, 0)), null);
 		Add<simpleoverotate>(Make("cloud", null, new Vector3(0, 40, 0)), s => { s.tr = new Vector3(1, 0, 0); s.ro = new Vector3(0, 10, 0); s.speed = 1; });
 		Add<quickfix>(Make("rock", null, new Vector3(5, -16, 5)), null);
-		Add<EDITORGUIZMOS>(Make("area", null, V(0, 0)), g => g.size = new Vector3(200, 10, 200));
+		Add<EditorGuizmos>(Make("area", null, V(0, 0)), g => g.size = new Vector3(200, 10, 200));
 	}
 
 	static void Tutorial()

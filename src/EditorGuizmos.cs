@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public class EDITORGUIZMOS : MonoBehaviour
+public class EditorGuizmos : MonoBehaviour
 {
 	public Vector3 size;
 
