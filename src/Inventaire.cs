@@ -1,10 +1,9 @@
 using System;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 using UnityEngine;
+using UnityScript.Scripting;
 
 [Serializable]
-public partial class Inventaire : MonoBehaviour, UnityScript.Scripting.IEvaluationDomainProvider
+public partial class Inventaire : MonoBehaviour, IEvaluationDomainProvider
 {
     public GUISkin custsk;
     public int maxgmslots;
@@ -191,11 +190,11 @@ public partial class Inventaire : MonoBehaviour, UnityScript.Scripting.IEvaluati
     public GameObject Fireballobj;
     public GameObject Enchant_Stoneobj;
     public GameObject Hellstoneobj;
-    private UnityScript.Scripting.EvaluationDomain cl;
+    private EvaluationDomain cl;
 
-    public virtual UnityScript.Scripting.EvaluationDomain GetEvaluationDomain()
+    public virtual EvaluationDomain GetEvaluationDomain()
     {
-        if (cl == null) cl = new UnityScript.Scripting.EvaluationDomain();
+        if (cl == null) cl = new EvaluationDomain();
         return cl;
     }
 
@@ -216,34 +215,34 @@ public partial class Inventaire : MonoBehaviour, UnityScript.Scripting.IEvaluati
 
     public virtual void Spawnprop(String propname, Vector3 pos, Quaternion rot) {
         if (propname == "WoodWall") {
-            if (BANK.isConnected()) { global::UnityEngine.Network.Instantiate(((global::UnityEngine.Object)(this.wwallp)), pos, rot, 0); }
-            else { global::UnityEngine.Object.Instantiate(((global::UnityEngine.Object)(this.wwallp)), pos, rot); }
+            if (BANK.isConnected()) { Network.Instantiate(this.wwallp, pos, rot, 0); }
+            else { Instantiate(this.wwallp, pos, rot); }
         }
         if (propname == "Chest") {
-            if (BANK.isConnected()) { global::UnityEngine.Network.Instantiate(((global::UnityEngine.Object)(this.chestp)), pos, rot, 0); }
-            else { global::UnityEngine.Object.Instantiate(((global::UnityEngine.Object)(this.chestp)), pos, rot); }
+            if (BANK.isConnected()) { Network.Instantiate(this.chestp, pos, rot, 0); }
+            else { Instantiate(this.chestp, pos, rot); }
         }
     }
 
     public virtual void SummonClone(int lifetime) {
-Inventaire inv;
-        if (!global::UnityEngine.Network.isServer && !global::UnityEngine.Network.isClient) {
-            inv = (Inventaire)((GameObject)global::UnityEngine.Object.Instantiate(cloneobj, this.transform.position + new Vector3(0, 0, 3), this.transform.rotation)).GetComponent(typeof(Inventaire));
+        Inventaire inv;
+        if (!Network.isServer && !Network.isClient) {
+            inv = (Inventaire)((GameObject)Instantiate(cloneobj, this.transform.position + new Vector3(0, 0, 3), this.transform.rotation)).GetComponent(typeof(Inventaire));
             if (this.slot31 != "Empty") {inv.Equiph(this.slot31);}
             if (this.slot32 != "Empty") {inv.Equipc(this.slot32);}
             if (this.slot33 != "Empty") {inv.Equipb(this.slot33);}
-            ((PlayerCore)((GameObject)(inv.gameObject)).GetComponent(typeof(PlayerCore))).clonelife = lifetime;
-            ((PlayerCore)((GameObject)(inv.gameObject)).GetComponent(typeof(PlayerCore))).health = BANK.plcore.health;
-            ((PlayerCore)((GameObject)(inv.gameObject)).GetComponent(typeof(PlayerCore))).mana = BANK.plcore.mana;
+            ((PlayerCore)inv.gameObject.GetComponent(typeof(PlayerCore))).clonelife = lifetime;
+            ((PlayerCore)inv.gameObject.GetComponent(typeof(PlayerCore))).health = BANK.plcore.health;
+            ((PlayerCore)inv.gameObject.GetComponent(typeof(PlayerCore))).mana = BANK.plcore.mana;
         }
         else {
-            inv = (Inventaire)((GameObject)global::UnityEngine.Network.Instantiate(cloneobj, this.transform.position + new Vector3(0, 0, 3), this.transform.rotation, 0)).GetComponent(typeof(Inventaire));
-            if (this.slot31 != "Empty") {inv.networkView.RPC("Equiph", global::UnityEngine.RPCMode.All, new System.Object[] {this.slot31});}
-            if (this.slot32 != "Empty") {inv.networkView.RPC("Equipc", global::UnityEngine.RPCMode.All, new System.Object[] {this.slot32});}
-            if (this.slot33 != "Empty") {inv.networkView.RPC("Equipb", global::UnityEngine.RPCMode.All, new System.Object[] {this.slot33});}
-            ((PlayerCore)((GameObject)(inv.gameObject)).GetComponent(typeof(PlayerCore))).clonelife = lifetime;
-            ((PlayerCore)((GameObject)(inv.gameObject)).GetComponent(typeof(PlayerCore))).health = BANK.plcore.health;
-            ((PlayerCore)((GameObject)(inv.gameObject)).GetComponent(typeof(PlayerCore))).mana = BANK.plcore.mana;
+            inv = (Inventaire)((GameObject)Network.Instantiate(cloneobj, this.transform.position + new Vector3(0, 0, 3), this.transform.rotation, 0)).GetComponent(typeof(Inventaire));
+            if (this.slot31 != "Empty") {inv.networkView.RPC("Equiph", RPCMode.All, new object[] {this.slot31});}
+            if (this.slot32 != "Empty") {inv.networkView.RPC("Equipc", RPCMode.All, new object[] {this.slot32});}
+            if (this.slot33 != "Empty") {inv.networkView.RPC("Equipb", RPCMode.All, new object[] {this.slot33});}
+            ((PlayerCore)inv.gameObject.GetComponent(typeof(PlayerCore))).clonelife = lifetime;
+            ((PlayerCore)inv.gameObject.GetComponent(typeof(PlayerCore))).health = BANK.plcore.health;
+            ((PlayerCore)inv.gameObject.GetComponent(typeof(PlayerCore))).mana = BANK.plcore.mana;
         }
     }
 
@@ -256,12 +255,12 @@ Inventaire inv;
     }
 
     public virtual void PlaySon(AudioClip on) {
-        if (((UnityEngine.Object)(on)) != ((UnityEngine.Object)(this.nosound))) {
-  int type;
+        if (on != this.nosound) {
+        int type;
             type = 0;
-            if (((UnityEngine.Object)(on)) == ((UnityEngine.Object)(this.axesound))) {type = 0;}
-            if (((UnityEngine.Object)(on)) == ((UnityEngine.Object)(this.swordsound))) {type = 2;}
-            if (((UnityEngine.Object)(on)) == ((UnityEngine.Object)(this.fistsound))) {type = 1;}
+            if (on == this.axesound) {type = 0;}
+            if (on == this.swordsound) {type = 2;}
+            if (on == this.fistsound) {type = 1;}
             BANK.soundcenter.AutoP(type, 20, this.transform.position);
         }
     }
@@ -270,90 +269,88 @@ Inventaire inv;
     }
 
     public virtual void DamageForward(int dmg, int chance, int dur, AudioClip son) {
-global::UnityEngine.Ray ray;
-        ray = new global::UnityEngine.Ray();
-        if (!BANK.fps) { ray = new global::UnityEngine.Ray(this.transform.position, ((Transform)this.grapp).transform.TransformDirection(global::UnityEngine.Vector3.forward)); }
-        else { ray = new global::UnityEngine.Ray(this.transform.Find("Camera").Find("cam").position, this.transform.Find("Camera").Find("cam").TransformDirection(global::UnityEngine.Vector3.forward)); }
-        global::UnityEngine.RaycastHit hit;
-        hit = new global::UnityEngine.RaycastHit();
-        if (((PlayerCore)((GameObject)(this.gameObject)).GetComponent(typeof(PlayerCore))).clone) {
+        Ray ray = new Ray();
+        if (!BANK.fps) { ray = new Ray(this.transform.position, this.grapp.transform.TransformDirection(Vector3.forward)); }
+        else { ray = new Ray(this.transform.Find("Camera").Find("cam").position, this.transform.Find("Camera").Find("cam").TransformDirection(Vector3.forward)); }
+        RaycastHit hit = new RaycastHit();
+        if (((PlayerCore)this.gameObject.GetComponent(typeof(PlayerCore))).clone) {
             dmg = 0;
             chance = 0;
         }
-        if (global::UnityEngine.Physics.Raycast(ray, out hit) && !(hit.distance > this.range)) {
+        if (Physics.Raycast(ray, out hit) && !(hit.distance > this.range)) {
             String tg;
-            tg = ((GameObject)hit.transform.root.gameObject).tag;
-            if (!global::UnityEngine.Network.isClient && !global::UnityEngine.Network.isServer) {
+            tg = hit.transform.root.gameObject.tag;
+            if (!Network.isClient && !Network.isServer) {
                 if (tg == "Enemyy") {
-                    if (global::UnityEngine.PlayerPrefs.HasKey("assassinult")) {dmg += 150;}
-                    ((AICore)((GameObject)(hit.transform.root.transform.gameObject)).GetComponent(typeof(AICore))).hp = ((AICore)((GameObject)(hit.transform.root.transform.gameObject)).GetComponent(typeof(AICore))).hp - (dmg + this.bonusDamage);
-                    ((AICore)((GameObject)(hit.transform.root.transform.gameObject)).GetComponent(typeof(AICore))).SetTarget(this.gameObject);
+                    if (PlayerPrefs.HasKey("assassinult")) {dmg += 150;}
+                    ((AICore)hit.transform.root.transform.gameObject.GetComponent(typeof(AICore))).hp = ((AICore)hit.transform.root.transform.gameObject.GetComponent(typeof(AICore))).hp - (dmg + this.bonusDamage);
+                    ((AICore)hit.transform.root.transform.gameObject.GetComponent(typeof(AICore))).SetTarget(this.gameObject);
                     BANK.plcore.Textflash(false, dmg, hit.point);
                     this.PlaySon(son);
-                    if (global::UnityEngine.PlayerPrefs.HasKey("rush")) {BANK.plcore.Fasten(30, 2);}
+                    if (PlayerPrefs.HasKey("rush")) {BANK.plcore.Fasten(30, 2);}
                     if (this.droppeditem != String.Empty) {this.ThrowItemPos(this.droppeditem, hit.point);}
                 }
-                else {if (tg == "props" || (propshp)((GameObject)(hit.transform.root.gameObject)).GetComponent(typeof(propshp)) != null) {
-                    ((propshp)((GameObject)(hit.transform.root.gameObject)).GetComponent(typeof(propshp))).hp = ((propshp)((GameObject)(hit.transform.root.gameObject)).GetComponent(typeof(propshp))).hp - (dmg + this.bonusDamage);
+                else {if (tg == "props" || (propshp)hit.transform.root.gameObject.GetComponent(typeof(propshp)) != null) {
+                    ((propshp)hit.transform.root.gameObject.GetComponent(typeof(propshp))).hp = ((propshp)hit.transform.root.gameObject.GetComponent(typeof(propshp))).hp - (dmg + this.bonusDamage);
                     this.PlaySon(son);
                 }}
             }
             else {if (tg == "Enemyy") {
-                if (global::UnityEngine.PlayerPrefs.HasKey("assassinult")) {dmg += 150;}
-                BANK.plcore.HurtAI((dmg + this.bonusDamage), ((UnityEngine.Object)(((GameObject)((Transform)hit.transform.root.transform).gameObject))).name);
-                if (global::UnityEngine.Network.isServer) {((AICore)((GameObject)(hit.transform.root.transform.gameObject)).GetComponent(typeof(AICore))).SetTarget(this.gameObject);}
-                else {this.networkView.RPC("killme", global::UnityEngine.RPCMode.Server, new System.Object[] {this.transform.position, hit.transform.root.position});}
+                if (PlayerPrefs.HasKey("assassinult")) {dmg += 150;}
+                BANK.plcore.HurtAI((dmg + this.bonusDamage), hit.transform.root.transform.gameObject.name);
+                if (Network.isServer) {((AICore)hit.transform.root.transform.gameObject.GetComponent(typeof(AICore))).SetTarget(this.gameObject);}
+                else {this.networkView.RPC("killme", RPCMode.Server, new object[] {this.transform.position, hit.transform.root.position});}
                 BANK.plcore.Textflash(false, dmg, hit.point);
                 this.PlaySon(son);
-                if (global::UnityEngine.PlayerPrefs.HasKey("rush")) {BANK.plcore.Fasten(30, 2);}
+                if (PlayerPrefs.HasKey("rush")) {BANK.plcore.Fasten(30, 2);}
                 if (this.droppeditem != String.Empty) {this.ThrowItemPos(this.droppeditem, hit.point);}
             }
             else {if (tg == "Player") {
                 this.backstabmult = 1f;
-                if (global::UnityEngine.PlayerPrefs.HasKey("backstab") && ((UnityEngine.Object)(((GameObject)((Component)hit.collider).gameObject))).name == "back") {this.backstabmult = 1.4f;}
-                BANK.plcore.HurtPlayer((int)(((UnityEngine.Mathf.Round((float)(((float)(dmg) * this.backstabmult)))) + ((float)(this.bonusDamage)))), ((Transform)hit.transform.root.transform).networkView);
-                if (((UnityEngine.Random.Range(1, 100)) < chance)) {((MonoBehaviour)this).networkView.RPC("makeb", ((Transform)hit.transform.root.transform).networkView.owner, new System.Object[] {dur});}
+                if (PlayerPrefs.HasKey("backstab") && hit.collider.gameObject.name == "back") {this.backstabmult = 1.4f;}
+                BANK.plcore.HurtPlayer((int)(Mathf.Round(dmg * this.backstabmult) + this.bonusDamage), hit.transform.root.transform.networkView);
+                if (UnityEngine.Random.Range(1, 100) < chance) {this.networkView.RPC("makeb", hit.transform.root.transform.networkView.owner, new object[] {dur});}
                 this.PlaySon(son);
-                if (global::UnityEngine.PlayerPrefs.HasKey("rush")) {BANK.plcore.Fasten(30, 2);}
+                if (PlayerPrefs.HasKey("rush")) {BANK.plcore.Fasten(30, 2);}
                 if (this.droppeditem != String.Empty) {this.ThrowItemPos(this.droppeditem, hit.point);}
             }
-            else {if (tg == "props" || (propshp)((GameObject)(hit.transform.root.gameObject)).GetComponent(typeof(propshp)) != null) {
-                BANK.plcore.HurtProps((dmg + this.bonusDamage), ((UnityEngine.Object)(((GameObject)((Transform)hit.transform.root.transform).gameObject))).name);
+            else {if (tg == "props" || (propshp)hit.transform.root.gameObject.GetComponent(typeof(propshp)) != null) {
+                BANK.plcore.HurtProps((dmg + this.bonusDamage), hit.transform.root.transform.gameObject.name);
                 this.PlaySon(son);
             }}}}
             if (BANK.plcore.isInvisible && BANK.plcore.returnonhit) {BANK.plcore.invisiblett = -1000;}
-            if (((GameObject)hit.transform.root.gameObject).tag == "Enemyy" && ((AICore)((GameObject)(hit.transform.root.gameObject)).GetComponent(typeof(AICore))).hp <= 0) {
-                if (((AICore)((GameObject)(hit.transform.root.gameObject)).GetComponent(typeof(AICore))).nom == "Deer" || ((AICore)((GameObject)(hit.transform.root.gameObject)).GetComponent(typeof(AICore))).nom == "Massive Deer") {BANK.questobj.ProcQ2();}
-                if (((AICore)((GameObject)(hit.transform.root.gameObject)).GetComponent(typeof(AICore))).nom == "Thief") {BANK.questobj.ProcQ3();}
-                if (((AICore)((GameObject)(hit.transform.root.gameObject)).GetComponent(typeof(AICore))).nom == "Forest Spider") {BANK.questobj.ProcQ4B();}
-                if (((AICore)((GameObject)(hit.transform.root.gameObject)).GetComponent(typeof(AICore))).nom == "Forest's Spirit") {BANK.questobj.ProcQ4C();}
-                if (((AICore)((GameObject)(hit.transform.root.gameObject)).GetComponent(typeof(AICore))).nom == "Amber Zombie") {BANK.questobj.ProcQ5();}
+            if (hit.transform.root.gameObject.tag == "Enemyy" && ((AICore)hit.transform.root.gameObject.GetComponent(typeof(AICore))).hp <= 0) {
+                if (((AICore)hit.transform.root.gameObject.GetComponent(typeof(AICore))).nom == "Deer" || ((AICore)hit.transform.root.gameObject.GetComponent(typeof(AICore))).nom == "Massive Deer") {BANK.questobj.ProcQ2();}
+                if (((AICore)hit.transform.root.gameObject.GetComponent(typeof(AICore))).nom == "Thief") {BANK.questobj.ProcQ3();}
+                if (((AICore)hit.transform.root.gameObject.GetComponent(typeof(AICore))).nom == "Forest Spider") {BANK.questobj.ProcQ4B();}
+                if (((AICore)hit.transform.root.gameObject.GetComponent(typeof(AICore))).nom == "Forest's Spirit") {BANK.questobj.ProcQ4C();}
+                if (((AICore)hit.transform.root.gameObject.GetComponent(typeof(AICore))).nom == "Amber Zombie") {BANK.questobj.ProcQ5();}
             }
         }
     }
 
     public virtual bool AddItem(String item) {
-        Inventaire.AddItemContext context = new global::Inventaire.AddItemContext((global::UnityScript.Scripting.IEvaluationDomainProvider)this);
+        AddItemContext context = new AddItemContext(this);
         context.item = item;
         context.tamere2 = "Empty";
         context.tamere3 = context.item;
-        for (context.i = 5; ((int)context.i) <= 24; context.i += 1) {
-            if (((bool)global::UnityScript.Scripting.Evaluator.Eval(((global::UnityScript.Scripting.EvaluationContext)context), (global::System.String.Concat(global::Boo.Lang.Runtime.RuntimeServices.op_Addition("slot", ((global::System.Object)(((int)context.i))))) + " == tamere2")))) {
-                global::UnityScript.Scripting.Evaluator.Eval(((global::UnityScript.Scripting.EvaluationContext)context), (global::System.String.Concat(global::Boo.Lang.Runtime.RuntimeServices.op_Addition("slot", ((global::System.Object)(((int)context.i))))) + " = tamere3"));
+        for (context.i = 5; context.i <= 24; context.i += 1) {
+            if ((bool)Evaluator.Eval(context, "slot" + context.i + " == tamere2")) {
+                Evaluator.Eval(context, "slot" + context.i + " = tamere3");
                 this.picked = true;
                 return true;
             }
         }
-        BANK.barreobj.Message("Your inventory is full!", global::UnityEngine.Color.red);
+        BANK.barreobj.Message("Your inventory is full!", Color.red);
         return false;
     }
 
     public virtual bool CheckItem(String item) {
-        Inventaire.CheckItemContext context = new global::Inventaire.CheckItemContext((global::UnityScript.Scripting.IEvaluationDomainProvider)this);
+        CheckItemContext context = new CheckItemContext(this);
         context.item = item;
         context.tamere3 = context.item;
-        for (context.i = 1; ((int)context.i) <= 24; context.i += 1) {
-            if (((bool)global::UnityScript.Scripting.Evaluator.Eval(((global::UnityScript.Scripting.EvaluationContext)context), (global::System.String.Concat(global::Boo.Lang.Runtime.RuntimeServices.op_Addition("slot", ((global::System.Object)(((int)context.i))))) + " == tamere3")))) {
+        for (context.i = 1; context.i <= 24; context.i += 1) {
+            if ((bool)Evaluator.Eval(context, "slot" + context.i + " == tamere3")) {
                 return true;
             }
         }
@@ -361,80 +358,80 @@ global::UnityEngine.Ray ray;
     }
 
     public virtual void CheckHealItem() {
-        Inventaire.HealItemContext context = new global::Inventaire.HealItemContext((global::UnityScript.Scripting.IEvaluationDomainProvider)this);
+        HealItemContext context = new HealItemContext(this);
         context.lole = "Empty";
         context.no1 = "Small_Health_Potion";
         context.no2 = "Health_Potion";
         context.no3 = "Large_Health_Potion";
         context.no4 = "Massive_Health_Potion";
         context.no5 = "Perfect_Health_Potion";
-        for (context.i = 1; ((int)context.i) <= 24; context.i += 1) {
-            if (((bool)global::UnityScript.Scripting.Evaluator.Eval(((global::UnityScript.Scripting.EvaluationContext)context), (global::System.String.Concat(global::Boo.Lang.Runtime.RuntimeServices.op_Addition("slot", ((global::System.Object)(((int)context.i))))) + " == no1")))) {
+        for (context.i = 1; context.i <= 24; context.i += 1) {
+            if ((bool)Evaluator.Eval(context, "slot" + context.i + " == no1")) {
                 BANK.plcore.Heal(100);
                 BANK.plcore.Stun(1);
-                global::UnityScript.Scripting.Evaluator.Eval(((global::UnityScript.Scripting.EvaluationContext)context), (global::System.String.Concat(global::Boo.Lang.Runtime.RuntimeServices.op_Addition("slot", ((global::System.Object)(((int)context.i))))) + " = lole"));
+                Evaluator.Eval(context, "slot" + context.i + " = lole");
                 break;
             }
-            if (((bool)global::UnityScript.Scripting.Evaluator.Eval(((global::UnityScript.Scripting.EvaluationContext)context), (global::System.String.Concat(global::Boo.Lang.Runtime.RuntimeServices.op_Addition("slot", ((global::System.Object)(((int)context.i))))) + " == no2")))) {
+            if ((bool)Evaluator.Eval(context, "slot" + context.i + " == no2")) {
                 BANK.plcore.Heal(500);
                 BANK.plcore.Stun(2);
-                global::UnityScript.Scripting.Evaluator.Eval(((global::UnityScript.Scripting.EvaluationContext)context), (global::System.String.Concat(global::Boo.Lang.Runtime.RuntimeServices.op_Addition("slot", ((global::System.Object)(((int)context.i))))) + " = lole"));
+                Evaluator.Eval(context, "slot" + context.i + " = lole");
                 break;
             }
-            if (((bool)global::UnityScript.Scripting.Evaluator.Eval(((global::UnityScript.Scripting.EvaluationContext)context), (global::System.String.Concat(global::Boo.Lang.Runtime.RuntimeServices.op_Addition("slot", ((global::System.Object)(((int)context.i))))) + " == no3")))) {
+            if ((bool)Evaluator.Eval(context, "slot" + context.i + " == no3")) {
                 BANK.plcore.Heal(1200);
                 BANK.plcore.Stun(3);
-                global::UnityScript.Scripting.Evaluator.Eval(((global::UnityScript.Scripting.EvaluationContext)context), (global::System.String.Concat(global::Boo.Lang.Runtime.RuntimeServices.op_Addition("slot", ((global::System.Object)(((int)context.i))))) + " = lole"));
+                Evaluator.Eval(context, "slot" + context.i + " = lole");
                 break;
             }
-            if (((bool)global::UnityScript.Scripting.Evaluator.Eval(((global::UnityScript.Scripting.EvaluationContext)context), (global::System.String.Concat(global::Boo.Lang.Runtime.RuntimeServices.op_Addition("slot", ((global::System.Object)(((int)context.i))))) + " == no4")))) {
+            if ((bool)Evaluator.Eval(context, "slot" + context.i + " == no4")) {
                 BANK.plcore.Heal(5000);
                 BANK.plcore.Stun(5);
-                global::UnityScript.Scripting.Evaluator.Eval(((global::UnityScript.Scripting.EvaluationContext)context), (global::System.String.Concat(global::Boo.Lang.Runtime.RuntimeServices.op_Addition("slot", ((global::System.Object)(((int)context.i))))) + " = lole"));
+                Evaluator.Eval(context, "slot" + context.i + " = lole");
                 break;
             }
-            if (((bool)global::UnityScript.Scripting.Evaluator.Eval(((global::UnityScript.Scripting.EvaluationContext)context), (global::System.String.Concat(global::Boo.Lang.Runtime.RuntimeServices.op_Addition("slot", ((global::System.Object)(((int)context.i))))) + " == no5")))) {
+            if ((bool)Evaluator.Eval(context, "slot" + context.i + " == no5")) {
                 BANK.plcore.Heal(2000);
-                global::UnityScript.Scripting.Evaluator.Eval(((global::UnityScript.Scripting.EvaluationContext)context), (global::System.String.Concat(global::Boo.Lang.Runtime.RuntimeServices.op_Addition("slot", ((global::System.Object)(((int)context.i))))) + " = lole"));
+                Evaluator.Eval(context, "slot" + context.i + " = lole");
                 break;
             }
         }
     }
 
     public virtual bool CheckCash(int nb) {
-        Inventaire.CashContext context = new global::Inventaire.CashContext((global::UnityScript.Scripting.IEvaluationDomainProvider)this);
+        CashContext context = new CashContext(this);
         context.nb = nb;
         context.curr = 0;
         context.tamere3 = "Silver";
-        for (context.i = 1; ((int)context.i) <= 24; context.i += 1) {
-            if (((bool)global::UnityScript.Scripting.Evaluator.Eval(((global::UnityScript.Scripting.EvaluationContext)context), (global::System.String.Concat(global::Boo.Lang.Runtime.RuntimeServices.op_Addition("slot", ((global::System.Object)(((int)context.i))))) + " == tamere3")))) {
+        for (context.i = 1; context.i <= 24; context.i += 1) {
+            if ((bool)Evaluator.Eval(context, "slot" + context.i + " == tamere3")) {
                 context.curr += 1;
             }
         }
-        return ((((int)context.curr) < ((int)context.nb)) ? 0 : 1) != 0;
+        return context.curr >= context.nb;
     }
 
     public virtual bool CheckCashBronze(int nb2) {
-        Inventaire.BronzeCashContext context = new global::Inventaire.BronzeCashContext((global::UnityScript.Scripting.IEvaluationDomainProvider)this);
+        BronzeCashContext context = new BronzeCashContext(this);
         context.nb2 = nb2;
         context.curr2 = 0;
         context.tamere32 = "Bronze";
-        for (context.i2 = 1; ((int)context.i2) <= 24; context.i2 += 1) {
-            if (((bool)global::UnityScript.Scripting.Evaluator.Eval(((global::UnityScript.Scripting.EvaluationContext)context), (global::System.String.Concat(global::Boo.Lang.Runtime.RuntimeServices.op_Addition("slot", ((global::System.Object)(((int)context.i2))))) + " == tamere32")))) {
+        for (context.i2 = 1; context.i2 <= 24; context.i2 += 1) {
+            if ((bool)Evaluator.Eval(context, "slot" + context.i2 + " == tamere32")) {
                 context.curr2 += 1;
             }
         }
-        return ((((int)context.curr2) < ((int)context.nb2)) ? 0 : 1) != 0;
+        return context.curr2 >= context.nb2;
     }
 
     public virtual bool RemoveItem(String item) {
-        Inventaire.RemoveItemContext context = new global::Inventaire.RemoveItemContext((global::UnityScript.Scripting.IEvaluationDomainProvider)this);
+        RemoveItemContext context = new RemoveItemContext(this);
         context.item = item;
         context.tamere2 = "Empty";
         context.tamere3 = context.item;
-        for (context.i = 1; ((int)context.i) <= 24; context.i += 1) {
-            if (((bool)global::UnityScript.Scripting.Evaluator.Eval(((global::UnityScript.Scripting.EvaluationContext)context), (global::System.String.Concat(global::Boo.Lang.Runtime.RuntimeServices.op_Addition("slot", ((global::System.Object)(((int)context.i))))) + " == tamere3")))) {
-                global::UnityScript.Scripting.Evaluator.Eval(((global::UnityScript.Scripting.EvaluationContext)context), (global::System.String.Concat(global::Boo.Lang.Runtime.RuntimeServices.op_Addition("slot", ((global::System.Object)(((int)context.i))))) + " = tamere2"));
+        for (context.i = 1; context.i <= 24; context.i += 1) {
+            if ((bool)Evaluator.Eval(context, "slot" + context.i + " == tamere3")) {
+                Evaluator.Eval(context, "slot" + context.i + " = tamere2");
                 this.picked = true;
                 return true;
             }
@@ -443,33 +440,33 @@ global::UnityEngine.Ray ray;
     }
 
     public virtual void SetCh(chestprop coffre, int id, String obj) {
-        Inventaire.ChestSlotContext context = new global::Inventaire.ChestSlotContext((global::UnityScript.Scripting.IEvaluationDomainProvider)this);
+        ChestSlotContext context = new ChestSlotContext(this);
         context.coffre = coffre;
         context.id = id;
         context.obj = obj;
-        if (!BANK.isConnected()) { global::UnityScript.Scripting.Evaluator.Eval(((global::UnityScript.Scripting.EvaluationContext)context), (global::System.String.Concat(global::Boo.Lang.Runtime.RuntimeServices.op_Addition("coffre.s", ((global::System.Object)(((int)context.id))))) + " = obj")); }
-        else { this.networkView.RPC("setcoffre", global::UnityEngine.RPCMode.All, new System.Object[] { ((UnityEngine.Object)(((GameObject)((Component)context.coffre).gameObject))).name, context.id, context.obj }); }
+        if (!BANK.isConnected()) { Evaluator.Eval(context, "coffre.s" + context.id + " = obj"); }
+        else { this.networkView.RPC("setcoffre", RPCMode.All, new object[] { context.coffre.gameObject.name, context.id, context.obj }); }
     }
 
     public virtual void Equiph(String armor) {
-        Inventaire.HelmetContext context = new global::Inventaire.HelmetContext((global::UnityScript.Scripting.IEvaluationDomainProvider)this);
+        HelmetContext context = new HelmetContext(this);
         context.armor = armor;
         this.Iron_Helmetobj.active = false;
         this.Leather_Helmetobj.active = false;
-        if (context.armor != "none" && Inventaire.IsPlainName(context.armor)) { global::UnityScript.Scripting.Evaluator.Eval(((global::UnityScript.Scripting.EvaluationContext)context), (context.armor + "obj.active = true")); }
+        if (context.armor != "none" && Inventaire.IsPlainName(context.armor)) { Evaluator.Eval(context, context.armor + "obj.active = true"); }
     }
 
     public virtual void Equipc(String armor) {
-        Inventaire.ChestplateContext context = new global::Inventaire.ChestplateContext((global::UnityScript.Scripting.IEvaluationDomainProvider)this);
+        ChestplateContext context = new ChestplateContext(this);
         context.armor = armor;
         this.Iron_Chestplateobj.active = false;
         this.Leather_Chestplateobj.active = false;
         this.Death_Tollobj.active = false;
-        if (context.armor != "none" && Inventaire.IsPlainName(context.armor)) { global::UnityScript.Scripting.Evaluator.Eval(((global::UnityScript.Scripting.EvaluationContext)context), (context.armor + "obj.active = true")); }
+        if (context.armor != "none" && Inventaire.IsPlainName(context.armor)) { Evaluator.Eval(context, context.armor + "obj.active = true"); }
     }
 
     public virtual void Equipb(String armor) {
-        Inventaire.BootsContext context = new global::Inventaire.BootsContext((global::UnityScript.Scripting.IEvaluationDomainProvider)this);
+        BootsContext context = new BootsContext(this);
         context.armor = armor;
         this.Swiftness_Boots1obj.active = false;
         this.Swiftness_Boots2obj.active = false;
@@ -478,8 +475,8 @@ global::UnityEngine.Ray ray;
         this.Iron_Boots1obj.active = false;
         this.Iron_Boots2obj.active = false;
         if (context.armor != "none" && Inventaire.IsPlainName(context.armor)) {
-            global::UnityScript.Scripting.Evaluator.Eval(((global::UnityScript.Scripting.EvaluationContext)context), (context.armor + "1obj.active = true"));
-            global::UnityScript.Scripting.Evaluator.Eval(((global::UnityScript.Scripting.EvaluationContext)context), (context.armor + "2obj.active = true"));
+            Evaluator.Eval(context, context.armor + "1obj.active = true");
+            Evaluator.Eval(context, context.armor + "2obj.active = true");
         }
     }
 
@@ -516,36 +513,36 @@ global::UnityEngine.Ray ray;
     }
 
     public virtual void ThrowItem(String item) {
-        global::UnityEngine.GameObject obj;
-        if (!global::UnityEngine.Network.isClient && !global::UnityEngine.Network.isServer) {
-            obj = (GameObject)global::UnityEngine.Object.Instantiate(this.it2, this.transform.position, this.transform.rotation);
-            ((itemfloor)((GameObject)(obj)).GetComponent(typeof(itemfloor))).item = item;
+        GameObject obj;
+        if (!Network.isClient && !Network.isServer) {
+            obj = (GameObject)Instantiate(this.it2, this.transform.position, this.transform.rotation);
+            ((itemfloor)obj.GetComponent(typeof(itemfloor))).item = item;
         }
-        else { this.networkView.RPC("spawnitem", global::UnityEngine.RPCMode.All, new System.Object[] { item, this.transform.position }); }
+        else { this.networkView.RPC("spawnitem", RPCMode.All, new object[] { item, this.transform.position }); }
         this.picked = true;
     }
 
     public virtual void ThrowItemOther(String item, int slot) {
-        Inventaire.ThrowContext context = new global::Inventaire.ThrowContext((global::UnityScript.Scripting.IEvaluationDomainProvider)this);
+        ThrowContext context = new ThrowContext(this);
         context.item = item;
         context.slot = slot;
-        if (!global::UnityEngine.Network.isClient && !global::UnityEngine.Network.isServer) {
-            context.io2 = (GameObject)global::UnityEngine.Object.Instantiate(this.it2, this.transform.position, this.transform.rotation);
-            ((itemfloor)((GameObject)(((GameObject)(context.io2)))).GetComponent(typeof(itemfloor))).item = context.item;
+        if (!Network.isClient && !Network.isServer) {
+            context.io2 = (GameObject)Instantiate(this.it2, this.transform.position, this.transform.rotation);
+            ((itemfloor)context.io2.GetComponent(typeof(itemfloor))).item = context.item;
         }
-        else { this.networkView.RPC("spawnitem", global::UnityEngine.RPCMode.All, new System.Object[] { context.item, this.transform.position }); }
+        else { this.networkView.RPC("spawnitem", RPCMode.All, new object[] { context.item, this.transform.position }); }
         context.em = "Empty";
-        global::UnityScript.Scripting.Evaluator.Eval(((global::UnityScript.Scripting.EvaluationContext)context), (global::System.String.Concat(global::Boo.Lang.Runtime.RuntimeServices.op_Addition("slot", ((global::System.Object)(((int)context.slot))))) + " = em"));
+        Evaluator.Eval(context, "slot" + context.slot + " = em");
         this.picked = true;
     }
 
     public virtual void ThrowItemPos(String item, Vector3 pos) {
-        global::UnityEngine.GameObject obj;
-        if (!global::UnityEngine.Network.isClient && !global::UnityEngine.Network.isServer) {
-            obj = (GameObject)global::UnityEngine.Object.Instantiate(this.it2, pos, this.transform.rotation);
-            ((itemfloor)((GameObject)(obj)).GetComponent(typeof(itemfloor))).item = item;
+        GameObject obj;
+        if (!Network.isClient && !Network.isServer) {
+            obj = (GameObject)Instantiate(this.it2, pos, this.transform.rotation);
+            ((itemfloor)obj.GetComponent(typeof(itemfloor))).item = item;
         }
-        else { this.networkView.RPC("spawnitem", global::UnityEngine.RPCMode.All, new System.Object[] { item, pos }); }
+        else { this.networkView.RPC("spawnitem", RPCMode.All, new object[] { item, pos }); }
         this.picked = true;
     }
 
@@ -575,7 +572,7 @@ global::UnityEngine.Ray ray;
     }
 
     public virtual void Switch(String item) {
-        Inventaire.SwitchContext context = new global::Inventaire.SwitchContext((global::UnityScript.Scripting.IEvaluationDomainProvider)this);
+        SwitchContext context = new SwitchContext(this);
         context.item = item;
         this.Emptyobj.active = false;
         this.Axeobj.active = false;
@@ -613,36 +610,36 @@ global::UnityEngine.Ray ray;
         this.Enchant_Stoneobj.active = false;
         this.Hellstoneobj.active = false;
         if (context.item != "Leather_Helmet" && context.item != "Swiftness_Boots" && context.item != "Leather_Chestplate" && context.item != "Iron_Chestplate" && context.item != "Iron_Helmet" && context.item != "Death_Toll" && context.item != "Leather_Boots" && context.item != "Iron_Boots") {
-            if (!global::UnityEngine.Network.isClient && !global::UnityEngine.Network.isServer) { if (Inventaire.IsPlainName(context.item)) { global::UnityScript.Scripting.Evaluator.Eval(((global::UnityScript.Scripting.EvaluationContext)context), (context.item + "obj.active = true")); } }
-            else { this.networkView.RPC("itemswitch", global::UnityEngine.RPCMode.All, new System.Object[] { context.item }); }
+            if (!Network.isClient && !Network.isServer) { if (Inventaire.IsPlainName(context.item)) { Evaluator.Eval(context, context.item + "obj.active = true"); } }
+            else { this.networkView.RPC("itemswitch", RPCMode.All, new object[] { context.item }); }
         }
-        else if (!global::UnityEngine.Network.isClient && !global::UnityEngine.Network.isServer) { global::UnityScript.Scripting.Evaluator.Eval(((global::UnityScript.Scripting.EvaluationContext)context), "Emptyobj.active = true"); }
-        else { this.networkView.RPC("itemswitch", global::UnityEngine.RPCMode.All, new System.Object[] { "Empty" }); }
+        else if (!Network.isClient && !Network.isServer) { Evaluator.Eval(context, "Emptyobj.active = true"); }
+        else { this.networkView.RPC("itemswitch", RPCMode.All, new object[] { "Empty" }); }
     }
 
     public virtual void Main() {
     }
 
-    [global::UnityEngine.RPC]
+    [RPC]
     public virtual void spawnitem(String itemname, Vector3 itempos) {
-        global::UnityEngine.GameObject obj;
-        obj = (GameObject)global::UnityEngine.Object.Instantiate(this.it2, itempos, global::UnityEngine.Quaternion.identity);
-        ((itemfloor)((GameObject)(obj)).GetComponent(typeof(itemfloor))).item = itemname;
+        GameObject obj;
+        obj = (GameObject)Instantiate(this.it2, itempos, Quaternion.identity);
+        ((itemfloor)obj.GetComponent(typeof(itemfloor))).item = itemname;
     }
 
-    [global::UnityEngine.RPC]
+    [RPC]
     public virtual void setcoffre(String nom, int id, String obj) {
-        Inventaire.RemoteChestContext context = new global::Inventaire.RemoteChestContext((global::UnityScript.Scripting.IEvaluationDomainProvider)this);
+        RemoteChestContext context = new RemoteChestContext(this);
         context.nom = nom;
         context.id = id;
         context.obj = obj;
-        context.yyy = (chestprop)((GameObject)global::UnityEngine.GameObject.Find(context.nom)).GetComponent(typeof(chestprop));
-        global::UnityScript.Scripting.Evaluator.Eval(((global::UnityScript.Scripting.EvaluationContext)context), (global::System.String.Concat(global::Boo.Lang.Runtime.RuntimeServices.op_Addition("yyy.s", ((global::System.Object)(((int)context.id))))) + " = obj"));
+        context.yyy = (chestprop)GameObject.Find(context.nom).GetComponent(typeof(chestprop));
+        Evaluator.Eval(context, "yyy.s" + context.id + " = obj");
     }
 
-    [global::UnityEngine.RPC]
+    [RPC]
     public virtual void itemswitch(String item) {
-        Inventaire.ItemSwitchContext context = new global::Inventaire.ItemSwitchContext((global::UnityScript.Scripting.IEvaluationDomainProvider)this);
+        ItemSwitchContext context = new ItemSwitchContext(this);
         context.item = item;
         this.Emptyobj.active = false;
         this.Axeobj.active = false;
@@ -679,41 +676,41 @@ global::UnityEngine.Ray ray;
         this.Fireballobj.active = false;
         this.Enchant_Stoneobj.active = false;
         this.Hellstoneobj.active = false;
-        if (Inventaire.IsPlainName(context.item)) { global::UnityScript.Scripting.Evaluator.Eval(((global::UnityScript.Scripting.EvaluationContext)context), (context.item + "obj.active = true")); }
+        if (Inventaire.IsPlainName(context.item)) { Evaluator.Eval(context, context.item + "obj.active = true"); }
     }
 
-    [global::UnityEngine.RPC]
+    [RPC]
     public virtual void sonn(String son, Vector3 pos) {
         if (son == "Fist") {BANK.univSound.clip = this.fistsound;}
         if (son == "Sword") {BANK.univSound.clip = this.swordsound;}
         if (son == "Axe") {BANK.univSound.clip = this.axesound;}
         if (son == "Chop") {BANK.univSound.clip = this.choppingsound;}
         if (son == "Mine") {BANK.univSound.clip = this.minningsound;}
-        ((playS)((GameObject)(BANK.univSound.gameObject)).GetComponent(typeof(playS))).jouer(pos);
+        ((playS)BANK.univSound.gameObject.GetComponent(typeof(playS))).jouer(pos);
     }
 
-    [global::UnityEngine.RPC]
+    [RPC]
     public virtual void equipMPh(String item) {
-        Inventaire.RemoteHelmetContext context = new global::Inventaire.RemoteHelmetContext((global::UnityScript.Scripting.IEvaluationDomainProvider)this);
+        RemoteHelmetContext context = new RemoteHelmetContext(this);
         context.item = item;
         this.Iron_Helmetobj.active = false;
         this.Leather_Helmetobj.active = false;
-        if (context.item != "none" && Inventaire.IsPlainName(context.item)) { global::UnityScript.Scripting.Evaluator.Eval(((global::UnityScript.Scripting.EvaluationContext)context), (context.item + "obj.active = true")); }
+        if (context.item != "none" && Inventaire.IsPlainName(context.item)) { Evaluator.Eval(context, context.item + "obj.active = true"); }
     }
 
-    [global::UnityEngine.RPC]
+    [RPC]
     public virtual void equipMPc(String item) {
-        Inventaire.RemoteChestplateContext context = new global::Inventaire.RemoteChestplateContext((global::UnityScript.Scripting.IEvaluationDomainProvider)this);
+        RemoteChestplateContext context = new RemoteChestplateContext(this);
         context.item = item;
         this.Iron_Chestplateobj.active = false;
         this.Leather_Chestplateobj.active = false;
         this.Death_Tollobj.active = false;
-        if (context.item != "none" && Inventaire.IsPlainName(context.item)) { global::UnityScript.Scripting.Evaluator.Eval(((global::UnityScript.Scripting.EvaluationContext)context), (context.item + "obj.active = true")); }
+        if (context.item != "none" && Inventaire.IsPlainName(context.item)) { Evaluator.Eval(context, context.item + "obj.active = true"); }
     }
 
-    [global::UnityEngine.RPC]
+    [RPC]
     public virtual void equipMPb(String item) {
-        Inventaire.RemoteBootsContext context = new global::Inventaire.RemoteBootsContext((global::UnityScript.Scripting.IEvaluationDomainProvider)this);
+        RemoteBootsContext context = new RemoteBootsContext(this);
         context.item = item;
         this.Swiftness_Boots1obj.active = false;
         this.Swiftness_Boots2obj.active = false;
@@ -722,113 +719,97 @@ global::UnityEngine.Ray ray;
         this.Iron_Boots1obj.active = false;
         this.Iron_Boots2obj.active = false;
         if (context.item != "none" && Inventaire.IsPlainName(context.item)) {
-            global::UnityScript.Scripting.Evaluator.Eval(((global::UnityScript.Scripting.EvaluationContext)context), (context.item + "1obj.active = true"));
-            global::UnityScript.Scripting.Evaluator.Eval(((global::UnityScript.Scripting.EvaluationContext)context), (context.item + "2obj.active = true"));
+            Evaluator.Eval(context, context.item + "1obj.active = true");
+            Evaluator.Eval(context, context.item + "2obj.active = true");
         }
     }
 
-    [global::UnityEngine.RPC]
+    [RPC]
     public virtual void itemanim(String item) {
-        Inventaire.ItemAnimContext context = new global::Inventaire.ItemAnimContext((global::UnityScript.Scripting.IEvaluationDomainProvider)this);
+        ItemAnimContext context = new ItemAnimContext(this);
         context.item = item;
-        context.anima = ((global::UnityEngine.Animation)null);
+        context.anima = null;
         if (Inventaire.IsPlainName(context.item)) {
-            global::UnityScript.Scripting.Evaluator.Eval(((global::UnityScript.Scripting.EvaluationContext)context), (((global::System.String.Concat(((global::System.Object)("anima = ")), ((global::System.Object)(context.item)))) + "obj.animation")));
-            context.anima.CrossFade("Hit", ((float)(0.05f)));
+            Evaluator.Eval(context, "anima = " + context.item + "obj.animation");
+            context.anima.CrossFade("Hit", 0.05f);
         }
     }
 
-    [global::UnityEngine.RPC]
+    [RPC]
     public virtual void makeb(int dur) {
         BANK.plcore.Bleed(dur);
     }
 
-    [global::UnityEngine.RPC]
+    [RPC]
     public virtual void stopSon() {
         BANK.univSound.Stop();
     }
 
-    [global::UnityEngine.RPC]
+    [RPC]
     public virtual void killme(Vector3 pl, Vector3 en) {
-global::UnityEngine.Collider[] nearPlayer;
-        nearPlayer = global::UnityEngine.Physics.OverlapSphere(pl, ((float)(0.7f)));
-        global::UnityEngine.Collider[] nearEnemy;
-        nearEnemy = global::UnityEngine.Physics.OverlapSphere(en, ((float)(0.7f)));
-        global::UnityEngine.GameObject pl2 = null;
-        global::UnityEngine.GameObject en2 = null;
-        int i1 = 0;
-        global::UnityEngine.Collider[] arr = nearPlayer;
-        int i2;
-        for (i2 = ((int)global::System.Linq.Enumerable.Count(arr)); ((int)i1) < ((int)i2); i1 += 1) {
-            if (((Component)nearPlayer[i1]).transform.root.gameObject.tag == "Player") {pl2 = ((Component)nearPlayer[i1]).transform.root.gameObject;}
+        Collider[] nearPlayer = Physics.OverlapSphere(pl, 0.7f);
+        Collider[] nearEnemy = Physics.OverlapSphere(en, 0.7f);
+        GameObject pl2 = null;
+        GameObject en2 = null;
+        for (int i1 = 0; i1 < nearPlayer.Length; i1 += 1) {
+            if (nearPlayer[i1].transform.root.gameObject.tag == "Player") {pl2 = nearPlayer[i1].transform.root.gameObject;}
         }
-        int i = 0;
-        global::UnityEngine.Collider[] arr2 = nearEnemy;
-        int i2_2;
-        for (i2_2 = ((int)global::System.Linq.Enumerable.Count(arr2)); ((int)i) < ((int)i2_2); i += 1) {
-            if (((Component)nearEnemy[i]).transform.root.gameObject.tag == "Enemyy") {en2 = ((Component)nearEnemy[i]).transform.root.gameObject;}
+        for (int i = 0; i < nearEnemy.Length; i += 1) {
+            if (nearEnemy[i].transform.root.gameObject.tag == "Enemyy") {en2 = nearEnemy[i].transform.root.gameObject;}
         }
         // An enemy that moved away from the position sent is not found and keeps its target.
-        if (en2 != null) ((AICore)((GameObject)(en2)).GetComponent(typeof(AICore))).SetTarget(pl2);
+        if (en2 != null) ((AICore)en2.GetComponent(typeof(AICore))).SetTarget(pl2);
     }
 
-    [global::UnityEngine.RPC]
+    [RPC]
     public virtual void setsoldier(Vector3 pl, Vector3 en, int hp2, int dmg2) {
-global::UnityEngine.Collider[] nearPlayer;
-        nearPlayer = global::UnityEngine.Physics.OverlapSphere(pl, ((float)(0.7f)));
-        global::UnityEngine.Collider[] nearEnemy;
-        nearEnemy = global::UnityEngine.Physics.OverlapSphere(en, ((float)(0.7f)));
-        global::UnityEngine.GameObject pl2 = null;
-        global::UnityEngine.GameObject en2 = null;
-        int i1 = 0;
-        global::UnityEngine.Collider[] arr = nearPlayer;
-        int i2;
-        for (i2 = ((int)global::System.Linq.Enumerable.Count(arr)); ((int)i1) < ((int)i2); i1 += 1) {
-            if (((Component)nearPlayer[i1]).transform.root.gameObject.tag == "Player") {pl2 = ((Component)nearPlayer[i1]).transform.root.gameObject;}
+        Collider[] nearPlayer = Physics.OverlapSphere(pl, 0.7f);
+        Collider[] nearEnemy = Physics.OverlapSphere(en, 0.7f);
+        GameObject pl2 = null;
+        GameObject en2 = null;
+        for (int i1 = 0; i1 < nearPlayer.Length; i1 += 1) {
+            if (nearPlayer[i1].transform.root.gameObject.tag == "Player") {pl2 = nearPlayer[i1].transform.root.gameObject;}
         }
-        int i = 0;
-        global::UnityEngine.Collider[] arr2 = nearEnemy;
-        int i2_2;
-        for (i2_2 = ((int)global::System.Linq.Enumerable.Count(arr2)); ((int)i) < ((int)i2_2); i += 1) {
-            if (((Component)nearEnemy[i]).transform.root.gameObject.tag == "Enemyy") {en2 = ((Component)nearEnemy[i]).transform.root.gameObject;}
+        for (int i = 0; i < nearEnemy.Length; i += 1) {
+            if (nearEnemy[i].transform.root.gameObject.tag == "Enemyy") {en2 = nearEnemy[i].transform.root.gameObject;}
         }
-        ((AICore)((GameObject)(en2)).GetComponent(typeof(AICore))).SetTarget(pl2);
-        ((AICore)((GameObject)(en2)).GetComponent(typeof(AICore))).hp = hp2;
-        ((AICore)((GameObject)(en2)).GetComponent(typeof(AICore))).dmg = dmg2;
+        ((AICore)en2.GetComponent(typeof(AICore))).SetTarget(pl2);
+        ((AICore)en2.GetComponent(typeof(AICore))).hp = hp2;
+        ((AICore)en2.GetComponent(typeof(AICore))).dmg = dmg2;
     }
 
-    [global::UnityEngine.RPC]
+    [RPC]
     public virtual void Buygmitem(int slot) {
-        Inventaire.BuyItemContext context = new global::Inventaire.BuyItemContext((global::UnityScript.Scripting.IEvaluationDomainProvider)this);
+        BuyItemContext context = new BuyItemContext(this);
         context.slot = slot;
-        global::UnityScript.Scripting.Evaluator.Eval(((global::UnityScript.Scripting.EvaluationContext)context), (global::System.String.Concat(global::Boo.Lang.Runtime.RuntimeServices.op_Addition("BANK.gm.item", ((global::System.Object)(((int)context.slot))))) + " = BANK.gm.sampleItem"));
+        Evaluator.Eval(context, "BANK.gm.item" + context.slot + " = BANK.gm.sampleItem");
     }
 
-    [global::UnityEngine.RPC]
+    [RPC]
     public virtual void Addgmitem(String it, int pri, String ow) {
         BANK.gm.AddItemSell(it, pri, ow);
     }
 
-    [global::UnityEngine.RPC]
+    [RPC]
     public virtual void Addgmcash(int am, String prop) {
         BANK.gm.AddCash(am, prop);
     }
 
-    [global::UnityEngine.RPC]
+    [RPC]
     public virtual void Takegmcash(int slot) {
-        Inventaire.TakeCashContext context = new global::Inventaire.TakeCashContext((global::UnityScript.Scripting.IEvaluationDomainProvider)this);
+        TakeCashContext context = new TakeCashContext(this);
         context.slot = slot;
-        global::UnityScript.Scripting.Evaluator.Eval(((global::UnityScript.Scripting.EvaluationContext)context), (global::System.String.Concat(global::Boo.Lang.Runtime.RuntimeServices.op_Addition("BANK.gm.cash", ((global::System.Object)(((int)context.slot))))) + " = BANK.gm.sampleCash"));
+        Evaluator.Eval(context, "BANK.gm.cash" + context.slot + " = BANK.gm.sampleCash");
     }
 
-    [global::UnityEngine.RPC]
+    [RPC]
     public virtual void alertbuy(String who) {
-        if ((global::BANK.namee == who)) {BANK.barreobj.Message("Someone bought something from you!", global::UnityEngine.Color.white);}
+        if (BANK.namee == who) {BANK.barreobj.Message("Someone bought something from you!", Color.white);}
     }
 
-    [global::UnityEngine.RPC]
+    [RPC]
     public virtual void alertspam(String who) {
-        if ((global::BANK.namee == who)) {BANK.barreobj.Message("Host signaled one of your sale as a spam", global::UnityEngine.Color.red);}
+        if (BANK.namee == who) {BANK.barreobj.Message("Host signaled one of your sale as a spam", Color.red);}
     }
 
     private static bool IsPlainName(String name) {
@@ -840,39 +821,39 @@ global::UnityEngine.Collider[] nearPlayer;
     }
 
     [Serializable]
-    public class SlotContext : global::UnityScript.Scripting.EvaluationContext
+    public class SlotContext : EvaluationContext
     {
         public int i;
         public String tamere;
         public int i2;
         public String tamere2;
         public String iii;
-        public SlotContext(global::UnityScript.Scripting.IEvaluationDomainProvider container) : base(container)
+        public SlotContext(IEvaluationDomainProvider container) : base(container)
         {
         }
         public SlotContext() { }
     }
 
     [Serializable]
-    public class ActionContext : global::UnityScript.Scripting.EvaluationContext
+    public class ActionContext : EvaluationContext
     {
         public int i;
         public Inventaire inv;
         public String tamere;
         public String ttop;
-        public global::UnityEngine.GameObject proj1;
+        public GameObject proj1;
         public int red;
         public int chh;
-        public global::UnityEngine.RaycastHit hitww;
+        public RaycastHit hitww;
         public String ttn;
-        public ActionContext(global::UnityScript.Scripting.IEvaluationDomainProvider container) : base(container)
+        public ActionContext(IEvaluationDomainProvider container) : base(container)
         {
         }
         public ActionContext() { }
     }
 
     [Serializable]
-    public class MenuContext : global::UnityScript.Scripting.EvaluationContext
+    public class MenuContext : EvaluationContext
     {
         public int iv;
         public String[] tempitemes;
@@ -898,39 +879,39 @@ global::UnityEngine.Collider[] nearPlayer;
         public int am3;
         public int a5;
         public int o;
-        public MenuContext(global::UnityScript.Scripting.IEvaluationDomainProvider container) : base(container)
+        public MenuContext(IEvaluationDomainProvider container) : base(container)
         {
         }
         public MenuContext() { }
     }
 
     [Serializable]
-    public class AddItemContext : global::UnityScript.Scripting.EvaluationContext
+    public class AddItemContext : EvaluationContext
     {
         public String tamere2;
         public String tamere3;
         public int i;
         public String item;
-        public AddItemContext(global::UnityScript.Scripting.IEvaluationDomainProvider container) : base(container)
+        public AddItemContext(IEvaluationDomainProvider container) : base(container)
         {
         }
         public AddItemContext() { }
     }
 
     [Serializable]
-    public class CheckItemContext : global::UnityScript.Scripting.EvaluationContext
+    public class CheckItemContext : EvaluationContext
     {
         public String tamere3;
         public int i;
         public String item;
-        public CheckItemContext(global::UnityScript.Scripting.IEvaluationDomainProvider container) : base(container)
+        public CheckItemContext(IEvaluationDomainProvider container) : base(container)
         {
         }
         public CheckItemContext() { }
     }
 
     [Serializable]
-    public class HealItemContext : global::UnityScript.Scripting.EvaluationContext
+    public class HealItemContext : EvaluationContext
     {
         public String lole;
         public String no1;
@@ -939,53 +920,53 @@ global::UnityEngine.Collider[] nearPlayer;
         public String no4;
         public String no5;
         public int i;
-        public HealItemContext(global::UnityScript.Scripting.IEvaluationDomainProvider container) : base(container)
+        public HealItemContext(IEvaluationDomainProvider container) : base(container)
         {
         }
         public HealItemContext() { }
     }
 
     [Serializable]
-    public class CashContext : global::UnityScript.Scripting.EvaluationContext
+    public class CashContext : EvaluationContext
     {
         public int nb;
         public int curr;
         public String tamere3;
         public int i;
-        public CashContext(global::UnityScript.Scripting.IEvaluationDomainProvider container) : base(container)
+        public CashContext(IEvaluationDomainProvider container) : base(container)
         {
         }
         public CashContext() { }
     }
 
     [Serializable]
-    public class BronzeCashContext : global::UnityScript.Scripting.EvaluationContext
+    public class BronzeCashContext : EvaluationContext
     {
         public int nb2;
         public int curr2;
         public String tamere32;
         public int i2;
-        public BronzeCashContext(global::UnityScript.Scripting.IEvaluationDomainProvider container) : base(container)
+        public BronzeCashContext(IEvaluationDomainProvider container) : base(container)
         {
         }
         public BronzeCashContext() { }
     }
 
     [Serializable]
-    public class RemoveItemContext : global::UnityScript.Scripting.EvaluationContext
+    public class RemoveItemContext : EvaluationContext
     {
         public String tamere2;
         public String tamere3;
         public int i;
         public String item;
-        public RemoveItemContext(global::UnityScript.Scripting.IEvaluationDomainProvider container) : base(container)
+        public RemoveItemContext(IEvaluationDomainProvider container) : base(container)
         {
         }
         public RemoveItemContext() { }
     }
 
     [Serializable]
-    public class CraftContext : global::UnityScript.Scripting.EvaluationContext
+    public class CraftContext : EvaluationContext
     {
         public String[] tempitem1;
         public String leitem1;
@@ -995,156 +976,156 @@ global::UnityEngine.Collider[] nearPlayer;
         public int lelevel2;
         public String slottA;
         public String slottB;
-        public CraftContext(global::UnityScript.Scripting.IEvaluationDomainProvider container) : base(container)
+        public CraftContext(IEvaluationDomainProvider container) : base(container)
         {
         }
         public CraftContext() { }
     }
 
     [Serializable]
-    public class ChestSlotContext : global::UnityScript.Scripting.EvaluationContext
+    public class ChestSlotContext : EvaluationContext
     {
         public chestprop coffre;
         public int id;
         public String obj;
-        public ChestSlotContext(global::UnityScript.Scripting.IEvaluationDomainProvider container) : base(container)
+        public ChestSlotContext(IEvaluationDomainProvider container) : base(container)
         {
         }
         public ChestSlotContext() { }
     }
 
     [Serializable]
-    public class HelmetContext : global::UnityScript.Scripting.EvaluationContext
+    public class HelmetContext : EvaluationContext
     {
         public String armor;
-        public HelmetContext(global::UnityScript.Scripting.IEvaluationDomainProvider container) : base(container)
+        public HelmetContext(IEvaluationDomainProvider container) : base(container)
         {
         }
         public HelmetContext() { }
     }
 
     [Serializable]
-    public class ChestplateContext : global::UnityScript.Scripting.EvaluationContext
+    public class ChestplateContext : EvaluationContext
     {
         public String armor;
-        public ChestplateContext(global::UnityScript.Scripting.IEvaluationDomainProvider container) : base(container)
+        public ChestplateContext(IEvaluationDomainProvider container) : base(container)
         {
         }
         public ChestplateContext() { }
     }
 
     [Serializable]
-    public class BootsContext : global::UnityScript.Scripting.EvaluationContext
+    public class BootsContext : EvaluationContext
     {
         public String armor;
-        public BootsContext(global::UnityScript.Scripting.IEvaluationDomainProvider container) : base(container)
+        public BootsContext(IEvaluationDomainProvider container) : base(container)
         {
         }
         public BootsContext() { }
     }
 
     [Serializable]
-    public class ThrowContext : global::UnityScript.Scripting.EvaluationContext
+    public class ThrowContext : EvaluationContext
     {
-        public global::UnityEngine.GameObject io2;
+        public GameObject io2;
         public String em;
         public String item;
         public int slot;
-        public ThrowContext(global::UnityScript.Scripting.IEvaluationDomainProvider container) : base(container)
+        public ThrowContext(IEvaluationDomainProvider container) : base(container)
         {
         }
         public ThrowContext() { }
     }
 
     [Serializable]
-    public class SwitchContext : global::UnityScript.Scripting.EvaluationContext
+    public class SwitchContext : EvaluationContext
     {
         public String item;
-        public SwitchContext(global::UnityScript.Scripting.IEvaluationDomainProvider container) : base(container)
+        public SwitchContext(IEvaluationDomainProvider container) : base(container)
         {
         }
         public SwitchContext() { }
     }
 
     [Serializable]
-    public class RemoteChestContext : global::UnityScript.Scripting.EvaluationContext
+    public class RemoteChestContext : EvaluationContext
     {
         public chestprop yyy;
         public String nom;
         public int id;
         public String obj;
-        public RemoteChestContext(global::UnityScript.Scripting.IEvaluationDomainProvider container) : base(container)
+        public RemoteChestContext(IEvaluationDomainProvider container) : base(container)
         {
         }
         public RemoteChestContext() { }
     }
 
     [Serializable]
-    public class ItemSwitchContext : global::UnityScript.Scripting.EvaluationContext
+    public class ItemSwitchContext : EvaluationContext
     {
         public String item;
-        public ItemSwitchContext(global::UnityScript.Scripting.IEvaluationDomainProvider container) : base(container)
+        public ItemSwitchContext(IEvaluationDomainProvider container) : base(container)
         {
         }
         public ItemSwitchContext() { }
     }
 
     [Serializable]
-    public class RemoteHelmetContext : global::UnityScript.Scripting.EvaluationContext
+    public class RemoteHelmetContext : EvaluationContext
     {
         public String item;
-        public RemoteHelmetContext(global::UnityScript.Scripting.IEvaluationDomainProvider container) : base(container)
+        public RemoteHelmetContext(IEvaluationDomainProvider container) : base(container)
         {
         }
         public RemoteHelmetContext() { }
     }
 
     [Serializable]
-    public class RemoteChestplateContext : global::UnityScript.Scripting.EvaluationContext
+    public class RemoteChestplateContext : EvaluationContext
     {
         public String item;
-        public RemoteChestplateContext(global::UnityScript.Scripting.IEvaluationDomainProvider container) : base(container)
+        public RemoteChestplateContext(IEvaluationDomainProvider container) : base(container)
         {
         }
         public RemoteChestplateContext() { }
     }
 
     [Serializable]
-    public class RemoteBootsContext : global::UnityScript.Scripting.EvaluationContext
+    public class RemoteBootsContext : EvaluationContext
     {
         public String item;
-        public RemoteBootsContext(global::UnityScript.Scripting.IEvaluationDomainProvider container) : base(container)
+        public RemoteBootsContext(IEvaluationDomainProvider container) : base(container)
         {
         }
         public RemoteBootsContext() { }
     }
 
     [Serializable]
-    public class ItemAnimContext : global::UnityScript.Scripting.EvaluationContext
+    public class ItemAnimContext : EvaluationContext
     {
-        public global::UnityEngine.Animation anima;
+        public Animation anima;
         public String item;
-        public ItemAnimContext(global::UnityScript.Scripting.IEvaluationDomainProvider container) : base(container)
+        public ItemAnimContext(IEvaluationDomainProvider container) : base(container)
         {
         }
         public ItemAnimContext() { }
     }
 
     [Serializable]
-    public class BuyItemContext : global::UnityScript.Scripting.EvaluationContext
+    public class BuyItemContext : EvaluationContext
     {
         public int slot;
-        public BuyItemContext(global::UnityScript.Scripting.IEvaluationDomainProvider container) : base(container)
+        public BuyItemContext(IEvaluationDomainProvider container) : base(container)
         {
         }
         public BuyItemContext() { }
     }
 
     [Serializable]
-    public class TakeCashContext : global::UnityScript.Scripting.EvaluationContext
+    public class TakeCashContext : EvaluationContext
     {
         public int slot;
-        public TakeCashContext(global::UnityScript.Scripting.IEvaluationDomainProvider container) : base(container)
+        public TakeCashContext(IEvaluationDomainProvider container) : base(container)
         {
         }
         public TakeCashContext() { }
