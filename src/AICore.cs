@@ -1,8 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
-using Array = System.Array;
 
 [Serializable]
 public class AICore : MonoBehaviour
@@ -116,23 +113,23 @@ public class AICore : MonoBehaviour
         // for regeneration, the half-health spell check and respawn.
         mhp = hp;
         spelltt = Time.fixedTime;
-        if (((Array)waypoints).Length > 0)
+        if (waypoints.Length > 0)
         {
             // Only the server or an offline game rewrites the first waypoint, so the patrol loop
             // returns to the spawn point. Clients keep the authored value.
             if (Network.isServer || !Network.isServer && !Network.isClient)
             {
-                waypoints[0] = ((Component)this).transform.position;
+                waypoints[0] = transform.position;
             }
         }
 
         fisttt = Time.fixedTime;
-        ag = (NavMeshAgent)((Component)this).GetComponent(typeof(NavMeshAgent));
+        ag = (NavMeshAgent)GetComponent(typeof(NavMeshAgent));
         // Offline there is no connection, so the network view is turned off and only local code
         // paths run.
         if (!Network.isClient && !Network.isServer)
         {
-            ((Behaviour)((Component)this).networkView).enabled = false;
+            networkView.enabled = false;
         }
 
         // The server names the object with a random 15-character id and sends it to the others, so
@@ -143,27 +140,27 @@ public class AICore : MonoBehaviour
             string pool = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789";
             for (int i = 0; i < 15; i++)
             {
-                id = RuntimeServices.op_Addition(id, pool[UnityEngine.Random.Range(0, Extensions.get_length(pool))]);
+                id = id + pool[UnityEngine.Random.Range(0, pool.Length)];
             }
 
-            ((UnityEngine.Object)((Component)this).gameObject).name = id;
-            ((Component)this).networkView.RPC("shareid", RPCMode.@Others, id);
+            gameObject.name = id;
+            networkView.RPC("shareid", RPCMode.Others, id);
         }
 
         // Patrol begins at the second waypoint because the first is the spawn point. With exactly
         // one waypoint, the creature keeps to that one.
-        curwp = ((Array)waypoints).Length > 1 ? 1 : 0;
+        curwp = waypoints.Length > 1 ? 1 : 0;
     }
 
     public virtual void res()
     {
         if (!Network.isServer && !Network.isClient)
         {
-            ((Component)this).animation.Stop();
+            animation.Stop();
         }
         else
         {
-            ((Component)this).networkView.RPC("anims", RPCMode.@All);
+            networkView.RPC("anims", RPCMode.All);
         }
     }
 
@@ -173,7 +170,7 @@ public class AICore : MonoBehaviour
         // creature dead at zero or below.
         if (Network.isServer)
         {
-            ((Component)this).networkView.RPC("titboutondebeurre", RPCMode.@Others, hp);
+            networkView.RPC("titboutondebeurre", RPCMode.Others, hp);
         }
 
         // Wandering and the spawn anchor are worked out only offline or on the server; connected
@@ -184,7 +181,7 @@ public class AICore : MonoBehaviour
             {
                 if (!(Time.fixedTime <= randomWptt))
                 {
-                    ag.SetDestination(new Vector3(((Component)this).transform.position.x + UnityEngine.Random.Range(-randomWpRange, randomWpRange), ((Component)this).transform.position.y, ((Component)this).transform.position.z + UnityEngine.Random.Range(-randomWpRange, randomWpRange)));
+                    ag.SetDestination(new Vector3(transform.position.x + UnityEngine.Random.Range(-randomWpRange, randomWpRange), transform.position.y, transform.position.z + UnityEngine.Random.Range(-randomWpRange, randomWpRange)));
                     // A new wander delay is set only when the picked point lies within
                     // randomWpMaxDistance of fist. Otherwise randomWptt stays expired, and a new
                     // point is tried on the next frame.
@@ -202,13 +199,13 @@ public class AICore : MonoBehaviour
             // Experience is recalculated every frame from lvl, so setting exp in the inspector has
             // no lasting effect here.
             exp = lvl * 35;
-            if (((Array)waypoints).Length == 0)
+            if (waypoints.Length == 0)
             {
                 // With no waypoints, the home point is recorded 0.2 s after Start, so the agent
                 // has settled first. Setting fisttt to infinity makes this run only once.
-                if (!(Time.fixedTime <= fisttt + 0.200000003f))
+                if (!(Time.fixedTime <= fisttt + 0.2f))
                 {
-                    fist = ((Component)this).transform.position;
+                    fist = transform.position;
                     fisttt = Mathf.Infinity;
                 }
             }
@@ -219,16 +216,16 @@ public class AICore : MonoBehaviour
         if (playa)
         {
             playa = false;
-            ag.SetDestination(((Component)this).transform.position);
+            ag.SetDestination(transform.position);
             if (!Network.isServer && !Network.isClient)
             {
                 if (!reversedAnims)
                 {
-                    ((Component)this).animation.CrossFade("Death", 0.100000001f);
+                    animation.CrossFade("Death", 0.1f);
                 }
                 else
                 {
-                    ((Component)((Component)this).transform.Find("animobj")).animation.CrossFade("Death", 0.100000001f);
+                    transform.Find("animobj").animation.CrossFade("Death", 0.1f);
                 }
             }
             else
@@ -237,11 +234,11 @@ public class AICore : MonoBehaviour
                 {
                     if (!reversedAnims)
                     {
-                        ((Component)this).networkView.RPC("anim", RPCMode.@All, "Death", 0.100000001f, 1f);
+                        networkView.RPC("anim", RPCMode.All, "Death", 0.1f, 1f);
                     }
                     else
                     {
-                        ((Component)this).networkView.RPC("animreverse", RPCMode.@All, "Death", 0.100000001f, 1f);
+                        networkView.RPC("animreverse", RPCMode.All, "Death", 0.1f, 1f);
                     }
                 }
             }
@@ -274,25 +271,25 @@ public class AICore : MonoBehaviour
                     {
                         dropall();
                         playa = true;
-                        ag.SetDestination(((Component)this).transform.position);
+                        ag.SetDestination(transform.position);
                         // The server's own player gets experience directly; a remote killer gets
                         // it through the defeated RPC sent to that player's owner. A kill with no
                         // target gives no experience.
-                        if (target == ((Component)BANK.plcore).gameObject)
+                        if (target == BANK.plcore.gameObject)
                         {
                             BANK.plcore.GetExp(exp);
                         }
                         else if (target != null)
                         {
-                            ((Component)this).networkView.RPC("defeated", target.networkView.owner, exp);
+                            networkView.RPC("defeated", target.networkView.owner, exp);
                         }
 
                         if (deathSound != 0)
                         {
-                            BANK.soundcenter.AutoP(deathSound, 40, ((Component)this).transform.position);
+                            BANK.soundcenter.AutoP(deathSound, 40, transform.position);
                         }
 
-                        ((AutoD)((Component)this).GetComponent(typeof(AutoD))).ad(timetores);
+                        ((AutoD)GetComponent(typeof(AutoD))).ad(timetores);
                         dead = true;
                     }
                 }
@@ -322,7 +319,7 @@ public class AICore : MonoBehaviour
                     }
 
                     ag.speed = speed;
-                    if (((Array)waypoints).Length > 0)
+                    if (waypoints.Length > 0)
                     {
                         ag.SetDestination(waypoints[curwp]);
                     }
@@ -334,13 +331,13 @@ public class AICore : MonoBehaviour
                         }
                     }
 
-                    if (((Array)waypoints).Length > 0)
+                    if (waypoints.Length > 0)
                     {
                         // A waypoint counts as reached within 1.2 units, and then the index wraps
                         // from the last back to 0.
-                        if (!(Vector3.Distance(((Component)this).transform.position, waypoints[curwp]) > 1.20000005f))
+                        if (!(Vector3.Distance(transform.position, waypoints[curwp]) > 1.2f))
                         {
-                            if (curwp == ((Array)waypoints).Length - 1)
+                            if (curwp == waypoints.Length - 1)
                             {
                                 curwp = 0;
                             }
@@ -355,16 +352,16 @@ public class AICore : MonoBehaviour
                     // fights when a target is set by SetTarget or by an ally's alert.
                     if (!(detectionRange <= 0))
                     {
-                        nearby = Physics.OverlapSphere(((Component)this).transform.position, detectionRange);
+                        nearby = Physics.OverlapSphere(transform.position, detectionRange);
                         hitIndex = 0;
                         hits = nearby;
-                        for (hitCount = ((Array)hits).Length; hitIndex < hitCount; hitIndex++)
+                        for (hitCount = hits.Length; hitIndex < hitCount; hitIndex++)
                         {
                             // Colliders are judged by their root object's tag. The last Player
                             // root found in the sphere wins, and the target is the root object.
-                            if (((Component)((Component)hits[hitIndex]).transform.root).gameObject.tag == "Player")
+                            if (hits[hitIndex].transform.root.gameObject.tag == "Player")
                             {
-                                target = ((Component)((Component)hits[hitIndex]).transform.root).gameObject;
+                                target = hits[hitIndex].transform.root.gameObject;
                             }
                         }
                     }
@@ -375,48 +372,48 @@ public class AICore : MonoBehaviour
                     // Within attack range, it swings once every 1/atkSpeed seconds. An atkSpeed of
                     // 1.5 gives a hit about every 0.67 s, and an atkSpeed of 0 gives an infinite
                     // delay.
-                    if (!(Vector3.Distance(((Component)this).transform.position, target.transform.position) > atkRange))
+                    if (!(Vector3.Distance(transform.position, target.transform.position) > atkRange))
                     {
                         if (!(Time.fixedTime <= tt))
                         {
                             if (!reversedAnims)
                             {
-                                ((Component)this).networkView.RPC("anim", RPCMode.@All, "Hit", 0.0500000007f, 1f);
+                                networkView.RPC("anim", RPCMode.All, "Hit", 0.05f, 1f);
                             }
                             else
                             {
-                                ((Component)this).networkView.RPC("animreverse", RPCMode.@All, "Hit", 0.0500000007f, 1f);
+                                networkView.RPC("animreverse", RPCMode.All, "Hit", 0.05f, 1f);
                             }
 
-                            if (target == ((Component)BANK.plcore).gameObject)
+                            if (target == BANK.plcore.gameObject)
                             {
                                 ((PlayerCore)target.GetComponent(typeof(PlayerCore))).TakeDamage(dmg, Network.player, false);
                             }
                             else
                             {
-                                ((Component)this).networkView.RPC("gothit", target.networkView.owner, dmg, Network.player);
+                                networkView.RPC("gothit", target.networkView.owner, dmg, Network.player);
                             }
 
                             tt = Time.fixedTime + 1 / atkSpeed;
-                            ag.SetDestination(((Component)this).transform.position);
+                            ag.SetDestination(transform.position);
                         }
 
                         // On entering attack range, the agent is stopped once. avoidRotS is reset
                         // when the target moves out of range, so the next approach stops it again.
                         if (!avoidRotS)
                         {
-                            ag.SetDestination(((Component)this).transform.position);
+                            ag.SetDestination(transform.position);
                             avoidRotS = true;
                         }
 
-                        toTarget = target.transform.position - ((Component)this).transform.position;
+                        toTarget = target.transform.position - transform.position;
                         // Only the y part of the slerped quaternion is copied into the current
                         // rotation, without renormalising. The step 1000 * deltaTime is usually
                         // above 1, so it nearly snaps to the target.
-                        float turnY = Quaternion.Slerp(((Component)this).transform.rotation, Quaternion.LookRotation(toTarget), 1000 * Time.deltaTime).y;
-                        Quaternion facing = ((Component)this).transform.rotation;
+                        float turnY = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(toTarget), 1000 * Time.deltaTime).y;
+                        Quaternion facing = transform.rotation;
                         facing.y = turnY;
-                        ((Component)this).transform.rotation = facing;
+                        transform.rotation = facing;
                     }
                     else
                     {
@@ -426,7 +423,7 @@ public class AICore : MonoBehaviour
 
                     // At loseRange or beyond the chase is dropped. Inside it, same-nom creatures
                     // tagged "Enemyy" within alertr are given this target every frame.
-                    if (!(Vector3.Distance(((Component)this).transform.position, target.transform.position) < loseRange))
+                    if (!(Vector3.Distance(transform.position, target.transform.position) < loseRange))
                     {
                         target = null;
                     }
@@ -437,17 +434,17 @@ public class AICore : MonoBehaviour
                             allies = GameObject.FindGameObjectsWithTag("Enemyy");
                             allyIndex = 0;
                             allyList = allies;
-                            for (allyCount = ((Array)allyList).Length; allyIndex < allyCount; allyIndex++)
+                            for (allyCount = allyList.Length; allyIndex < allyCount; allyIndex++)
                             {
                                 // Each found object is swapped for its root in the array, so the
                                 // distance, the AICore lookup and the self check all use the root.
                                 // A root without AICore throws.
-                                allyList[allyIndex] = ((Component)allyList[allyIndex].transform.root).gameObject;
-                                if (!(Vector3.Distance(((Component)this).transform.position, allyList[allyIndex].transform.position) > alertr))
+                                allyList[allyIndex] = allyList[allyIndex].transform.root.gameObject;
+                                if (!(Vector3.Distance(transform.position, allyList[allyIndex].transform.position) > alertr))
                                 {
                                     if (((AICore)allyList[allyIndex].GetComponent(typeof(AICore))).nom == nom)
                                     {
-                                        if (allyList[allyIndex] != ((Component)this).gameObject)
+                                        if (allyList[allyIndex] != gameObject)
                                         {
                                             ((AICore)allyList[allyIndex].GetComponent(typeof(AICore))).target = target;
                                         }
@@ -467,7 +464,7 @@ public class AICore : MonoBehaviour
                         {
                             if (!(Time.fixedTime <= spelltt + 13))
                             {
-                                ((Component)this).networkView.RPC("anim", RPCMode.@All, "AISpell", 0.4f, 1f);
+                                networkView.RPC("anim", RPCMode.All, "AISpell", 0.4f, 1f);
                                 doingspell = true;
                                 spelldelaytt = Time.fixedTime;
                                 spelltt = Time.fixedTime;
@@ -477,7 +474,7 @@ public class AICore : MonoBehaviour
                             {
                                 if (!(Time.fixedTime <= spelldelaytt + 1))
                                 {
-                                    ((Component)this).networkView.RPC("plantsnare", target.networkView.owner);
+                                    networkView.RPC("plantsnare", target.networkView.owner);
                                     doingspell = false;
                                 }
                             }
@@ -485,7 +482,7 @@ public class AICore : MonoBehaviour
                     }
                 }
 
-                ((Component)this).networkView.RPC("posend", RPCMode.@Others, ((Component)this).transform.position, ((Component)this).transform.rotation);
+                networkView.RPC("posend", RPCMode.Others, transform.position, transform.rotation);
             }
         }
 
@@ -501,14 +498,14 @@ public class AICore : MonoBehaviour
                     {
                         dropall();
                         playa = true;
-                        ag.SetDestination(((Component)this).transform.position);
+                        ag.SetDestination(transform.position);
                         BANK.plcore.GetExp(exp);
                         if (deathSound != 0)
                         {
-                            BANK.soundcenter.AutoP(deathSound, 40, ((Component)this).transform.position);
+                            BANK.soundcenter.AutoP(deathSound, 40, transform.position);
                         }
 
-                        ((AutoD)((Component)this).GetComponent(typeof(AutoD))).ad(timetores);
+                        ((AutoD)GetComponent(typeof(AutoD))).ad(timetores);
                         dead = true;
                     }
                 }
@@ -535,7 +532,7 @@ public class AICore : MonoBehaviour
                     }
 
                     ag.speed = speed;
-                    if (((Array)waypoints).Length > 0)
+                    if (waypoints.Length > 0)
                     {
                         ag.SetDestination(waypoints[curwp]);
                     }
@@ -547,11 +544,11 @@ public class AICore : MonoBehaviour
                         }
                     }
 
-                    if (((Array)waypoints).Length > 0)
+                    if (waypoints.Length > 0)
                     {
-                        if (!(Vector3.Distance(((Component)this).transform.position, waypoints[curwp]) > 1.20000005f))
+                        if (!(Vector3.Distance(transform.position, waypoints[curwp]) > 1.2f))
                         {
-                            if (curwp == ((Array)waypoints).Length - 1)
+                            if (curwp == waypoints.Length - 1)
                             {
                                 curwp = 0;
                             }
@@ -564,14 +561,14 @@ public class AICore : MonoBehaviour
 
                     if (!(detectionRange <= 0))
                     {
-                        nearby = Physics.OverlapSphere(((Component)this).transform.position, detectionRange);
+                        nearby = Physics.OverlapSphere(transform.position, detectionRange);
                         localHitIndex = 0;
                         localHits = nearby;
-                        for (localHitCount = ((Array)localHits).Length; localHitIndex < localHitCount; localHitIndex++)
+                        for (localHitCount = localHits.Length; localHitIndex < localHitCount; localHitIndex++)
                         {
-                            if (((Component)((Component)localHits[localHitIndex]).transform.root).gameObject.tag == "Player")
+                            if (localHits[localHitIndex].transform.root.gameObject.tag == "Player")
                             {
-                                target = ((Component)((Component)localHits[localHitIndex]).transform.root).gameObject;
+                                target = localHits[localHitIndex].transform.root.gameObject;
                             }
                         }
                     }
@@ -579,35 +576,35 @@ public class AICore : MonoBehaviour
                 else
                 {
                     ag.speed = runspeed;
-                    if (!(Vector3.Distance(((Component)this).transform.position, target.transform.position) > atkRange))
+                    if (!(Vector3.Distance(transform.position, target.transform.position) > atkRange))
                     {
                         if (!(Time.fixedTime <= tt))
                         {
                             if (!reversedAnims)
                             {
-                                ((Component)this).animation.CrossFade("Hit", 0.0500000007f);
+                                animation.CrossFade("Hit", 0.05f);
                             }
                             else
                             {
-                                ((Component)((Component)this).transform.Find("animobj")).animation.CrossFade("Hit", 0.0500000007f);
+                                transform.Find("animobj").animation.CrossFade("Hit", 0.05f);
                             }
 
                             ((PlayerCore)target.GetComponent(typeof(PlayerCore))).TakeDamage(dmg, Network.player, false);
                             tt = Time.fixedTime + 1 / atkSpeed;
-                            ag.SetDestination(((Component)this).transform.position);
+                            ag.SetDestination(transform.position);
                         }
 
                         if (!avoidRotS)
                         {
-                            ag.SetDestination(((Component)this).transform.position);
+                            ag.SetDestination(transform.position);
                             avoidRotS = true;
                         }
 
-                        toTarget = target.transform.position - ((Component)this).transform.position;
-                        float turnY = Quaternion.Slerp(((Component)this).transform.rotation, Quaternion.LookRotation(toTarget), 1000 * Time.deltaTime).y;
-                        Quaternion facing = ((Component)this).transform.rotation;
+                        toTarget = target.transform.position - transform.position;
+                        float turnY = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(toTarget), 1000 * Time.deltaTime).y;
+                        Quaternion facing = transform.rotation;
                         facing.y = turnY;
-                        ((Component)this).transform.rotation = facing;
+                        transform.rotation = facing;
                     }
                     else
                     {
@@ -615,7 +612,7 @@ public class AICore : MonoBehaviour
                         ag.SetDestination(target.transform.position);
                     }
 
-                    if (!(Vector3.Distance(((Component)this).transform.position, target.transform.position) < loseRange))
+                    if (!(Vector3.Distance(transform.position, target.transform.position) < loseRange))
                     {
                         target = null;
                     }
@@ -626,14 +623,14 @@ public class AICore : MonoBehaviour
                             allies = GameObject.FindGameObjectsWithTag("Enemyy");
                             localAllyIndex = 0;
                             localAllyList = allies;
-                            for (localAllyCount = ((Array)localAllyList).Length; localAllyIndex < localAllyCount; localAllyIndex++)
+                            for (localAllyCount = localAllyList.Length; localAllyIndex < localAllyCount; localAllyIndex++)
                             {
-                                localAllyList[localAllyIndex] = ((Component)localAllyList[localAllyIndex].transform.root).gameObject;
-                                if (!(Vector3.Distance(((Component)this).transform.position, localAllyList[localAllyIndex].transform.position) > alertr))
+                                localAllyList[localAllyIndex] = localAllyList[localAllyIndex].transform.root.gameObject;
+                                if (!(Vector3.Distance(transform.position, localAllyList[localAllyIndex].transform.position) > alertr))
                                 {
                                     if (((AICore)localAllyList[localAllyIndex].GetComponent(typeof(AICore))).nom == nom)
                                     {
-                                        if (localAllyList[localAllyIndex] != ((Component)this).gameObject)
+                                        if (localAllyList[localAllyIndex] != gameObject)
                                         {
                                             ((AICore)localAllyList[localAllyIndex].GetComponent(typeof(AICore))).target = target;
                                         }
@@ -649,7 +646,7 @@ public class AICore : MonoBehaviour
                         {
                             if (!(Time.fixedTime <= spelltt + 13))
                             {
-                                ((Component)this).animation.CrossFade("AISpell", 0.400000006f);
+                                animation.CrossFade("AISpell", 0.4f);
                                 doingspell = true;
                                 spelldelaytt = Time.fixedTime;
                                 spelltt = Time.fixedTime;
@@ -677,13 +674,13 @@ public class AICore : MonoBehaviour
                 {
                     // Movement and idle animations wait while the AISpell animation plays, so they
                     // do not cut off the cast.
-                    if (!((Component)this).animation.IsPlaying("AISpell"))
+                    if (!animation.IsPlaying("AISpell"))
                     {
                         if (Network.isServer)
                         {
-                            if (Extensions.get_length(waypoints) == 0)
+                            if (waypoints.Length == 0)
                             {
-                                if (!((Component)this).animation.isPlaying)
+                                if (!animation.isPlaying)
                                 {
                                     // The three deer names never get the Idle animation forced on
                                     // them when no animation is playing.
@@ -693,31 +690,31 @@ public class AICore : MonoBehaviour
                                         {
                                             if (nom != "Massive Deer")
                                             {
-                                                ((Component)this).networkView.RPC("anim", RPCMode.@All, "Idle", 0.300000012f, 1f);
+                                                networkView.RPC("anim", RPCMode.All, "Idle", 0.3f, 1f);
                                             }
                                         }
                                     }
                                 }
                             }
 
-                            if (Extensions.get_length(waypoints) > 0)
+                            if (waypoints.Length > 0)
                             {
                                 if (target == null)
                                 {
-                                    ((Component)this).networkView.RPC("anim", RPCMode.@All, "Walk", 0.100000001f, 1f);
+                                    networkView.RPC("anim", RPCMode.All, "Walk", 0.1f, 1f);
                                 }
                             }
 
-                            if (((Array)waypoints).Length == 0)
+                            if (waypoints.Length == 0)
                             {
                                 if (target == null)
                                 {
                                     // With no waypoints, Walk plays only while the destination is
                                     // more than 2 units away on the horizontal plane; height is
                                     // ignored.
-                                    if (!(Vector2.Distance(new Vector2(((Component)this).transform.position.x, ((Component)this).transform.position.z), new Vector2(ag.destination.x, ag.destination.z)) <= 2))
+                                    if (!(Vector2.Distance(new Vector2(transform.position.x, transform.position.z), new Vector2(ag.destination.x, ag.destination.z)) <= 2))
                                     {
-                                        ((Component)this).networkView.RPC("anim", RPCMode.@All, "Walk", 0.100000001f, 1f);
+                                        networkView.RPC("anim", RPCMode.All, "Walk", 0.1f, 1f);
                                     }
                                 }
                             }
@@ -726,18 +723,18 @@ public class AICore : MonoBehaviour
                             // the attack animation is not cut off.
                             if (target != null)
                             {
-                                if (!((Component)this).animation.IsPlaying("Hit"))
+                                if (!animation.IsPlaying("Hit"))
                                 {
-                                    ((Component)this).networkView.RPC("anim", RPCMode.@All, "Walk", 0.100000001f, 1.60000002f);
+                                    networkView.RPC("anim", RPCMode.All, "Walk", 0.1f, 1.6f);
                                 }
                             }
                         }
 
                         if (!Network.isClient && !Network.isServer)
                         {
-                            if (Extensions.get_length(waypoints) == 0)
+                            if (waypoints.Length == 0)
                             {
-                                if (!((Component)this).animation.isPlaying)
+                                if (!animation.isPlaying)
                                 {
                                     if (nom != "Deer")
                                     {
@@ -745,40 +742,40 @@ public class AICore : MonoBehaviour
                                         {
                                             if (nom != "Massive Deer")
                                             {
-                                                ((Component)this).animation.CrossFade("Idle", 0.300000012f);
+                                                animation.CrossFade("Idle", 0.3f);
                                             }
                                         }
                                     }
                                 }
                             }
 
-                            if (Extensions.get_length(waypoints) > 0)
+                            if (waypoints.Length > 0)
                             {
                                 if (target == null)
                                 {
-                                    ((Component)this).animation["Walk"].speed = 1;
-                                    ((Component)this).animation.CrossFade("Walk", 0.100000001f);
+                                    animation["Walk"].speed = 1;
+                                    animation.CrossFade("Walk", 0.1f);
                                 }
                             }
 
-                            if (((Array)waypoints).Length == 0)
+                            if (waypoints.Length == 0)
                             {
                                 if (target == null)
                                 {
-                                    if (!(Vector2.Distance(new Vector2(((Component)this).transform.position.x, ((Component)this).transform.position.z), new Vector2(ag.destination.x, ag.destination.z)) <= 2))
+                                    if (!(Vector2.Distance(new Vector2(transform.position.x, transform.position.z), new Vector2(ag.destination.x, ag.destination.z)) <= 2))
                                     {
-                                        ((Component)this).animation["Walk"].speed = 1;
-                                        ((Component)this).animation.CrossFade("Walk", 0.100000001f);
+                                        animation["Walk"].speed = 1;
+                                        animation.CrossFade("Walk", 0.1f);
                                     }
                                 }
                             }
 
                             if (target != null)
                             {
-                                if (!((Component)this).animation.IsPlaying("Hit"))
+                                if (!animation.IsPlaying("Hit"))
                                 {
-                                    ((Component)this).animation["Walk"].speed = 1.60000002f;
-                                    ((Component)this).animation.CrossFade("Walk", 0.100000001f);
+                                    animation["Walk"].speed = 1.6f;
+                                    animation.CrossFade("Walk", 0.1f);
                                 }
                             }
                         }
@@ -786,13 +783,13 @@ public class AICore : MonoBehaviour
                 }
                 else
                 {
-                    if (!((Component)((Component)this).transform.Find("animobj")).animation.IsPlaying("AISpell"))
+                    if (!transform.Find("animobj").animation.IsPlaying("AISpell"))
                     {
                         if (Network.isServer)
                         {
-                            if (Extensions.get_length(waypoints) == 0)
+                            if (waypoints.Length == 0)
                             {
-                                if (!((Component)((Component)this).transform.Find("animobj")).animation.isPlaying)
+                                if (!transform.Find("animobj").animation.isPlaying)
                                 {
                                     if (nom != "Deer")
                                     {
@@ -800,46 +797,46 @@ public class AICore : MonoBehaviour
                                         {
                                             if (nom != "Massive Deer")
                                             {
-                                                ((Component)this).networkView.RPC("animreverse", RPCMode.@All, "Idle", 0.300000012f, 1f);
+                                                networkView.RPC("animreverse", RPCMode.All, "Idle", 0.3f, 1f);
                                             }
                                         }
                                     }
                                 }
                             }
 
-                            if (Extensions.get_length(waypoints) > 0)
+                            if (waypoints.Length > 0)
                             {
                                 if (target == null)
                                 {
-                                    ((Component)this).networkView.RPC("animreverse", RPCMode.@All, "Walk", 0.100000001f, 1f);
+                                    networkView.RPC("animreverse", RPCMode.All, "Walk", 0.1f, 1f);
                                 }
                             }
 
-                            if (((Array)waypoints).Length == 0)
+                            if (waypoints.Length == 0)
                             {
                                 if (target == null)
                                 {
-                                    if (!(Vector2.Distance(new Vector2(((Component)this).transform.position.x, ((Component)this).transform.position.z), new Vector2(ag.destination.x, ag.destination.z)) <= 2))
+                                    if (!(Vector2.Distance(new Vector2(transform.position.x, transform.position.z), new Vector2(ag.destination.x, ag.destination.z)) <= 2))
                                     {
-                                        ((Component)this).networkView.RPC("animreverse", RPCMode.@All, "Walk", 0.100000001f, 1f);
+                                        networkView.RPC("animreverse", RPCMode.All, "Walk", 0.1f, 1f);
                                     }
                                 }
                             }
 
                             if (target != null)
                             {
-                                if (!((Component)((Component)this).transform.Find("animobj")).animation.IsPlaying("Hit"))
+                                if (!transform.Find("animobj").animation.IsPlaying("Hit"))
                                 {
-                                    ((Component)this).networkView.RPC("animreverse", RPCMode.@All, "Walk", 0.100000001f, 1.60000002f);
+                                    networkView.RPC("animreverse", RPCMode.All, "Walk", 0.1f, 1.6f);
                                 }
                             }
                         }
 
                         if (!Network.isClient && !Network.isServer)
                         {
-                            if (Extensions.get_length(waypoints) == 0)
+                            if (waypoints.Length == 0)
                             {
-                                if (!((Component)((Component)this).transform.Find("animobj")).animation.isPlaying)
+                                if (!transform.Find("animobj").animation.isPlaying)
                                 {
                                     if (nom != "Deer")
                                     {
@@ -847,40 +844,40 @@ public class AICore : MonoBehaviour
                                         {
                                             if (nom != "Massive Deer")
                                             {
-                                                ((Component)((Component)this).transform.Find("animobj")).animation.CrossFade("Idle", 0.300000012f);
+                                                transform.Find("animobj").animation.CrossFade("Idle", 0.3f);
                                             }
                                         }
                                     }
                                 }
                             }
 
-                            if (Extensions.get_length(waypoints) > 0)
+                            if (waypoints.Length > 0)
                             {
                                 if (target == null)
                                 {
-                                    ((Component)((Component)this).transform.Find("animobj")).animation["Walk"].speed = 1;
-                                    ((Component)((Component)this).transform.Find("animobj")).animation.CrossFade("Walk", 0.100000001f);
+                                    transform.Find("animobj").animation["Walk"].speed = 1;
+                                    transform.Find("animobj").animation.CrossFade("Walk", 0.1f);
                                 }
                             }
 
-                            if (((Array)waypoints).Length == 0)
+                            if (waypoints.Length == 0)
                             {
                                 if (target == null)
                                 {
-                                    if (!(Vector2.Distance(new Vector2(((Component)this).transform.position.x, ((Component)this).transform.position.z), new Vector2(ag.destination.x, ag.destination.z)) <= 2))
+                                    if (!(Vector2.Distance(new Vector2(transform.position.x, transform.position.z), new Vector2(ag.destination.x, ag.destination.z)) <= 2))
                                     {
-                                        ((Component)((Component)this).transform.Find("animobj")).animation["Walk"].speed = 1;
-                                        ((Component)((Component)this).transform.Find("animobj")).animation.CrossFade("Walk", 0.100000001f);
+                                        transform.Find("animobj").animation["Walk"].speed = 1;
+                                        transform.Find("animobj").animation.CrossFade("Walk", 0.1f);
                                     }
                                 }
                             }
 
                             if (target != null)
                             {
-                                if (!((Component)((Component)this).transform.Find("animobj")).animation.IsPlaying("Hit"))
+                                if (!transform.Find("animobj").animation.IsPlaying("Hit"))
                                 {
-                                    ((Component)((Component)this).transform.Find("animobj")).animation["Walk"].speed = 1.60000002f;
-                                    ((Component)((Component)this).transform.Find("animobj")).animation.CrossFade("Walk", 0.100000001f);
+                                    transform.Find("animobj").animation["Walk"].speed = 1.6f;
+                                    transform.Find("animobj").animation.CrossFade("Walk", 0.1f);
                                 }
                             }
                         }
@@ -899,7 +896,7 @@ public class AICore : MonoBehaviour
     {
         int index = 0;
         GameObject[] drops = loots;
-        for (int count = ((Array)drops).Length; index < count; index++)
+        for (int count = drops.Length; index < count; index++)
         {
             // Each loot entry is rolled on its own: Range(0, 100) gives 0 to 99. A lootchance of
             // 100 always drops, 0 never drops, and several items may drop at once.
@@ -914,12 +911,12 @@ public class AICore : MonoBehaviour
     {
         if (!Network.isClient && !Network.isServer)
         {
-            UnityEngine.Object.Instantiate(item, ((Component)this).transform.position, ((Component)this).transform.rotation);
+            Instantiate(item, transform.position, transform.rotation);
         }
         else
         {
             // Online, drops are network-instantiated in group 0, so every peer sees them.
-            Network.Instantiate(item, ((Component)this).transform.position, ((Component)this).transform.rotation, 0);
+            Network.Instantiate(item, transform.position, transform.rotation, 0);
         }
     }
 
@@ -931,17 +928,17 @@ public class AICore : MonoBehaviour
             {
                 // The health bar shows only within 35 units of the local player, and only while no
                 // inventory, equipment, craft or NPC window is open.
-                if (!(Vector3.Distance(((Component)this).transform.position, ((Component)BANK.plcore).transform.position) > 35))
+                if (!(Vector3.Distance(transform.position, BANK.plcore.transform.position) > 35))
                 {
-                    if (!((Inventaire)((Component)BANK.plcore).GetComponent(typeof(Inventaire))).inInv)
+                    if (!((Inventaire)BANK.plcore.GetComponent(typeof(Inventaire))).inInv)
                     {
-                        if (!((Inventaire)((Component)BANK.plcore).GetComponent(typeof(Inventaire))).inEqu)
+                        if (!((Inventaire)BANK.plcore.GetComponent(typeof(Inventaire))).inEqu)
                         {
-                            if (!((Inventaire)((Component)BANK.plcore).GetComponent(typeof(Inventaire))).inCraft)
+                            if (!((Inventaire)BANK.plcore.GetComponent(typeof(Inventaire))).inCraft)
                             {
-                                if (!((Inventaire)((Component)BANK.plcore).GetComponent(typeof(Inventaire))).inNPC)
+                                if (!((Inventaire)BANK.plcore.GetComponent(typeof(Inventaire))).inNPC)
                                 {
-                                    Vector3 screenPos = BANK.camer.WorldToScreenPoint(((Component)this).transform.position + new Vector3(0, 2, 0));
+                                    Vector3 screenPos = BANK.camer.WorldToScreenPoint(transform.position + new Vector3(0, 2, 0));
                                     // WorldToScreenPoint measures y from the bottom, while GUI
                                     // measures it from the top, hence the flip.
                                     screenPos.y = Screen.height - screenPos.y;
@@ -949,10 +946,10 @@ public class AICore : MonoBehaviour
                                     // on screen.
                                     if (screenPos.z > 0)
                                     {
-                                        UnityEngine.GUI.color = Color.red;
-                                        UnityEngine.GUI.Box(new Rect(screenPos.x, screenPos.y, 150, 20), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(hp, " / "), mhp), " Health"));
-                                        UnityEngine.GUI.color = Color.white;
-                                        UnityEngine.GUI.Label(new Rect(screenPos.x, screenPos.y + 20, 200, 30), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(nom, " ( LvL: "), lvl), " )"));
+                                        GUI.color = Color.red;
+                                        GUI.Box(new Rect(screenPos.x, screenPos.y, 150, 20), hp + " / " + mhp + " Health");
+                                        GUI.color = Color.white;
+                                        GUI.Label(new Rect(screenPos.x, screenPos.y + 20, 200, 30), nom + " ( LvL: " + lvl + " )");
                                     }
                                 }
                             }
@@ -968,12 +965,12 @@ public class AICore : MonoBehaviour
     /// </summary>
     public virtual void OnBecameVisible()
     {
-        ((AICore)((Component)((Component)this).transform.root).GetComponent(typeof(AICore))).isVis = true;
+        ((AICore)transform.root.GetComponent(typeof(AICore))).isVis = true;
     }
 
     public virtual void OnBecameInvisible()
     {
-        ((AICore)((Component)((Component)this).transform.root).GetComponent(typeof(AICore))).isVis = false;
+        ((AICore)transform.root.GetComponent(typeof(AICore))).isVis = false;
     }
 
     [RPC]
@@ -991,7 +988,7 @@ public class AICore : MonoBehaviour
     [RPC]
     public virtual void shareid(string id)
     {
-        ((UnityEngine.Object)((Component)this).gameObject).name = id;
+        gameObject.name = id;
     }
 
     /// <summary>
@@ -1011,28 +1008,28 @@ public class AICore : MonoBehaviour
     [RPC]
     public virtual void anim(string curra, float time, float spe)
     {
-        ((Component)this).gameObject.animation[curra].speed = spe;
-        ((Component)this).gameObject.animation.CrossFade(curra, time);
+        gameObject.animation[curra].speed = spe;
+        gameObject.animation.CrossFade(curra, time);
     }
 
     [RPC]
     public virtual void animreverse(string curra, float time, float spe)
     {
-        ((Component)((Component)this).transform.Find("animobj")).gameObject.animation[curra].speed = spe;
-        ((Component)((Component)this).transform.Find("animobj")).gameObject.animation.CrossFade(curra, time);
+        transform.Find("animobj").gameObject.animation[curra].speed = spe;
+        transform.Find("animobj").gameObject.animation.CrossFade(curra, time);
     }
 
     [RPC]
     public virtual void anims()
     {
-        ((Component)this).gameObject.animation.Stop();
+        gameObject.animation.Stop();
     }
 
     [RPC]
     public virtual void posend(Vector3 pos, Quaternion rot)
     {
-        ((Component)this).transform.position = pos;
-        ((Component)this).transform.rotation = rot;
+        transform.position = pos;
+        transform.rotation = rot;
     }
 
     [RPC]
@@ -1042,11 +1039,11 @@ public class AICore : MonoBehaviour
         BANK.plcore.TakeDamage(50, Network.player, false);
         if (BANK.isConnected())
         {
-            Network.Instantiate(plantsnareobj, ((Component)BANK.plcore).transform.position, Quaternion.identity, 0);
+            Network.Instantiate(plantsnareobj, BANK.plcore.transform.position, Quaternion.identity, 0);
         }
         else
         {
-            UnityEngine.Object.Instantiate(plantsnareobj, ((Component)BANK.plcore).transform.position, Quaternion.identity);
+            Instantiate(plantsnareobj, BANK.plcore.transform.position, Quaternion.identity);
         }
     }
 
