@@ -20,8 +20,8 @@ public class AutoD : MonoBehaviour
 
     public virtual void Start()
     {
-        orpos = ((Component)this).transform.position;
-        orrot = ((Component)this).transform.rotation;
+        orpos = transform.position;
+        orrot = transform.rotation;
     }
 
     public virtual void Update()
@@ -38,21 +38,21 @@ public class AutoD : MonoBehaviour
                     // back to where it stood at Start.
                     if (reviveafter)
                     {
-                        ((AICore)((Component)this).GetComponent(typeof(AICore))).hp = ((AICore)((Component)this).GetComponent(typeof(AICore))).mhp;
-                        ((AICore)((Component)this).GetComponent(typeof(AICore))).dead = false;
-                        ((AICore)((Component)this).GetComponent(typeof(AICore))).target = null;
-                        ((Component)this).transform.position = orpos;
-                        ((Component)this).transform.rotation = orrot;
+                        ((AICore)GetComponent(typeof(AICore))).hp = ((AICore)GetComponent(typeof(AICore))).mhp;
+                        ((AICore)GetComponent(typeof(AICore))).dead = false;
+                        ((AICore)GetComponent(typeof(AICore))).target = null;
+                        transform.position = orpos;
+                        transform.rotation = orrot;
                     }
                     else
                     {
                         if (Network.isServer)
                         {
-                            Network.Destroy(((Component)this).gameObject);
+                            Network.Destroy(gameObject);
                         }
                         else
                         {
-                            UnityEngine.Object.Destroy(((Component)this).gameObject);
+                            Destroy(gameObject);
                         }
                     }
 

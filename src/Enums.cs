@@ -1,9 +1,4 @@
 using System;
-using Boo.Lang;
-using UnityEngine;
-using Boo.Lang.Runtime;
-using UnityScript.Scripting;
-using UnityScript.Scripting.Pipeline;
 [Serializable]
 public enum barre
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Reflection;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Scripting;
 
@@ -29,7 +28,7 @@ public class Mods : MonoBehaviour, IEvaluationDomainProvider
 			int count = files.Length;
 			while (index < count)
 			{
-				context.www = new WWW(RuntimeServices.op_Addition("file://C:/sfmods/start/", files[index].Name));
+				context.www = new WWW("file://C:/sfmods/start/" + files[index].Name);
 				yield return context.www;
 				Evaluator.Eval(context, context.www.text);
 				mods++;
@@ -70,7 +69,7 @@ public class Mods : MonoBehaviour, IEvaluationDomainProvider
 		int count = files.Length;
 		while (index < count)
 		{
-			context.www2 = new WWW(RuntimeServices.op_Addition("file://C:/sfmods/update/", files[index].Name));
+			context.www2 = new WWW("file://C:/sfmods/update/" + files[index].Name);
 			yield return context.www2;
 			Evaluator.Eval(context, context.www2.text);
 			index++;

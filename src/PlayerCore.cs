@@ -1,8 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 using Object = UnityEngine.Object;
 
 [Serializable]

@@ -10,23 +10,23 @@ public class facechange : MonoBehaviour {
 	public virtual void Start () {
 		if(PlayerPrefs.HasKey("face") && PlayerPrefs.GetString("face") != string.Empty){
 		if(BANK.isConnected()){
-		if(((Component)((Component)this).transform.root).networkView.isMine){
-		networkView.RPC("actu", RPCMode.All, PlayerPrefs.GetString("face"));}}else{((Behaviour)networkView).enabled= false;
+		if(transform.root.networkView.isMine){
+		networkView.RPC("actu", RPCMode.All, PlayerPrefs.GetString("face"));}}else{networkView.enabled= false;
 		StartCoroutine(actu(PlayerPrefs.GetString("face")));}}
 	}
 	
 	// Update is called once per frame
 	public virtual void Update () {
-		if(BANK.fps){if(!BANK.isConnected() || ((Component)((Component)this).transform.root).networkView.isMine){
-			((Component)this).renderer.enabled = false;return;}}
-		((Component)this).renderer.enabled = true;
+		if(BANK.fps){if(!BANK.isConnected() || transform.root.networkView.isMine){
+			renderer.enabled = false;return;}}
+		renderer.enabled = true;
 	}
 		
 	[RPC]
 	public virtual System.Collections.IEnumerator actu(string url) {
 			WWW WWWmp = new WWW(url);
 			yield return WWWmp;
-			((Component)this).renderer.material.mainTexture = WWWmp.texture;
+			renderer.material.mainTexture = WWWmp.texture;
 	    }
 
 

@@ -9,7 +9,7 @@ public class fighterpath : MonoBehaviour {
 	// Use this for initialization
 	public virtual void Start () {
 
-		fri = ((Component)this).transform.localPosition;
+		fri = transform.localPosition;
 	
 		
 	}
@@ -17,9 +17,9 @@ public class fighterpath : MonoBehaviour {
 	// Update is called once per frame
 	public virtual void Update () {
 
-	if(!BANK.isConnected() || ((Component)((Component)this).transform.root).networkView.isMine){
+	if(!BANK.isConnected() || transform.root.networkView.isMine){
 	if(PlayerPrefs.HasKey("path") && PlayerPrefs.GetString("path") == path){
-		((Component)this).transform.localPosition = fri;}else{((Component)this).transform.localPosition = new Vector3(0,-900,0);}
+		transform.localPosition = fri;}else{transform.localPosition = new Vector3(0,-900,0);}
 			}
 		
 	}

@@ -114,7 +114,7 @@ public class grandmarche : MonoBehaviour {
 	
 		if(Network.isServer || !BANK.isConnected()){
 		if(Input.GetKeyDown(KeyCode.Escape) || Input.GetMouseButtonDown(2)){Save();}
-		if(Network.isServer){((Component)this).networkView.RPC("ShareStats", RPCMode.Others, /*item ONE*/item1.item, item1.price, item1.seller, cash1.amount, cash1.owner, 
+		if(Network.isServer){networkView.RPC("ShareStats", RPCMode.Others, /*item ONE*/item1.item, item1.price, item1.seller, cash1.amount, cash1.owner, 
 			/*item TWO*/item2.item, item2.price, item2.seller, cash2.amount, cash2.owner, 
 			/*item THREE*/item3.item, item3.price, item3.seller, cash3.amount, cash3.owner, 
 			/*item FOUR*/item4.item, item4.price, item4.seller, cash4.amount, cash4.owner, 

@@ -28,18 +28,14 @@ public class guiGlobal : MonoBehaviour {
 	if(max != 0 || type == barre.Bleed){
 	if(type == barre.Health){
 	curr = BANK.plcore.health;
-	float accu = maxpix * (curr / max);
-	Rect accu2 = ((Component)this).guiTexture.pixelInset;accu2.width = (accu);((Component)this).guiTexture.pixelInset = accu2;
+	Rect inset = guiTexture.pixelInset;inset.width = maxpix * (curr / max);guiTexture.pixelInset = inset;
 	}else if(type == barre.Mana){
 	curr = BANK.plcore.mana;
-	float acc = maxpix * (curr / max);
-	Rect acc2 = ((Component)this).guiTexture.pixelInset;acc2.width = (acc);((Component)this).guiTexture.pixelInset = acc2;
+	Rect inset = guiTexture.pixelInset;inset.width = maxpix * (curr / max);guiTexture.pixelInset = inset;
 	}else if(BANK.plcore.bleeding){
-	int abc = 1;
-	Color aab = ((Component)this).guiTexture.color;aab.a = (abc);((Component)this).guiTexture.color = aab;
+	Color col = guiTexture.color;col.a = 1;guiTexture.color = col;
 	}else{
-	int abb = 0;
-	Color BBA = ((Component)this).guiTexture.color;BBA.a = (abb);((Component)this).guiTexture.color = BBA;
+	Color col = guiTexture.color;col.a = 0;guiTexture.color = col;
 	
 	}
 		}

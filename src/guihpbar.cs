@@ -11,17 +11,17 @@ public class guihpbar : MonoBehaviour {
 	public int lvl;
 	// Use this for initialization
 	public virtual void Start () {
-		if(((Component)this).networkView.isMine || (!Network.isClient && !Network.isServer)){((Behaviour)this).enabled = false;}
+		if(networkView.isMine || (!Network.isClient && !Network.isServer)){enabled = false;}
 	}
 	
 	// Update is called once per frame
 	public virtual void Update () {
-		hp = (((PlayerCore)((Component)this).GetComponent(typeof(PlayerCore))).health);
-		mp = (((PlayerCore)((Component)this).GetComponent(typeof(PlayerCore))).mana);
-		mmp = ((PlayerCore)((Component)this).GetComponent(typeof(PlayerCore))).maxMana;
-		mhp = ((PlayerCore)((Component)this).GetComponent(typeof(PlayerCore))).maxHealth;
-		nom = ((PlayerCore)((Component)this).GetComponent(typeof(PlayerCore))).nom;
-		lvl = ((PlayerCore)((Component)this).GetComponent(typeof(PlayerCore))).lvlsh;
+		hp = (((PlayerCore)GetComponent(typeof(PlayerCore))).health);
+		mp = (((PlayerCore)GetComponent(typeof(PlayerCore))).mana);
+		mmp = ((PlayerCore)GetComponent(typeof(PlayerCore))).maxMana;
+		mhp = ((PlayerCore)GetComponent(typeof(PlayerCore))).maxHealth;
+		nom = ((PlayerCore)GetComponent(typeof(PlayerCore))).nom;
+		lvl = ((PlayerCore)GetComponent(typeof(PlayerCore))).lvlsh;
 		
 		
 		
@@ -29,15 +29,15 @@ public class guihpbar : MonoBehaviour {
 	
 	public virtual void OnDisconnectedFromServer(){
 	
-		if(!((Component)this).networkView.isMine && Network.isClient){
-		UnityEngine.Object.Destroy(((Component)this).gameObject);
+		if(!networkView.isMine && Network.isClient){
+		Destroy(gameObject);
 		BANK.barreobj.Message("Connection lost. Back to singleplayer",Color.yellow);}
 	}
 	public virtual void OnGUI(){
 	if(Network.isClient || Network.isServer){
-	if(!((Component)this).networkView.isMine && !(((Inventaire)((Component)BANK.plcore).GetComponent(typeof(Inventaire))).inInv) && !(((Inventaire)((Component)BANK.plcore).GetComponent(typeof(Inventaire))).inEqu) && !(((Inventaire)((Component)BANK.plcore).GetComponent(typeof(Inventaire))).inCraft) && !(((Inventaire)((Component)BANK.plcore).GetComponent(typeof(Inventaire))).inNPC) && ((Renderer)((Component)((Component)((Component)((Transform)((Component)this).transform.Find("Graph2")).Find("Graph")).Find("GraphicParts")).Find("Body")).renderer).isVisible){
+	if(!networkView.isMine && !(((Inventaire)BANK.plcore.GetComponent(typeof(Inventaire))).inInv) && !(((Inventaire)BANK.plcore.GetComponent(typeof(Inventaire))).inEqu) && !(((Inventaire)BANK.plcore.GetComponent(typeof(Inventaire))).inCraft) && !(((Inventaire)BANK.plcore.GetComponent(typeof(Inventaire))).inNPC) && transform.Find("Graph2").Find("Graph").Find("GraphicParts").Find("Body").renderer.isVisible){
 	
-	Vector3 qso = (BANK.camer.WorldToScreenPoint(((Component)this).transform.position));
+	Vector3 qso = (BANK.camer.WorldToScreenPoint(transform.position));
 	qso.y = (Screen.height - qso.y);
 	GUI.color = (Color.red);
 	GUI.Box(new Rect(qso.x, qso.y, 150, 20), (((hp + " / ") + mhp) + " Health"));

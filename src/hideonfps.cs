@@ -11,8 +11,8 @@ public class hideonfps : MonoBehaviour {
 	
 	// Update is called once per frame
 	public virtual void Update () {
-		if(BANK.fps){int abb = 1;Color aab = ((Component)this).guiTexture.color;aab.a = (abb);((Component)this).guiTexture.color = aab;}
-		else{int abb = 0;Color aab = ((Component)this).guiTexture.color;aab.a = (abb);((Component)this).guiTexture.color = aab;}
+		if(BANK.fps){Color col = guiTexture.color;col.a = 1;guiTexture.color = col;}
+		else{Color col = guiTexture.color;col.a = 0;guiTexture.color = col;}
 	}
 
        public virtual void Main(){}

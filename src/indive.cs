@@ -17,14 +17,14 @@ public class indive : MonoBehaviour {
 	// Update is called once per frame
 	public virtual void Update () {
 	
-		if(Time.fixedTime > tt + dur){((Component)this).guiTexture.texture = null;}
+		if(Time.fixedTime > tt + dur){guiTexture.texture = null;}
 		
 		mo = new Vector2(Input.mousePosition.x / Screen.width, Input.mousePosition.y / Screen.height);
-		if(Vector3.Distance(mo, ((Component)this).transform.position) <= 0.05f){sh = true;}else{sh = false;}
+		if(Vector3.Distance(mo, transform.position) <= 0.05f){sh = true;}else{sh = false;}
 		
 	}
 	public virtual void OnGUI(){
-	if(((GUITexture)((Component)this).guiTexture).texture != null && sh && !(Screen.lockCursor)){
+	if(guiTexture.texture != null && sh && !(Screen.lockCursor)){
 	
 	GUI.Box(new Rect(Screen.width*0.75f - 160, Screen.height*0.05f + 190, 220,90), (nom));
 	GUI.color = Color.white;

@@ -8,9 +8,9 @@ public class invisifps : MonoBehaviour {
 	
 	// Update is called once per frame
 	public virtual void Update () {
-		if(BANK.fps){if(!BANK.isConnected() || ((Component)((Component)this).transform.root).networkView.isMine){
-			((Component)this).renderer.enabled = false;return;}}
-		((Component)this).renderer.enabled = true;
+		if(BANK.fps){if(!BANK.isConnected() || transform.root.networkView.isMine){
+			renderer.enabled = false;return;}}
+		renderer.enabled = true;
 	}
 
        public virtual void Main(){}

@@ -17,25 +17,24 @@ public class itemfloor : MonoBehaviour {
 		string title = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789";
 		for(int a = 0; a < 15; a++){
 		text = text + title[Random.Range(0, title.Length)];}
-		((Object)((Component)this).gameObject).name = text;
-		((Component)this).gameObject.name = text;
+		gameObject.name = text;
 		}
 		
-		if(!Network.isServer && !Network.isClient){((Behaviour)((Component)this).networkView).enabled = false;}else{
+		if(!Network.isServer && !Network.isClient){networkView.enabled = false;}else{
 		if(Network.isClient){
-		((Component)this).collider.isTrigger = true;
-		((Component)this).rigidbody.isKinematic = true;
+		collider.isTrigger = true;
+		rigidbody.isKinematic = true;
 		tt = Time.fixedTime;}}
 	}
 	
 	// Update is called once per frame
 	public virtual void Update () {
-	if(Network.isServer)((Component)this).networkView.RPC("shareid", RPCMode.Others, text);
+	if(Network.isServer)networkView.RPC("shareid", RPCMode.Others, text);
 	if(Network.isClient){
-	if(((Object)((Component)this).gameObject).name == "it(Clone)"){if(Time.fixedTime > tt + 0.9f){UnityEngine.Object.Destroy(((Component)this).gameObject);}}}
+	if(gameObject.name == "it(Clone)"){if(Time.fixedTime > tt + 0.9f){Destroy(gameObject);}}}
 	}
 	[RPC]
-	public virtual void shareid(string id){((Object)((Component)this).gameObject).name = id;}
+	public virtual void shareid(string id){gameObject.name = id;}
 	
 public virtual void Main(){}
 }

@@ -15,7 +15,7 @@ public class itemspawner : MonoBehaviour {
 	public float range;
 	// Use this for initialization
 	public virtual void Start () {
-		if(Network.isClient){((Behaviour)this).enabled = false;}
+		if(Network.isClient){enabled = false;}
 		
 		tt = Time.fixedTime;
 		ch = (int)Mathf.Round((Random.Range(0, 100)));
@@ -39,7 +39,7 @@ public class itemspawner : MonoBehaviour {
 	public virtual bool Detect(){
 		GameObject[] all = GameObject.FindGameObjectsWithTag("Item");
 		foreach(GameObject found in all){
-		if(Vector3.Distance(((Component)this).transform.position, found.transform.position) <= range){
+		if(Vector3.Distance(transform.position, found.transform.position) <= range){
 		return false;}
 		
 		}return true;
@@ -50,13 +50,13 @@ public class itemspawner : MonoBehaviour {
 		}
 	public virtual void ThrowItem(){
 		if(!Network.isClient && !Network.isServer){
-		UnityEngine.Object.Instantiate(it, ((Component)this).transform.position, ((Component)this).transform.rotation);
+		Instantiate(it, transform.position, transform.rotation);
 		}else{
 			if(Network.isServer){
-	 			Network.Instantiate(it, ((Component)this).transform.position, ((Component)this).transform.rotation, 0);}}
+	 			Network.Instantiate(it, transform.position, transform.rotation, 0);}}
 		}
 	public virtual void  OnDrawGizmos (){
-		Gizmos.DrawWireSphere (((Component)this).transform.position, range);
+		Gizmos.DrawWireSphere (transform.position, range);
 	}
 
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 using System;
 [Serializable]
 public class modspawn : MonoBehaviour
@@ -23,9 +22,9 @@ public class modspawn : MonoBehaviour
 		}
 		// Waits one more second and acts only when at least one mod is counted; otherwise this
 		// check repeats every frame.
-		if (loaded == true && Time.fixedTime > tt + 1 && (((Mods)ourobj.GetComponent (typeof(Mods))).mods + 0) > 0) {
-			BANK.bot_desc.SetText(RuntimeServices.op_Addition(((Mods)ourobj.GetComponent (typeof(Mods))).mods, " mods loaded. Remember that mods disable the progress saving function..."), 6.0f, 4);
-			BANK.modsloaded = ((Mods)ourobj.GetComponent (typeof(Mods))).mods + 0;
+		if (loaded == true && Time.fixedTime > tt + 1 && ((Mods)ourobj.GetComponent (typeof(Mods))).mods > 0) {
+			BANK.bot_desc.SetText(((Mods)ourobj.GetComponent (typeof(Mods))).mods + " mods loaded. Remember that mods disable the progress saving function...", 6.0f, 4);
+			BANK.modsloaded = ((Mods)ourobj.GetComponent (typeof(Mods))).mods;
 			BANK.fx.AddFX(9, 100000000000.0f);
 			// Disabling stops the message and effect from being issued again.
 			this.enabled = false;

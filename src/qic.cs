@@ -1,9 +1,7 @@
 using UnityEngine;
 using System;
 using System.Reflection;
-using Boo.Lang.Runtime;
 using UnityScript.Scripting;
-using UnityScript.Scripting.Pipeline;
 [Serializable]
 public class qic : MonoBehaviour, IEvaluationDomainProvider
 {
@@ -30,7 +28,7 @@ public class qic : MonoBehaviour, IEvaluationDomainProvider
 		for (int i = 0; i < questsToYellow.Length; i++) {
 			// Builds a string like "BANK.questobj.passed3" and evaluates it at runtime, so each
 			// number must form an existing member name.
-			if ((BANK.quest == Quest.None && !RuntimeServices.ToBool(Evaluator.Eval(ctx, RuntimeServices.op_Addition("BANK.questobj.passed", questsToYellow[i]))))) {
+			if (BANK.quest == Quest.None && !(bool)Evaluator.Eval(ctx, "BANK.questobj.passed" + questsToYellow[i])) {
 				this.SM(this.jaune);
 			}
 		}

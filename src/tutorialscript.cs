@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
-using Boo.Lang.Runtime;
 using UnityScript.Scripting;
-using UnityScript.Scripting.Pipeline;
 [Serializable]
 public class tutorialscript : MonoBehaviour
 {

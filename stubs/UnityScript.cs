@@ -1,5 +1,5 @@
-// Stand-in for the Boo and UnityScript runtimes the decompiled scripts call (RuntimeServices,
-// Extensions, the evaluator) and the marker types EvalAssemblyReferences names. Evaluator.Eval
+// Stand-in for the Boo and UnityScript runtimes the decompiled scripts call (the evaluator and
+// the equality it compares with) and the marker types EvalAssemblyReferences names. Evaluator.Eval
 // runs the small statement forms the game and its mods use: `a = b`, `a == b`, `a != b`, dotted
 // member paths, calls, and number, string, true, false and null literals.
 using System;
@@ -28,27 +28,6 @@ namespace Boo.Lang.Runtime
 	public static class RuntimeServices
 	{
 		static bool Numeric(object o) { return o is int || o is float || o is double || o is long || o is short || o is byte || o is uint || o is decimal; }
-		static string Text(object o) { return o == null ? "" : Convert.ToString(o, CultureInfo.InvariantCulture); }
-
-		public static string op_Addition(string a, string b) { return a + b; }
-		public static string op_Addition(string a, object b) { return a + Text(b); }
-		public static string op_Addition(object a, string b) { return Text(a) + b; }
-		public static object op_Addition(object a, object b)
-		{
-			if (a is string || b is string || a is char || b is char) return Text(a) + Text(b);
-			if (a is int && b is int) return (int)a + (int)b;
-			return Convert.ToDouble(a) + Convert.ToDouble(b);
-		}
-
-		public static bool ToBool(object o)
-		{
-			if (o == null) return false;
-			if (o is bool) return (bool)o;
-			if (o is string) return ((string)o).Length > 0;
-			if (Numeric(o)) return Convert.ToDouble(o) != 0;
-			if (o is UnityEngine.Object) return (UnityEngine.Object)o;
-			return true;
-		}
 
 		public static bool EqualityOperator(object a, object b)
 		{
@@ -68,17 +47,6 @@ namespace UnityScript
 namespace UnityScript.Lang
 {
 	public class Array : List<object> { }
-
-	public static class Extensions
-	{
-		public static int get_length(string s) { return s.Length; }
-		public static int get_length(System.Array a) { return a.Length; }
-	}
-}
-
-namespace UnityScript.Scripting.Pipeline
-{
-	public class AdjustReferences { }
 }
 
 namespace UnityScript.Scripting
