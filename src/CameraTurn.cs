@@ -47,35 +47,29 @@ public class CameraTurn : MonoBehaviour {
 			if(BANK.fps){
 				transform.position = oooo.position - gr.transform.forward * dist;
 				transform.LookAt(oooo);
-				var sx = transform.root.Find("Camera").Find("targs").position.y - 1.143f;
-				var ss = transform.root.Find("Camera").Find("targs").position;
-				ss.y = sx;
-				transform.root.Find("Camera").Find("targs").position = ss;
+				var targsPos = transform.root.Find("Camera").Find("targs").position;
+				targsPos.y -= 1.143f;
+				transform.root.Find("Camera").Find("targs").position = targsPos;
 				
-				var pd = transform.root.Find("Camera").Find("targs").Find("LeftC").localPosition.z + 4;
-				var pdd = transform.root.Find("Camera").Find("targs").Find("LeftC").localPosition;
-				pdd.z = pd;
-				transform.root.Find("Camera").Find("targs").Find("LeftC").localPosition = pdd;
+				var leftPos = transform.root.Find("Camera").Find("targs").Find("LeftC").localPosition;
+				leftPos.z += 4;
+				transform.root.Find("Camera").Find("targs").Find("LeftC").localPosition = leftPos;
 				
-				var ps = transform.root.Find("Camera").Find("targs").Find("RightC").localPosition.z + 4;
-				var pds = transform.root.Find("Camera").Find("targs").Find("RightC").localPosition;
-				pds.z = ps;
-				transform.root.Find("Camera").Find("targs").Find("RightC").localPosition = pds;
+				var rightPos = transform.root.Find("Camera").Find("targs").Find("RightC").localPosition;
+				rightPos.z += 4;
+				transform.root.Find("Camera").Find("targs").Find("RightC").localPosition = rightPos;
 			}else{
-				var sp = transform.root.Find("Camera").Find("targs").position.y + 1.143f;
-				var sg = transform.root.Find("Camera").Find("targs").position;
-				sg.y = sp;
-				transform.root.Find("Camera").Find("targs").position = sg;
+				var targsPos = transform.root.Find("Camera").Find("targs").position;
+				targsPos.y += 1.143f;
+				transform.root.Find("Camera").Find("targs").position = targsPos;
 				
-				var pf = transform.root.Find("Camera").Find("targs").Find("LeftC").localPosition.z - 4;
-				var pfd = transform.root.Find("Camera").Find("targs").Find("LeftC").localPosition;
-				pfd.z = pf;
-				transform.root.Find("Camera").Find("targs").Find("LeftC").localPosition = pfd;
+				var leftPos = transform.root.Find("Camera").Find("targs").Find("LeftC").localPosition;
+				leftPos.z -= 4;
+				transform.root.Find("Camera").Find("targs").Find("LeftC").localPosition = leftPos;
 				
-				var pg = transform.root.Find("Camera").Find("targs").Find("RightC").localPosition.z - 4;
-				var pg2 = transform.root.Find("Camera").Find("targs").Find("RightC").localPosition;
-				pg2.z = pg;
-				transform.root.Find("Camera").Find("targs").Find("RightC").localPosition = pg2;
+				var rightPos = transform.root.Find("Camera").Find("targs").Find("RightC").localPosition;
+				rightPos.z -= 4;
+				transform.root.Find("Camera").Find("targs").Find("RightC").localPosition = rightPos;
 			}
 			BANK.fps = !BANK.fps;
 		}
@@ -83,10 +77,9 @@ public class CameraTurn : MonoBehaviour {
 		if(BANK.fps == false){
 			// Mouse look is frozen while any menu or the level-up screen is open.
 			if(!inve.inInv && !inve.inEqu && !inve.inCraft && !inve.inNPC && !inve.inMas && !BANK.plcore.inlvlup){
-			var q = hau;
-			var W = transform.localPosition;
-			W.y = q;
-			transform.localPosition = W;
+			var pos = transform.localPosition;
+			pos.y = hau;
+			transform.localPosition = pos;
 			// Mouse X is clamped to ±0.5 before scaling, so a fast flick can't swing the orbit
 			// further in one frame.
 			transform.Translate(-Mathf.Clamp(Input.GetAxis("Mouse X"), -0.5F, 0.5F) * Time.deltaTime * speed, 0, 0, Space.Self);

@@ -50,8 +50,7 @@ public class HeadBob : MonoBehaviour {
      	
      	
     }else{
-   var localY2 = midpoint;
-   var localPos2 = transform.localPosition; localPos2.y = localY2; transform.localPosition = localPos2;
+   var localPos2 = transform.localPosition; localPos2.y = midpoint; transform.localPosition = localPos2;
     	
     
     }
