@@ -179,13 +179,13 @@ public class AICore : MonoBehaviour
         {
             if (target == null && useRandomWp)
             {
-                if (!(Time.fixedTime <= randomWptt))
+                if (Time.fixedTime > randomWptt)
                 {
                     ag.SetDestination(new Vector3(transform.position.x + UnityEngine.Random.Range(-randomWpRange, randomWpRange), transform.position.y, transform.position.z + UnityEngine.Random.Range(-randomWpRange, randomWpRange)));
                     // A new wander delay is set only when the picked point lies within
                     // randomWpMaxDistance of fist. Otherwise randomWptt stays expired, and a new
                     // point is tried on the next frame.
-                    if (!(Vector3.Distance(ag.destination, fist) >= randomWpMaxDistance))
+                    if (Vector3.Distance(ag.destination, fist) < randomWpMaxDistance)
                     {
                         randomWptt = Time.fixedTime + UnityEngine.Random.Range(randomWpDelayMin, randomWpDelayMax);
                     }
@@ -203,7 +203,7 @@ public class AICore : MonoBehaviour
             {
                 // With no waypoints, the home point is recorded 0.2 s after Start, so the agent
                 // has settled first. Setting fisttt to infinity makes this run only once.
-                if (!(Time.fixedTime <= fisttt + 0.2f))
+                if (Time.fixedTime > fisttt + 0.2f)
                 {
                     fist = transform.position;
                     fisttt = Mathf.Infinity;
@@ -304,7 +304,7 @@ public class AICore : MonoBehaviour
                 {
                     // Health regenerates only with no target, by regenn every 0.5 s, capped at
                     // mhp. For hp 95, mhp 100 and regenn 10, hp becomes 100, not 105.
-                    if (!(Time.fixedTime <= regentt))
+                    if (Time.fixedTime > regentt)
                     {
                         if (hp + regenn <= mhp)
                         {
@@ -335,7 +335,7 @@ public class AICore : MonoBehaviour
                     {
                         // A waypoint counts as reached within 1.2 units, and then the index wraps
                         // from the last back to 0.
-                        if (!(Vector3.Distance(transform.position, waypoints[curwp]) > 1.2f))
+                        if (Vector3.Distance(transform.position, waypoints[curwp]) <= 1.2f)
                         {
                             if (curwp == waypoints.Length - 1)
                             {
@@ -350,7 +350,7 @@ public class AICore : MonoBehaviour
 
                     // A detectionRange of zero or below turns off detection, so the creature only
                     // fights when a target is set by SetTarget or by an ally's alert.
-                    if (!(detectionRange <= 0))
+                    if (detectionRange > 0)
                     {
                         nearby = Physics.OverlapSphere(transform.position, detectionRange);
                         hitIndex = 0;
@@ -372,9 +372,9 @@ public class AICore : MonoBehaviour
                     // Within attack range, it swings once every 1/atkSpeed seconds. An atkSpeed of
                     // 1.5 gives a hit about every 0.67 s, and an atkSpeed of 0 gives an infinite
                     // delay.
-                    if (!(Vector3.Distance(transform.position, target.transform.position) > atkRange))
+                    if (Vector3.Distance(transform.position, target.transform.position) <= atkRange)
                     {
-                        if (!(Time.fixedTime <= tt))
+                        if (Time.fixedTime > tt)
                         {
                             if (!reversedAnims)
                             {
@@ -423,13 +423,13 @@ public class AICore : MonoBehaviour
 
                     // At loseRange or beyond the chase is dropped. Inside it, same-nom creatures
                     // tagged "Enemyy" within alertr are given this target every frame.
-                    if (!(Vector3.Distance(transform.position, target.transform.position) < loseRange))
+                    if (Vector3.Distance(transform.position, target.transform.position) >= loseRange)
                     {
                         target = null;
                     }
                     else
                     {
-                        if (!(alertr <= 0))
+                        if (alertr > 0)
                         {
                             allies = GameObject.FindGameObjectsWithTag("Enemyy");
                             allyIndex = 0;
@@ -440,7 +440,7 @@ public class AICore : MonoBehaviour
                                 // distance, the AICore lookup and the self check all use the root.
                                 // A root without AICore throws.
                                 allyList[allyIndex] = allyList[allyIndex].transform.root.gameObject;
-                                if (!(Vector3.Distance(transform.position, allyList[allyIndex].transform.position) > alertr))
+                                if (Vector3.Distance(transform.position, allyList[allyIndex].transform.position) <= alertr)
                                 {
                                     if (((AICore)allyList[allyIndex].GetComponent(typeof(AICore))).nom == nom)
                                     {
@@ -462,7 +462,7 @@ public class AICore : MonoBehaviour
                         // spelldelaytt.
                         if (hp < mhp / 2)
                         {
-                            if (!(Time.fixedTime <= spelltt + 13))
+                            if (Time.fixedTime > spelltt + 13)
                             {
                                 networkView.RPC("anim", RPCMode.All, "AISpell", 0.4f, 1f);
                                 doingspell = true;
@@ -472,7 +472,7 @@ public class AICore : MonoBehaviour
 
                             if (doingspell)
                             {
-                                if (!(Time.fixedTime <= spelldelaytt + 1))
+                                if (Time.fixedTime > spelldelaytt + 1)
                                 {
                                     networkView.RPC("plantsnare", target.networkView.owner);
                                     doingspell = false;
@@ -517,7 +517,7 @@ public class AICore : MonoBehaviour
 
                 if (target == null)
                 {
-                    if (!(Time.fixedTime <= regentt))
+                    if (Time.fixedTime > regentt)
                     {
                         if (hp + regenn <= mhp)
                         {
@@ -546,7 +546,7 @@ public class AICore : MonoBehaviour
 
                     if (waypoints.Length > 0)
                     {
-                        if (!(Vector3.Distance(transform.position, waypoints[curwp]) > 1.2f))
+                        if (Vector3.Distance(transform.position, waypoints[curwp]) <= 1.2f)
                         {
                             if (curwp == waypoints.Length - 1)
                             {
@@ -559,7 +559,7 @@ public class AICore : MonoBehaviour
                         }
                     }
 
-                    if (!(detectionRange <= 0))
+                    if (detectionRange > 0)
                     {
                         nearby = Physics.OverlapSphere(transform.position, detectionRange);
                         localHitIndex = 0;
@@ -576,9 +576,9 @@ public class AICore : MonoBehaviour
                 else
                 {
                     ag.speed = runspeed;
-                    if (!(Vector3.Distance(transform.position, target.transform.position) > atkRange))
+                    if (Vector3.Distance(transform.position, target.transform.position) <= atkRange)
                     {
-                        if (!(Time.fixedTime <= tt))
+                        if (Time.fixedTime > tt)
                         {
                             if (!reversedAnims)
                             {
@@ -612,13 +612,13 @@ public class AICore : MonoBehaviour
                         ag.SetDestination(target.transform.position);
                     }
 
-                    if (!(Vector3.Distance(transform.position, target.transform.position) < loseRange))
+                    if (Vector3.Distance(transform.position, target.transform.position) >= loseRange)
                     {
                         target = null;
                     }
                     else
                     {
-                        if (!(alertr <= 0))
+                        if (alertr > 0)
                         {
                             allies = GameObject.FindGameObjectsWithTag("Enemyy");
                             localAllyIndex = 0;
@@ -626,7 +626,7 @@ public class AICore : MonoBehaviour
                             for (localAllyCount = localAllyList.Length; localAllyIndex < localAllyCount; localAllyIndex++)
                             {
                                 localAllyList[localAllyIndex] = localAllyList[localAllyIndex].transform.root.gameObject;
-                                if (!(Vector3.Distance(transform.position, localAllyList[localAllyIndex].transform.position) > alertr))
+                                if (Vector3.Distance(transform.position, localAllyList[localAllyIndex].transform.position) <= alertr)
                                 {
                                     if (((AICore)localAllyList[localAllyIndex].GetComponent(typeof(AICore))).nom == nom)
                                     {
@@ -644,7 +644,7 @@ public class AICore : MonoBehaviour
                     {
                         if (hp < mhp / 2)
                         {
-                            if (!(Time.fixedTime <= spelltt + 13))
+                            if (Time.fixedTime > spelltt + 13)
                             {
                                 animation.CrossFade("AISpell", 0.4f);
                                 doingspell = true;
@@ -654,7 +654,7 @@ public class AICore : MonoBehaviour
 
                             if (doingspell)
                             {
-                                if (!(Time.fixedTime <= spelldelaytt + 1))
+                                if (Time.fixedTime > spelldelaytt + 1)
                                 {
                                     plantsnare();
                                     doingspell = false;
@@ -712,7 +712,7 @@ public class AICore : MonoBehaviour
                                     // With no waypoints, Walk plays only while the destination is
                                     // more than 2 units away on the horizontal plane; height is
                                     // ignored.
-                                    if (!(Vector2.Distance(new Vector2(transform.position.x, transform.position.z), new Vector2(ag.destination.x, ag.destination.z)) <= 2))
+                                    if (Vector2.Distance(new Vector2(transform.position.x, transform.position.z), new Vector2(ag.destination.x, ag.destination.z)) > 2)
                                     {
                                         networkView.RPC("anim", RPCMode.All, "Walk", 0.1f, 1f);
                                     }
@@ -762,7 +762,7 @@ public class AICore : MonoBehaviour
                             {
                                 if (target == null)
                                 {
-                                    if (!(Vector2.Distance(new Vector2(transform.position.x, transform.position.z), new Vector2(ag.destination.x, ag.destination.z)) <= 2))
+                                    if (Vector2.Distance(new Vector2(transform.position.x, transform.position.z), new Vector2(ag.destination.x, ag.destination.z)) > 2)
                                     {
                                         animation["Walk"].speed = 1;
                                         animation.CrossFade("Walk", 0.1f);
@@ -816,7 +816,7 @@ public class AICore : MonoBehaviour
                             {
                                 if (target == null)
                                 {
-                                    if (!(Vector2.Distance(new Vector2(transform.position.x, transform.position.z), new Vector2(ag.destination.x, ag.destination.z)) <= 2))
+                                    if (Vector2.Distance(new Vector2(transform.position.x, transform.position.z), new Vector2(ag.destination.x, ag.destination.z)) > 2)
                                     {
                                         networkView.RPC("animreverse", RPCMode.All, "Walk", 0.1f, 1f);
                                     }
@@ -864,7 +864,7 @@ public class AICore : MonoBehaviour
                             {
                                 if (target == null)
                                 {
-                                    if (!(Vector2.Distance(new Vector2(transform.position.x, transform.position.z), new Vector2(ag.destination.x, ag.destination.z)) <= 2))
+                                    if (Vector2.Distance(new Vector2(transform.position.x, transform.position.z), new Vector2(ag.destination.x, ag.destination.z)) > 2)
                                     {
                                         transform.Find("animobj").animation["Walk"].speed = 1;
                                         transform.Find("animobj").animation.CrossFade("Walk", 0.1f);
@@ -928,7 +928,7 @@ public class AICore : MonoBehaviour
             {
                 // The health bar shows only within 35 units of the local player, and only while no
                 // inventory, equipment, craft or NPC window is open.
-                if (!(Vector3.Distance(transform.position, BANK.plcore.transform.position) > 35))
+                if (Vector3.Distance(transform.position, BANK.plcore.transform.position) <= 35)
                 {
                     if (!((Inventaire)BANK.plcore.GetComponent(typeof(Inventaire))).inInv)
                     {

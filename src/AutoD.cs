@@ -26,7 +26,7 @@ public class AutoD : MonoBehaviour
 
     public virtual void Update()
     {
-        if (!(Time.fixedTime <= tt))
+        if (Time.fixedTime > tt)
         {
             if (des)
             {

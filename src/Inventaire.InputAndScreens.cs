@@ -98,7 +98,7 @@ public partial class Inventaire
 			BANK.shtt.am = 1;
 		}
 
-		if (Input.GetMouseButtonDown(0) && !inInv && !inNPC && !inMas && !inCraft && !inEqu && !intree && !BANK.plcore.inlvlup && !(Time.fixedTime < tt))
+		if (Input.GetMouseButtonDown(0) && !inInv && !inNPC && !inMas && !inCraft && !inEqu && !intree && !BANK.plcore.inlvlup && Time.fixedTime >= tt)
 		{
 			UseHeld();
 		}

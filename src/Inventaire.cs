@@ -277,7 +277,7 @@ public partial class Inventaire : MonoBehaviour, IEvaluationDomainProvider
             dmg = 0;
             chance = 0;
         }
-        if (Physics.Raycast(ray, out hit) && !(hit.distance > this.range)) {
+        if (Physics.Raycast(ray, out hit) && hit.distance <= this.range) {
             String tg;
             tg = hit.transform.root.gameObject.tag;
             if (!Network.isClient && !Network.isServer) {

@@ -217,7 +217,7 @@ public class PlayerCore : MonoBehaviour, UnityScript.Scripting.IEvaluationDomain
 			bleedtt = Time.fixedTime + 3;
 			bleeding = true;
 		}
-		else if (!(time <= bleedtime - Time.fixedTime))
+		else if (time > bleedtime - Time.fixedTime)
 		{
 			BANK.fx.RemoveFX("Bleeding");
 			bleedtime = Time.fixedTime + time;
@@ -229,7 +229,7 @@ public class PlayerCore : MonoBehaviour, UnityScript.Scripting.IEvaluationDomain
 	
 	public virtual void OnPlayerConnected(NetworkPlayer pl)
 	{
-		if (!(Time.fixedTime <= sttt + 2) && Network.isServer)
+		if (Time.fixedTime > sttt + 2 && Network.isServer)
 		{
 			networkView.RPC("sayno", pl, new object[]{});
 			Network.CloseConnection(pl, false);
@@ -347,33 +347,33 @@ public class PlayerCore : MonoBehaviour, UnityScript.Scripting.IEvaluationDomain
 	
 	public virtual void Update()
 	{
-		if (lastpl != Network.player && BANK.isConnected() && !(Time.fixedTime <= lasttt + 11))
+		if (lastpl != Network.player && BANK.isConnected() && Time.fixedTime > lasttt + 11)
 		{
 			lastpl = Network.player;
 		}
-		if (isSlow && !(Time.fixedTime <= slowtt + slowtime))
+		if (isSlow && Time.fixedTime > slowtt + slowtime)
 		{
 			maxSpeed = orispeed;
 			isSlow = false;
 		}
-		if (isLearning && !(Time.fixedTime <= learningtt + learningtime))
+		if (isLearning && Time.fixedTime > learningtt + learningtime)
 		{
 			expmult = expmult - learningamount;
 			isLearning = false;
 		}
-		if (isStun && !(Time.fixedTime <= stuntt + stuntime))
+		if (isStun && Time.fixedTime > stuntt + stuntime)
 		{
 			maxSpeed = orispeed;
 			((Behaviour) ((Inventaire) GetComponent(typeof(Inventaire)))).enabled = true;
 			isStun = false;
 			Screen.lockCursor = true;
 		}
-		if (isFasten && !(Time.fixedTime <= fastentt + fastentime))
+		if (isFasten && Time.fixedTime > fastentt + fastentime)
 		{
 			maxSpeed = orispeed;
 			isFasten = false;
 		}
-		if (isInvisible && !(Time.fixedTime <= invisiblett + invisibletime))
+		if (isInvisible && Time.fixedTime > invisiblett + invisibletime)
 		{
 			isInvisible = false;
 			if (!BANK.isConnected())
@@ -387,14 +387,14 @@ public class PlayerCore : MonoBehaviour, UnityScript.Scripting.IEvaluationDomain
 				});
 			}
 		}
-		if (!(Time.fixedTime <= savet))
+		if (Time.fixedTime > savet)
 		{
 			Save();
 			BANK.bot_desc.SetText("Your game was autosaved", 4, 4);
 			BANK.barreobj.Message("Game Autosaved", Color.yellow);
 			savet = Time.fixedTime + 350;
 		}
-		if (!(Time.fixedTime <= ttclone) && clone)
+		if (Time.fixedTime > ttclone && clone)
 		{
 			if (!Network.isServer && !Network.isClient)
 			{
@@ -477,7 +477,7 @@ public class PlayerCore : MonoBehaviour, UnityScript.Scripting.IEvaluationDomain
 			cam.backgroundColor = background;
 			a1 = 1;
 		}
-		if (!(Time.fixedTime <= deadtt))
+		if (Time.fixedTime > deadtt)
 		{
 			transform.Find("Camera").Find("cam").camera.clearFlags = CameraClearFlags.Skybox;
 			transform.position = new Vector3(PlayerPrefs.GetFloat("posx"), PlayerPrefs.GetFloat("posy") + 1, PlayerPrefs.GetFloat("posz"));
@@ -506,7 +506,7 @@ public class PlayerCore : MonoBehaviour, UnityScript.Scripting.IEvaluationDomain
 		}
 		if (Input.GetKey(KeyCode.Escape) && !inlvlup && !clone)
 		{
-			if (!(kk <= 3))
+			if (kk > 3)
 			{
 				Save();
 				if (Network.isClient || Network.isServer)
@@ -551,15 +551,15 @@ public class PlayerCore : MonoBehaviour, UnityScript.Scripting.IEvaluationDomain
 				BANK.lvl
 			});
 		}
-		if (!(Time.fixedTime <= regentt) && !bleeding)
+		if (Time.fixedTime > regentt && !bleeding)
 		{
 			HealNoText((int) Mathf.Floor(maxHealth / 100 * hr + 1));
 			ManaH((int) Mathf.Floor(maxMana / 100 * mr + 1));
 			regentt = Time.fixedTime + 2;
 		}
-		if (bleeding && !(Time.fixedTime <= bleedtt))
+		if (bleeding && Time.fixedTime > bleedtt)
 		{
-			if (!(Time.fixedTime <= bleedtime))
+			if (Time.fixedTime > bleedtime)
 			{
 				bleeding = false;
 			}
@@ -569,7 +569,7 @@ public class PlayerCore : MonoBehaviour, UnityScript.Scripting.IEvaluationDomain
 				bleedtt = Time.fixedTime + 2;
 			}
 		}
-		if (!(Time.fixedTime <= scantime))
+		if (Time.fixedTime > scantime)
 		{
 			currspeed = Vector3.Distance(oldplace, transform.position) / 0.25f;
 			oldplace = transform.position;
@@ -578,7 +578,7 @@ public class PlayerCore : MonoBehaviour, UnityScript.Scripting.IEvaluationDomain
 		float n = 0;
 		GameObject i = default(GameObject);
 		Collider[] l = null;
-		if (!(Time.fixedTime <= searchtime) && !clone)
+		if (Time.fixedTime > searchtime && !clone)
 		{
 			n = 999999;
 			i = null;
@@ -618,7 +618,7 @@ public class PlayerCore : MonoBehaviour, UnityScript.Scripting.IEvaluationDomain
 				}
 			}
 		}
-		if (!(Time.fixedTime <= searchtime) && !clone)
+		if (Time.fixedTime > searchtime && !clone)
 		{
 			n = 999999;
 			i = null;
@@ -665,14 +665,14 @@ public class PlayerCore : MonoBehaviour, UnityScript.Scripting.IEvaluationDomain
 						});
 					}
 				}
-				if (!(currspeed <= 2) && !(currspeed >= 10))
+				if (currspeed > 2 && currspeed < 10)
 				{
 					networkView.RPC("anim", RPCMode.All, new object[]{
 						"Walk",
 						0.1f
 					});
 				}
-				if (!(currspeed <= 10))
+				if (currspeed > 10)
 				{
 					networkView.RPC("anim", RPCMode.All, new object[]{
 						"Run",
@@ -693,11 +693,11 @@ public class PlayerCore : MonoBehaviour, UnityScript.Scripting.IEvaluationDomain
 					animation.CrossFade("Idle", 0.3f);
 				}
 			}
-			if (!(currspeed <= 2) && !(currspeed >= 10))
+			if (currspeed > 2 && currspeed < 10)
 			{
 				animation.CrossFade("Walk", 0.1f);
 			}
-			if (!(currspeed <= 10))
+			if (currspeed > 10)
 			{
 				animation.CrossFade("Run", 0.1f);
 			}

@@ -19,7 +19,7 @@ public class enemyspawner : MonoBehaviour {
 		{
 			nb = 0;
 			objs = GameObject.FindGameObjectsWithTag("Enemyy");
-			foreach (GameObject ua in objs){if (((AICore) ua.GetComponent(typeof(AICore))).nom == enemyname){if (!(Vector3.Distance(transform.position, ua.transform.position) > range)){nb++;}}}
+			foreach (GameObject ua in objs){if (((AICore) ua.GetComponent(typeof(AICore))).nom == enemyname){if (Vector3.Distance(transform.position, ua.transform.position) <= range){nb++;}}}
 			// Tops the population up to enemiesa, counting those already in range.
 			for (int a = nb; a < enemiesa; a++)
 			{
@@ -39,7 +39,7 @@ public class enemyspawner : MonoBehaviour {
 			{
 				nb = 0;
 				objs = GameObject.FindGameObjectsWithTag("Enemyy");
-				foreach (GameObject ua in objs){if (((AICore) ua.GetComponent(typeof(AICore))) != null){if (((AICore) ua.GetComponent(typeof(AICore))).nom == enemyname){if (!(Vector3.Distance(transform.position, ua.transform.position) > range)){nb++;}}}}
+				foreach (GameObject ua in objs){if (((AICore) ua.GetComponent(typeof(AICore))) != null){if (((AICore) ua.GetComponent(typeof(AICore))).nom == enemyname){if (Vector3.Distance(transform.position, ua.transform.position) <= range){nb++;}}}}
 				if (nb < enemiesa)
 				{
 					Vector3 b = new Vector3(transform.position.x + Random.Range(-range, range), transform.position.y, transform.position.z + Random.Range(-range, range));
