@@ -210,7 +210,6 @@ public partial class Inventaire : MonoBehaviour, IEvaluationDomainProvider
 
     public Inventaire() {
         prix = "0";
-        prix = "0";
     }
 
     public virtual void Spawnprop(String propname, Vector3 pos, Quaternion rot) {

@@ -238,7 +238,7 @@ public class PlayerCore : MonoBehaviour, UnityScript.Scripting.IEvaluationDomain
 	
 	public virtual void Save()
 	{
-		var lastcq = default(int);
+		int lastcq = 0;
 		SaveContext context = new SaveContext(this);
 		if (BANK.modsloaded == 0 && Application.loadedLevelName != "tutoriel")
 		{
@@ -364,7 +364,7 @@ public class PlayerCore : MonoBehaviour, UnityScript.Scripting.IEvaluationDomain
 		if (isStun && Time.fixedTime > stuntt + stuntime)
 		{
 			maxSpeed = orispeed;
-			((Behaviour) ((Inventaire) GetComponent(typeof(Inventaire)))).enabled = true;
+			((Inventaire) GetComponent(typeof(Inventaire))).enabled = true;
 			isStun = false;
 			Screen.lockCursor = true;
 		}
@@ -576,7 +576,7 @@ public class PlayerCore : MonoBehaviour, UnityScript.Scripting.IEvaluationDomain
 			scantime = Time.fixedTime + 0.25f;
 		}
 		float n = 0;
-		GameObject i = default(GameObject);
+		GameObject i = null;
 		Collider[] l = null;
 		if (Time.fixedTime > searchtime && !clone)
 		{
@@ -937,7 +937,7 @@ public class PlayerCore : MonoBehaviour, UnityScript.Scripting.IEvaluationDomain
 			stuntime = temps;
 			stuntt = Time.fixedTime;
 			maxSpeed = 0;
-			((Behaviour) ((Inventaire) GetComponent(typeof(Inventaire)))).enabled = false;
+			((Inventaire) GetComponent(typeof(Inventaire))).enabled = false;
 			Screen.lockCursor = false;
 		}
 		else
