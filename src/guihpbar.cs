@@ -16,8 +16,8 @@ public class guihpbar : MonoBehaviour {
 	
 	// Update is called once per frame
 	public virtual void Update () {
-		hp = (((PlayerCore)GetComponent(typeof(PlayerCore))).health);
-		mp = (((PlayerCore)GetComponent(typeof(PlayerCore))).mana);
+		hp = ((PlayerCore)GetComponent(typeof(PlayerCore))).health;
+		mp = ((PlayerCore)GetComponent(typeof(PlayerCore))).mana;
 		mmp = ((PlayerCore)GetComponent(typeof(PlayerCore))).maxMana;
 		mhp = ((PlayerCore)GetComponent(typeof(PlayerCore))).maxHealth;
 		nom = ((PlayerCore)GetComponent(typeof(PlayerCore))).nom;
@@ -37,14 +37,14 @@ public class guihpbar : MonoBehaviour {
 	if(Network.isClient || Network.isServer){
 	if(!networkView.isMine && !(((Inventaire)BANK.plcore.GetComponent(typeof(Inventaire))).inInv) && !(((Inventaire)BANK.plcore.GetComponent(typeof(Inventaire))).inEqu) && !(((Inventaire)BANK.plcore.GetComponent(typeof(Inventaire))).inCraft) && !(((Inventaire)BANK.plcore.GetComponent(typeof(Inventaire))).inNPC) && transform.Find("Graph2").Find("Graph").Find("GraphicParts").Find("Body").renderer.isVisible){
 	
-	Vector3 qso = (BANK.camer.WorldToScreenPoint(transform.position));
-	qso.y = (Screen.height - qso.y);
-	GUI.color = (Color.red);
-	GUI.Box(new Rect(qso.x, qso.y, 150, 20), (((hp + " / ") + mhp) + " Health"));
-	GUI.color = (Color.blue);
-	GUI.Box(new Rect(qso.x, qso.y + 25, 150, 20), (((mp + " / ") + mmp) + " Mana"));
+	Vector3 screenPos = BANK.camer.WorldToScreenPoint(transform.position);
+	screenPos.y = Screen.height - screenPos.y;
+	GUI.color = Color.red;
+	GUI.Box(new Rect(screenPos.x, screenPos.y, 150, 20), hp + " / " + mhp + " Health");
+	GUI.color = Color.blue;
+	GUI.Box(new Rect(screenPos.x, screenPos.y + 25, 150, 20), mp + " / " + mmp + " Mana");
 	GUI.color = Color.white;
-	GUI.Label(new Rect(qso.x, qso.y + 40, 200, 30), nom + " ( LvL: " + lvl + " )");
+	GUI.Label(new Rect(screenPos.x, screenPos.y + 40, 200, 30), nom + " ( LvL: " + lvl + " )");
 	}}
 	}
 	public virtual void Main(){}
